@@ -1,0 +1,11 @@
+namespace NewPCLink.Setting
+{    public enum OptionsTypeEnum
+    {
+        TargetRange,
+        Display,
+        Bolus,
+        Manual,
+        About,
+        TeleHealth
+    }
+}
