@@ -121,7 +121,7 @@ namespace MyLink_Update
 
             if (Load_XML(ref download_list))
             {
-                webclient.downloadFile("http://www.updates.example/download/pclink/MyLink/" + Application.CompanyName + "/", download_list, sFilePath);
+                webclient.downloadFile(Properties.Settings.Default.UpdateBaseUrl + Application.CompanyName + "/", download_list, sFilePath);
             }
             else
             {
@@ -137,8 +137,8 @@ namespace MyLink_Update
                 download_list.Clear();
                 XmlDocument doc = new System.Xml.XmlDocument();
                 doc.Load(sFilePath + @"\update.xml");
-                string Files = doc.SelectSingleNode("GlucoCheck/Update/Files").ChildNodes[0].Value;
-                string CRC32 = doc.SelectSingleNode("GlucoCheck/Update/CRC32").ChildNodes[0].Value;
+                string Files = doc.SelectSingleNode("SolleNor/Update/Files").ChildNodes[0].Value;
+                string CRC32 = doc.SelectSingleNode("SolleNor/Update/CRC32").ChildNodes[0].Value;
                 download_list.Add(new string[] { Files, CRC32 });
                 return true;
             }
@@ -168,6 +168,7 @@ namespace MyLink_Update
                     break;
                 case Internet.Status.Disconnection:
                     ShowMsg(Language[3]);
+                    openMyLink();
                     break;
                 case Internet.Status.Unzipfailed:
                     ShowMsg(Language[4]);
