@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Hashing;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -77,7 +78,7 @@ namespace Tests
         public void UpdaterReplacesFilesKeepsBackupAndRestartsMainProgram()
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
-            foreach (string file in Directory.GetFiles(bin, "*.dll"))
+            foreach (string file in Directory.GetFiles(bin, "*.dll").Concat(Directory.GetFiles(bin, "*.so")))
                 File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
             File.Copy(Path.Combine(bin, "SolleNor_Update.exe"), Path.Combine(folder, "SolleNor_Update.exe"));
             File.WriteAllText(Path.Combine(folder, "SolleNor_Update.exe.config"), File.ReadAllText(Path.Combine(Temp.Repo, "002_MyLinkUpdate/App.config"))
