@@ -18,8 +18,7 @@ using NewPCLink.HOME;
 using NewPCLink.Properties;
 using System.Threading;
 using System.Diagnostics;
-using TeldaLor.BLE_PcLink.Connection.BLEDeviceWatcher;
-using MyLinkMonthCalendar;
+using static TeldaLor.BLE_PcLink.Connection.BLEDeviceWatcher;
 using System.Xml;
 using System.Linq.Expressions;
 using NewPCLink.StartingPage;
@@ -1084,7 +1083,7 @@ namespace NewPCLink
         {
             List<string[]> _File = new List<string[]>();
             _File.Add(new string[] { "update.xml", ""});
-            webclient.downloadFile("http://www.vendor-downloads.example/download/pclink/MyLink/" + Application.CompanyName + "/", _File, Path.GetDirectoryName(Application.ExecutablePath));
+            webclient.downloadFile(Settings.Default.UpdateBaseUrl + Application.CompanyName + "/", _File, Path.GetDirectoryName(Application.ExecutablePath));
         }
 
         public void NewVersion()
@@ -1153,7 +1152,7 @@ namespace NewPCLink
                     webclient.DownloadCompleted += Completed_downloadUpdate;
                     List<string[]> _File = new List<string[]>();
                     _File.Add(new string[] { "SolleNor_Update.zip", strSolleNorUpdateCRC32 });
-                    webclient.downloadFile("http://www.vendor-downloads.example/download/pclink/MyLink/" + Application.CompanyName + "/", _File, Path.GetDirectoryName(Application.ExecutablePath));
+                    webclient.downloadFile(Settings.Default.UpdateBaseUrl + Application.CompanyName + "/", _File, Path.GetDirectoryName(Application.ExecutablePath));
                 }
                 else
                 { checkShowUpdata_Form(); }

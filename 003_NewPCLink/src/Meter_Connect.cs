@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using NewPCLink.General;
-using NewPCLink.General.DataBase;
+using static NewPCLink.General.DataBase;
 using TeldaLor.BLE_PcLink;
 using TeldaLor.PcLink;
 using NewPCLink.HOME;

@@ -3247,7 +3247,7 @@ namespace NewPCLink.General
         /// Rewrites one diary entry by DRecNo under the "en" culture, so DailyValue is written with
         /// a decimal point. Seconds are always stored as 00.
         /// </summary>
-        internal bool Update_DailyRecord(NewPCLink.LogBook.L_Logbook.Log_Records edit_data)
+        internal bool Update_DailyRecord(L_Logbook.Log_Records edit_data)
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en", true);
             int num = -1;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using TeldaLor.PCLink_Library;
-using SoftwareDefined;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using TeldaLor.BLE_PcLink.Meter.Record;

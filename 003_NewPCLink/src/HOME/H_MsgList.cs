@@ -7,7 +7,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using NewPCLink.General;
-using NewPCLink.General.DataBase;
+using static NewPCLink.General.DataBase;
 using System.Resources;
 
 namespace NewPCLink.HOME

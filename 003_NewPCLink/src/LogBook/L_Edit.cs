@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using L_Logbook;
 using NewPCLink.General;
 using System.Drawing;
-using NewPCLink.General.DataBase;
+using static NewPCLink.General.DataBase;
 using NewPCLink.SettingServer.DYN.Data;
 
 namespace NewPCLink.LogBook

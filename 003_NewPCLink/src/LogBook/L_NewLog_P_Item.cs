@@ -7,7 +7,7 @@ using NewPCLink.General;
 using NewPCLink.Properties;
 using L_Logbook;
 using NewMSChart.DataDefine;
-using NewPCLink.General.DataBase;
+using static NewPCLink.General.DataBase;
 
 namespace NewPCLink.LogBook
 {

@@ -4,9 +4,8 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using NewPCLink.Properties;
-using NewPCLink.General.DataBase;
+using static NewPCLink.General.DataBase;
 using NewPCLink.General;
-using AirPcLinkLibrary;
 
 namespace NewPCLink.Setting
 {

@@ -1,7 +1,7 @@
 namespace NewPCLink.Statistics
  {
     using NewPCLink.General;
-    using NewPCLink.General.SoftwareDefined;
+    using static NewPCLink.General.SoftwareDefined;
     using NewPCLink.Properties;
     using System;
     using System.Collections.Generic;

@@ -2,7 +2,7 @@ namespace NewPCLink.Statistics {
     using System;
     using NewMSChart.Define;
     using NewPCLink.General;
-    using NewPCLink.General.DataBase;
+    using static NewPCLink.General.DataBase;
     using NewPCLink.LogBook;
     using System.Collections.Generic;
     using System.ComponentModel;

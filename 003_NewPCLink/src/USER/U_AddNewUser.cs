@@ -1,5 +1,5 @@
 using NewPCLink.General;
-using NewPCLink.General.DataBase;
+using static NewPCLink.General.DataBase;
 using NewPCLink.Properties;
 using System;
 using System.ComponentModel;

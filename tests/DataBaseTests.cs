@@ -1,0 +1,235 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Resources;
+using NewMSChart.DataDefine;
+using NewMSChart.Define;
+using NewPCLink;
+using NewPCLink.General;
+using NewPCLink.Properties;
+using Xunit;
+
+namespace Tests
+{
+    // The main program's database (DataBase as MainForm uses it) and the Public_Function rules the jobs rest on.
+    public class DataBaseTests
+    {
+        static readonly string Built = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "veltavanData", "Result.teldalor_sql");
+
+        static DataBaseTests()
+        {
+            MainForm._FontLight = new FontFamily("Arial");
+            MainForm.rm = new ResourceManager("NewPCLink.LocalResource.Teldalor", typeof(MainForm).Assembly);
+        }
+
+        // A DataBase on a copy of the built database (or on the given file).
+        static DataBase Open(string file = null)
+        {
+            if (file == null)
+                File.Copy(Built, file = Path.Combine(Temp.Folder(), "Result.teldalor_sql"));
+            DataBase db = new DataBase();
+            typeof(DataBase).GetField("DB_Path", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(db, file);
+            Assert.True(db.Open());
+            return db;
+        }
+
+        static void Sql(string file, string sql)
+        {
+            using (var c = new SQLiteConnection("Data Source=" + file))
+            {
+                c.Open();
+                new SQLiteCommand(sql, c).ExecuteNonQuery();
+            }
+        }
+
+        static stUserProfile User(string id)
+        {
+            return new stUserProfile { UserID = id, Birthday = new DateTime(1980, 5, 17), Height = 170.5f, TG_BGGen_Lo = 70, TG_BGGen_Hi = 130, TG_KT_Lo = 0.1m, TG_KT_Hi = 0.6m, KTUnit = UnitEnum.mmol_L, HCTUnit = UnitEnum.Percent };
+        }
+
+        static stMRecords Reading(int user, string date, string value, string tag = "0")
+        {
+            return new stMRecords { UserNo = user, mDate = date, mTime = "08:30:00", iPara1Type = 0, Para1Value = value, MeterTag = tag, LastImport = eLastImport.Last_Import, SN = "4289A00000000001" };
+        }
+
+        [Fact]
+        public void BuiltDatabase_OpensAtVersion6WithSystemDefinition()
+        {
+            DataBase db = Open();
+            int ver = 1;
+            Assert.True(db.getDBVer(ref ver) && db.UpDate(ver));
+            Assert.Equal(6, ver);
+            SysDefineClass sys = db.Query_SysDefine();
+            Assert.True(sys.MaxUser > 0 && sys.ActiveBolus && sys.ActiveManualImport && sys.ShowParas.IsSHowBG && sys.ShowParas.IsInjection);
+            Assert.Equal("TLR", sys.BLEPrefix);
+            Assert.Equal(UnitEnum.Percent, sys.SysDefineUnit.S_HCT_Unit);
+            Assert.Equal(DateTime.Today.AddDays(-6), sys.UserDefaultQuery.FromDate);
+            string d = "", t = ""; int lang = 0; bool qc = true;
+            Assert.True(db.Read_SoftwareSetting(ref d, ref t, ref lang, ref qc));
+            Assert.Equal("en", db.getLangFromLang(lang).LangID);
+            Assert.Equal(2, db.getSupportMeter().Count);
+            Assert.False(new DataBase().Open());    // no file beside the exe: "Error #7"
+        }
+
+        [Fact]
+        public void Version1_IsUpgradedThroughEveryStepTo6()
+        {
+            string dir = Temp.Folder(), file = Path.Combine(dir, "v1.db"), refFile = Path.Combine(dir, "ReferenceValue.DB");
+            Sql(file, "CREATE TABLE SysDefine(DBVersion int, IsManualImport nvarchar(1), IsHbA1c nvarchar(1), QD_ShowKT nvarchar(1), QD_ShowCHOL nvarchar(1), QD_ShowTG nvarchar(1), QD_ShowUA nvarchar(1), QD_ShowLAC nvarchar(1), QD_ShowA1C nvarchar(1)," +
+                " SpecGlucoseLow int, SpecGlucoseHigh int, SpecTGLow int, SpecTGHigh int, TG_Lac_Lo float, TG_Lac_Hi float, SpecGlucoseLow0 int, SpecGlucoseHigh0 int, SpecGlucoseLow1 float, SpecGlucoseHigh1 float);" +
+                "INSERT INTO SysDefine VALUES(1, '1', '1', '1', '1', '1', '1', '1', '1', 20, 600, 50, 500, 0, 0, 0, 0, 0, 0);" +
+                "CREATE TABLE SupportMeter(MeterID nvarchar(10), MeterName nvarchar(50), SpecGlucoseLow int, SpecGlucoseHigh int); INSERT INTO SupportMeter VALUES('4289', 'M', 20, 600);" +
+                "CREATE TABLE MeterMapping(meterSN nvarchar(16), UserNo int); CREATE TABLE MRecords(RecNo integer primary key autoincrement, UserNo int, MeterTag nvarchar(1)); INSERT INTO MRecords(UserNo, MeterTag) VALUES(1, '0');");
+            Sql(refFile, "CREATE TABLE ReferenceValue(LangNo int, MeterType nvarchar(1), Para1Type nvarchar(2), IsLite nvarchar(1), DataType nvarchar(1), Title nvarchar(50), Content nvarchar(50));" +
+                "INSERT INTO ReferenceValue VALUES(1, '0', '0', '1', '0', 'Fasting:', '70-99 mg/dL'), (2, '0', '0', '1', '0', 'Nüchtern:', '70-99 mg/dL');");  // one row alone is refused
+            DataBase db = Open(file);
+            typeof(DataBase).GetField("UpdateDB_Path", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(db, refFile);
+            int ver = 0;
+            Assert.True(db.getDBVer(ref ver) && ver == 1 && db.UpDate(ver));
+            Assert.True(db.getDBVer(ref ver));
+            Assert.Equal(6, ver);
+            db.Close();
+            using (var c = new SQLiteConnection("Data Source=" + file))
+            {
+                c.Open();
+                Func<string, object> q = s => new SQLiteCommand(s, c).ExecuteScalar();
+                Assert.Equal("0|0|20|600|1.1|2.7024|1", q("select IsManualImport||'|'||IsHbA1c||'|'||SpecGlucoseLow0||'|'||SpecGlucoseHigh0||'|'||SpecGlucoseLow1||'|'||TG_Lac_Lo||'|'||IsShowRefValue from SysDefine"));
+                Assert.Equal(0L, q("select count(*) from pragma_table_info('SysDefine') where name in ('SpecGlucoseLow','SpecTGLow')"));
+                Assert.Equal(0L, q("select count(*) from pragma_table_info('SupportMeter') where name like 'Spec%'"));
+                Assert.Equal(2L, q("select count(*) from pragma_table_info('MeterMapping') where name in ('mDate','mTime')"));
+                Assert.Equal("0", q("select IsUpload from MRecords"));
+                Assert.Equal(2L, q("select count(*) from CloudURL"));
+                Assert.Equal("Fasting:", q("select Title from ReferenceValue"));
+            }
+        }
+
+        [Fact]
+        public void User_IsAddedReadUpdatedAndDeletedWithAllRows()
+        {
+            DataBase db = Open();
+            Assert.Equal(DataBase.UserProfile_Reply.Success, db.UserProfile_add(User("Ann")));
+            Assert.Equal(DataBase.UserProfile_Reply.UserID_Exist, db.UserProfile_add(User("ANN")));
+            int no = db.FindUserNo("Ann");
+            Assert.Equal(no, db.findUserNo(-1));
+            stUserProfile u = db.getUserProfile(no.ToString());
+            Assert.Equal(new DateTime(1980, 5, 17), u.Birthday);
+            Assert.Equal(170.5f, u.Height);
+            Assert.Null(u.Weight);
+            Assert.Equal(0.6m, u.TG_KT_Hi);
+            Assert.Equal(UnitEnum.Percent, u.HCTUnit);
+            u.UserID = "Ann B"; u.Weight = 60; u.Notes = "note";
+            Assert.True(db.UpdateUserProfile(u));
+            Assert.Equal("Ann B", db.getAllUserProfile()[0].UserID);
+            Assert.Equal(60f, db.getUserProfile(no.ToString()).Weight);
+
+            db.Update_UserQuery(new UserQueryClass { UserNo = no, FromDate = DateTime.Today, EndDate = DateTime.Today });
+            db.MRecords_Insert(new List<stMRecords> { Reading(no, "2024.01.02", "120") }, false);
+            Assert.True(db.MsgRecords_Insert(no, 2, "2024.01.01", "2024.01.02"));
+            Assert.False(db.getAllMsg(no)[0].IsRead);
+            Assert.True(db.MeterMapping_insert_upDate(new stMeterMapping { meterSN = "4289A00000000001", UserNo = no, isSupportMPUnit = Support_Status.Support, isSupportTargetRange = Support_Status.No_Support }));
+            stMeterMapping map = db.getMeterMapping("4289A00000000001", no);
+            Assert.Equal((Support_Status.Support, Support_Status.No_Support, 8), (map.isSupportMPUnit, map.isSupportTargetRange, map.lastRawByte.Length));
+            Assert.True(db.setUserConnect(new stUserConnect { UserNo = no, ConNote = "id" }));
+            Assert.True(db.DeleteUser(no.ToString()));
+            Assert.Null(db.getUserProfile(no.ToString()));
+            Assert.Null(db.Query_UserQuery(no));
+            Assert.Null(db.getUserConnect(no));
+            Assert.Empty(db.getAllMsg(no));
+            Assert.Equal(0, db.Query_MPRecords_forLogBook(no, new DateTime(2000, 1, 1), DateTime.Today).Rows.Count);
+            Assert.Equal(-1, db.findUserNo(no));
+        }
+
+        [Fact]
+        public void MeterRecords_ComeBackFromTheLogbookQueryBetweenTwoDates()
+        {
+            DataBase db = Open();
+            db.UserProfile_add(User("Bob"));
+            int no = db.FindUserNo("Bob");
+            Settings.Default.ActiveQC = false;
+            Assert.True(db.MRecords_Insert(new List<stMRecords> { Reading(no, "2024.03.01", "95"), Reading(no, "2024.03.05", "180"), Reading(no, "2024.03.06", "100", "3"), Reading(no, "2024.04.01", "300") }, false));
+            var dt = db.Query_MPRecords_forLogBook(no, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31));
+            Assert.Equal(new[] { "95", "180" }, new[] { dt.Rows[0]["Para1Value"].ToString(), dt.Rows[1]["Para1Value"].ToString() });
+            Assert.Equal(2, dt.Rows.Count);                               // the control-solution (QC) reading is left out
+            db.MRecords_Insert(new List<stMRecords> { Reading(no, "2024.03.05", "180") }, true);   // a CSV import skips duplicates
+            Assert.Equal(2, db.Query_MPRecords_forLogBook(no, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31)).Rows.Count);
+        }
+
+        [Fact]
+        public void UserQuery_RoundTrips()
+        {
+            DataBase db = Open();
+            var q = new UserQueryClass { UserNo = 7, ShowBG = true, ShowLAC = true, ShowTagPC = true, DatePeriod = 4, FromDate = new DateTime(2024, 2, 3), EndDate = new DateTime(2024, 2, 29) };
+            Assert.Null(db.Query_UserQuery(7));
+            Assert.True(db.Update_UserQuery(q));
+            q.ShowLAC = false;
+            Assert.True(db.Update_UserQuery(q));
+            UserQueryClass r = db.Query_UserQuery(7);
+            Assert.True(r.ShowBG && !r.ShowLAC && r.ShowTagPC && !r.ShowKET);
+            Assert.Equal((byte)4, r.DatePeriod);
+            Assert.Equal(new DateTime(2024, 2, 3), r.FromDate);
+            Assert.Equal(new DateTime(2024, 2, 29), r.EndDate);
+        }
+
+        [Fact]
+        public void PublicFunction_DateTimeTextPerFormat()
+        {
+            var t = new DateTime(2024, 3, 7, 13, 5, 0);
+            Settings.Default.DateFormat = "0";
+            Assert.Equal("03/07/2024", Public_Function.getDateTrans(t));
+            Settings.Default.DateFormat = "1";
+            Assert.Equal("07/03/2024", Public_Function.getDateTrans(t));
+            Settings.Default.TimeFormat = "0";
+            Assert.Equal("13:05", Public_Function.getTimeTrans(t));
+            Settings.Default.TimeFormat = "1";
+            Assert.Equal("01:05 PM", Public_Function.getTimeTrans(t));
+            Assert.Equal("12:05 AM", Public_Function.getTimeTrans(new DateTime(2024, 3, 7, 0, 5, 0)));
+            Assert.Equal(new DateTime(2024, 3, 7, 8, 30, 15), Public_Function.Convert2DT("2024.03.07", "08:30:15"));
+        }
+
+        [Fact]
+        public void PublicFunction_UnitsAndConversion()
+        {
+            Settings.Default.BG_Unit = 1;
+            Assert.Equal("mmol/L", Public_Function.getMPUnit(MPParaTypeEnum.BG));
+            Assert.Equal("BZ", Public_Function.ParameterType2String(0));
+            Assert.Equal(2.54, Public_Function.chFormValue_Height("1", HeightUnitEnum.inch, HeightUnitEnum.cm), 4);
+            Assert.Equal(10.0, Public_Function.chFormValue_Weight("4.5359", WeightUnitEnum.kg, WeightUnitEnum.pound), 3);
+            Assert.Equal(-1, Public_Function.chFormValue_Weight("x", WeightUnitEnum.kg, WeightUnitEnum.pound));
+        }
+
+        [Fact]
+        public void PublicFunction_TargetColourAndRangeStatus()
+        {
+            var u = new stUserProfile { TG_BGGen_Lo = 70, TG_BGGen_Hi = 130, TG_BGAC_Lo = 80, TG_BGAC_Hi = 100, TG_BGGen_Lo_1 = 3.9m, TG_BGGen_Hi_1 = 7.2m };
+            Assert.Equal(SoftwareDefined.color_Hi, Public_Function.getVlue_Color(u, 0, 120, 1));     // before meal: its own range
+            Assert.Equal(SoftwareDefined.color_InRange, Public_Function.getVlue_Color(u, 0, 120, 0));
+            Assert.Equal(SoftwareDefined.color_Lo, Public_Function.getVlue_Color(u, 0, 60, 0));
+            Assert.Equal(SoftwareDefined.color_InRange, Public_Function.getVlue_Color(u, 0, 400, 3)); // control solution is not judged
+            MainForm._User_Profile = u;
+            Settings.Default.BG_Unit = 0;
+            Assert.Equal(RangeEnum.High, Public_Function.GetTGStatus(MPParaTypeEnum.BG, 131, BGTagEnum.Before_meal));
+            Settings.Default.BG_Unit = 1;
+            Assert.Equal(RangeEnum.Default, Public_Function.GetTGStatus(MPParaTypeEnum.BG, 126, BGTagEnum.Before_meal));   // 7.0 mmol/L
+            Assert.Equal(RangeEnum.Low, Public_Function.GetTGStatus(MPParaTypeEnum.BG, 60, BGTagEnum.Before_meal));
+        }
+
+        [Fact]
+        public void PublicFunction_StatisticsAndPeriods()
+        {
+            var v = new List<double> { 2, 4, 4, 4, 5, 5, 7, 9 };
+            Assert.True(Public_Function.getStandardDeviation(v, out double sd, out double avg));
+            Assert.Equal(2, sd, 6);
+            Assert.True(Public_Function.getStandardDeviation2(v, out sd, out avg));
+            Assert.Equal((2.0, 5.0), (Math.Round(sd, 6), avg));
+            Assert.False(Public_Function.getStandardDeviation(new List<double>(), out sd, out avg));
+            Assert.Equal("67%(2)", Public_Function.getTargetResult(3, 2));
+            Assert.Equal(DateTime.Today.AddDays(-6), Public_Function.getFromDate(DatePeriedEnum.seven_day));
+            Assert.Equal(DateTime.Today, Public_Function.getFromDate(DatePeriedEnum.all));
+            Assert.Equal(new DateTime(2024, 2, 29), Public_Function.getEndDate(DatePeriedEnum.one_month, new DateTime(2024, 2, 1)));
+            Assert.Equal(new DateTime(2024, 1, 14), Public_Function.getEndDate(DatePeriedEnum.fourteen_day, new DateTime(2024, 1, 1)));
+        }
+    }
+}
