@@ -64,7 +64,7 @@ namespace Tests
             Assert.Equal(6, ver);
             SysDefineClass sys = db.Query_SysDefine();
             Assert.True(sys.MaxUser > 0 && sys.ActiveBolus && sys.ActiveManualImport && sys.ShowParas.IsSHowBG && sys.ShowParas.IsInjection);
-            Assert.Equal("TLR", sys.BLEPrefix);
+            Assert.Equal("TD", sys.BLEPrefix);
             Assert.Equal(UnitEnum.Percent, sys.SysDefineUnit.S_HCT_Unit);
             Assert.Equal(DateTime.Today.AddDays(-6), sys.UserDefaultQuery.FromDate);
             string d = "", t = ""; int lang = 0; bool qc = true;
