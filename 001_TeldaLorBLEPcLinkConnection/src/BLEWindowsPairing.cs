@@ -71,6 +71,32 @@ namespace TeldaLor.BLE_PcLink.Connection
             return false;
         }
 
+        /// <summary>
+        /// Pair a bluetooth device (the device id is built as in UnpairDeviceAsync)
+        /// </summary>
+        /// <param name="MAC">12 chars mac text</param>
+        /// <returns>device paired (or already paired) return true</returns>
+        public static async Task<bool> PairDeviceAsync(string MAC)
+        {
+            MAC = Meter.MeterCmdUtil.MAC2MAC(MAC);
+
+            BluetoothAdapter adapter = await BluetoothAdapter.GetDefaultAsync();
+            byte[] address = BitConverter.GetBytes(adapter.BluetoothAddress);
+            Array.Reverse(address);
+            string uuid = BitConverter.ToString(address, 2, 6).Replace('-', ':').ToLower();
+            string id = "BluetoothLE#BluetoothLE" + uuid + "-" + MAC;
+
+            BluetoothLEDevice device = await BluetoothLEDevice.FromIdAsync(id);
+            if (device == null)
+                return false;
+            DeviceInformationCustomPairing customPairing = device.DeviceInformation.Pairing.Custom;
+            customPairing.PairingRequested += Custom_PairingRequested;
+            DevicePairingResult result = await customPairing.PairAsync(DevicePairingKinds.ConfirmOnly, DevicePairingProtectionLevel.Default);
+            customPairing.PairingRequested -= Custom_PairingRequested;
+            device.Dispose();
+            return result.Status == DevicePairingResultStatus.Paired || result.Status == DevicePairingResultStatus.AlreadyPaired;
+        }
+
         // Handler for DeviceInformationCustomPairing.PairingRequested
         private static void Custom_PairingRequested(DeviceInformationCustomPairing sender, DevicePairingRequestedEventArgs args)
         {
