@@ -1,13 +1,14 @@
-// Placeholder of the masked time box; its parsing and check belong to a later issue.
-using System;
-using System.Windows.Forms;
+// The masked time box ("00:00"): a MaskedDateTextBox for times in the user's time format (TimeFormat "0" = 24 h,
+// otherwise 12 h with the AM/PM box beside it).
+using NewPCLink.Properties;
 
 namespace NewPCLink.General
 {
-    public class MaskedTimeTextBox : MaskedTextBox
+    public class MaskedTimeTextBox : MaskedDateTextBox
     {
-        public DateTime? DateValue { get; set; }
-
-        public bool IsValidDate(MaskedTextBox dateTextBox) { throw new NotImplementedException(); }
+        protected override string format()
+        {
+            return Settings.Default.TimeFormat == "0" ? "HH:mm" : "hh:mm";
+        }
     }
 }
