@@ -1,0 +1,159 @@
+// Tests of the Home page (H_Home with its Meter_Connect, as MainForm joins them) downloading the stand-in meter.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using System.Threading;
+using System.Windows.Forms;
+using NewPCLink;
+using NewPCLink.General;
+using NewPCLink.HOME;
+using NewPCLink.Properties;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("Meter")]
+    public class HomeTests : IDisposable
+    {
+        static readonly string Built = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "veltavanData", "Result.teldalor_sql");
+        const string BLE = "ble_name TD4289 BLE", MAC = "mac C0FFEE428901", HID = "hid 10C4:EA80", COM = "serial_port COM5";
+
+        string meterFile;
+        Form form;
+        H_Home home;
+        int user, MsgReads;
+        /// <summary>Texts of the dialogs shown, in order; each is answered with the next of Answers (else OK).</summary>
+        readonly List<string> Shown = new List<string>();
+        readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
+
+        static HomeTests()
+        {
+            MainForm._FontLight = new FontFamily("Arial");
+            MainForm.rm = new ResourceManager("NewPCLink.LocalResource.Teldalor", typeof(MainForm).Assembly);
+        }
+
+        /// <summary>A database copy with one user, the meter file (project 4289 with the given lines) and the Home page as MainForm makes it.</summary>
+        void Start(string userTargets, params string[] meter)
+        {
+            string db = Path.Combine(Temp.Folder(), "Result.teldalor_sql");
+            File.Copy(Built, db);
+            MainForm._DBObj = new DataBase();
+            typeof(DataBase).GetField("DB_Path", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(MainForm._DBObj, db);
+            Assert.True(MainForm._DBObj.Open());
+            MainForm._sysDefine = MainForm._DBObj.Query_SysDefine();
+            string[] t = userTargets.Split(' ');
+            MainForm._DBObj.UserProfile_add(new stUserProfile { UserID = "Ann", TG_BGGen_Lo = int.Parse(t[0]), TG_BGGen_Hi = int.Parse(t[1]), TG_BGAC_Lo = 70, TG_BGAC_Hi = 130, TG_BGPC_Lo = 90, TG_BGPC_Hi = 180 });
+            user = MainForm._DBObj.FindUserNo("Ann");
+            MainForm._User_Profile = MainForm._DBObj.getUserProfile(user.ToString());
+            MainForm._UserConnect = null;
+            Settings.Default.ActiveQC = false;
+            Settings.Default.BG_Unit = 0;
+            meterFile = Path.Combine(Temp.Folder(), "meter.txt");
+            File.WriteAllLines(meterFile, new[] { "submodel A", "serial 42891A000123", "clock 2024-05-01 08:30:00", "unit BG mg/dL",
+                "date_format dd-mm-yyyy", "time_format 24h", "target Gen 70 180", "target AC 70 130", "target PC 90 180" }.Concat(meter));
+            Environment.SetEnvironmentVariable("TELDALOR_METER_FILE", meterFile);
+            home = new H_Home();
+            home.LoadMsgRead += () => MsgReads++;
+            home.event_Go2StartingPage += () => Shown.Add("Go2StartingPage");
+            form = new Form { Size = new Size(1900, 760) };
+            form.Controls.Add(home);
+            form.Show();
+            home.UC_Home_init(null, -1);
+        }
+
+        public void Dispose()
+        {
+            home.event_Watch_stop();
+            form.Close();
+            form.Dispose();
+        }
+
+        /// <summary>Runs a page action and pumps the UI until the download it started has ended, answering the dialogs it shows.</summary>
+        void Run(Action action)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    Shown.Add(string.Join(" ", All(f).OfType<Label>().Select(l => l.Text).Concat(All(f).OfType<ListBox>().SelectMany(l => l.Items.Cast<object>().Select(i => l.GetItemText(i))))));
+                    f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
+                }
+            };
+            timer.Start();
+            action();
+            Control button = home.Controls["pb_Download"];
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!button.Visible && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            timer.Stop();
+            Assert.True(button.Visible, "download did not end");
+        }
+
+        static IEnumerable<Control> All(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+        }
+
+        void Download() { Run(() => typeof(H_Home).GetMethod("pb_Download_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(home, new object[] { null, null })); }
+
+        /// <summary>Date and value of the rows the download list shows.</summary>
+        List<string> Listed()
+        {
+            DataGridView g = All(home).OfType<DataGridView>().First();
+            return g.Rows.Cast<DataGridViewRow>().Where(r => r.Cells[0].Tag != null).Select(r => r.Cells[1].Value + " " + r.Cells[2].Value + " " + r.Cells[5].Value).ToList();
+        }
+
+        int Stored() { return MainForm._DBObj.Query_MPRecords_forLogBook(user, new DateTime(2000, 1, 1), DateTime.Today).Rows.Count; }
+
+        static string[] Lines(string file, string key) { return File.ReadAllLines(file).Where(l => l.StartsWith(key)).ToArray(); }
+
+        [Fact]
+        public void Hid_download_stores_and_lists_records_then_only_new_ones()
+        {
+            Start("70 180", HID, "project 4289", "record 2024-04-29 07:10 BG 95 AC", "record 2024-04-30 07:05 BG 260 AC", "record 2024-04-29 12:40 BG 182 PC");
+            Download();
+            Assert.Equal(new[] { "30/04/2024 07:05 260", "29/04/2024 12:40 182", "29/04/2024 07:10 95" }, Listed());
+            Assert.Equal(3, Stored());
+            Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), Lines(meterFile, "clock")[0].Split(' ')[1]);    // the meter clock is set
+            Assert.Equal("1", Settings.Default.DateFormat);                                                   // dd-mm-yyyy from the meter
+            Assert.Equal("10C4,EA80", MainForm._DBObj.getUserConnect(user).ConNote);
+            Assert.Single(MainForm._DBObj.getAllMsg(user));                                                   // one reading over 240 mg/dL
+            Assert.Equal(new[] { "Import successful." }, Shown.Select(m => m.Replace("label1", "").Trim()));
+
+            File.AppendAllLines(meterFile, new[] { "record 2024-05-01 08:00 BG 120 Gen" });
+            Download();
+            Assert.Equal(new[] { "01/05/2024 08:00 120" }, Listed());                                        // the bookmark stops at the last download
+            Assert.Equal(4, Stored());
+        }
+
+        [Fact]
+        public void Ble_download_with_differing_targets_lets_the_user_choose()
+        {
+            Start("80 150", BLE, MAC, "paired yes", "project 4289", "unit BG mmol/L", "record 2024-04-29 07:10 BG 90 AC");
+            MainForm._UserConnect = new stUserConnect { UserNo = user, ConWay = ConWay_Status.BLE, ConNote = "C0FFEE428901" };
+            Answers.Enqueue(DialogResult.No);                               // keep the meter's
+            Download();
+            Assert.Equal(new[] { "29/04/2024 07:10 5" }, Listed());          // mmol/L, the unit read from the meter
+            Assert.Equal(NewMSChart.Define.UnitEnum.mmol_L, MainForm._DBObj.getUserProfile(user.ToString()).BGUnit);
+            Assert.Contains("70-180", Shown[0]);
+            Assert.Equal((70, 180), (MainForm._User_Profile.TG_BGGen_Lo, MainForm._User_Profile.TG_BGGen_Hi));
+            Assert.Equal("target Gen 70 180", Lines(meterFile, "target Gen")[0]);
+
+            MainForm._DBObj.setUserProfile_TargetRange("Ann", 150, 80, 130, 70, 180, 90);
+            MainForm._User_Profile = MainForm._DBObj.getUserProfile(user.ToString());
+            File.AppendAllLines(meterFile, new[] { "record 2024-05-01 08:00 BG 120 Gen" });
+            Answers.Enqueue(DialogResult.Yes);                              // keep the software's
+            Download();
+            Assert.Equal("target Gen 80 150", Lines(meterFile, "target Gen")[0]);
+            Assert.Equal(2, Stored());
+        }
+    }
+}
