@@ -41,6 +41,11 @@ namespace Tests
         {
             string db = Path.Combine(Temp.Folder(), "Result.teldalor_sql");
             File.Copy(Built, db);
+            using (var c = new System.Data.SQLite.SQLiteConnection("Data Source=" + db))
+            {
+                c.Open();
+                new System.Data.SQLite.SQLiteCommand("INSERT INTO SupportMeter VALUES('4100B', 'Meter 4100 B')", c).ExecuteNonQuery();
+            }
             MainForm._DBObj = new DataBase();
             typeof(DataBase).GetField("DB_Path", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(MainForm._DBObj, db);
             Assert.True(MainForm._DBObj.Open());
@@ -53,8 +58,7 @@ namespace Tests
             Settings.Default.ActiveQC = false;
             Settings.Default.BG_Unit = 0;
             meterFile = Path.Combine(Temp.Folder(), "meter.txt");
-            File.WriteAllLines(meterFile, new[] { "submodel A", "serial 42891A000123", "clock 2024-05-01 08:30:00", "unit BG mg/dL",
-                "date_format dd-mm-yyyy", "time_format 24h", "target Gen 70 180", "target AC 70 130", "target PC 90 180" }.Concat(meter));
+            Meter(meter);
             Environment.SetEnvironmentVariable("TELDALOR_METER_FILE", meterFile);
             home = new H_Home();
             home.LoadMsgRead += () => MsgReads++;
@@ -63,6 +67,13 @@ namespace Tests
             form.Controls.Add(home);
             form.Show();
             home.UC_Home_init(null, -1);
+        }
+
+        /// <summary>Writes the meter file: submodel A, serial, clock, mg/dL, dd-mm-yyyy, 24 h and targets 70-180/70-130/90-180, then these lines.</summary>
+        void Meter(params string[] lines)
+        {
+            File.WriteAllLines(meterFile, new[] { "submodel A", "serial 42891A000123", "clock 2024-05-01 08:30:00", "unit BG mg/dL",
+                "date_format dd-mm-yyyy", "time_format 24h", "target Gen 70 180", "target AC 70 130", "target PC 90 180" }.Concat(lines));
         }
 
         public void Dispose()
@@ -154,6 +165,107 @@ namespace Tests
             Download();
             Assert.Equal("target Gen 80 150", Lines(meterFile, "target Gen")[0]);
             Assert.Equal(2, Stored());
+        }
+
+        [Fact]
+        public void Serial_download_by_the_system_order_saves_the_port()
+        {
+            Start("70 180", COM, "baud 9600", "project 4289", "record 2024-04-29 07:10 BG 95 AC", "record 2024-04-29 12:40 BG 182 PC");
+            Download();
+            Assert.Equal(2, Stored());
+            stUserConnect uc = MainForm._DBObj.getUserConnect(user);
+            Assert.Equal((ConWay_Status.RS232, "5"), (uc.ConWay, uc.ConNote));
+        }
+
+        [Fact]
+        public void Unsupported_absent_and_empty_meters_get_their_message()
+        {
+            Start("70 180", HID, "project 4100", "record 2024-04-29 07:10 BG 95 AC");
+            Download();                                                     // 4100 A: not in SupportMeter (4289, 4277, 4100B)
+            Meter();                                                        // no "project" line: no meter
+            Download();
+            Meter(HID, "project 4100", "submodel B");                       // 4100 B: supported, no records
+            Download();
+            Assert.Equal(new[] { "H_MeterNoSupport", "H_ConnectFail", "H_NoData" }.Select(MainForm.rm.GetString), Shown.Select(m => m.Replace("label1", "").Trim()));
+            Assert.Equal(0, Stored());
+        }
+
+        [Fact]
+        public void Profile_clear_and_power_off_act_on_the_meter()
+        {
+            Start("70 180", HID, "project 4289", "record 2024-04-29 07:10 BG 95 AC");
+            MainForm._User_Profile.IsClearRecord = MainForm._User_Profile.IsPowerOff = true;
+            Download();
+            Assert.Equal(1, Stored());
+            Assert.Empty(Lines(meterFile, "record"));
+            Assert.Single(Lines(meterFile, "power off"));
+        }
+
+        [Fact]
+        public void Meter_target_250_matches_a_user_target_of_250_and_above()
+        {
+            Start("70 300", HID, "project 4289", "target Gen 70 250", "record 2024-04-29 07:10 BG 95 AC");
+            Download();
+            MainForm._User_Profile.TG_BGGen_Hi = 240;
+            File.AppendAllLines(meterFile, new[] { "record 2024-05-01 08:00 BG 120 Gen" });
+            Download();
+            Assert.Equal(new[] { "Import successful.", "target", MainForm.rm.GetString("H_TargetSetupOK") }, Shown.Select(m => m.Contains("70-250") ? "target" : m.Replace("label1", "").Trim()));
+            Assert.Equal("target Gen 70 240", Lines(meterFile, "target Gen")[0]);
+        }
+
+        [Fact]
+        public void Two_records_per_reading_are_stored_as_one_reading()
+        {
+            Start("70 180", HID, "project 4289", "record 2024-04-29 07:10 BG 95 AC", "record 2024-04-29 07:10 HCT 42 Carb",
+                "record 2024-04-30 07:05 BG 120 PC", "record 2024-04-30 07:05 HCT 44 Carb");
+            Download();
+            Assert.Equal(new[] { "30/04/2024 07:05 120", "29/04/2024 07:10 95" }, Listed());
+            File.AppendAllLines(meterFile, new[] { "record 2024-05-01 08:00 BG 130 Gen", "record 2024-05-01 08:00 HCT 40 Carb" });
+            Download();
+            Assert.Equal(new[] { "01/05/2024 08:00 130" }, Listed());
+            Assert.Equal(3, Stored());
+        }
+
+        [Fact]
+        public void Pair_icon_pairs_the_chosen_unpaired_meter_then_downloads_it()
+        {
+            Start("70 180", BLE, MAC, "paired no", "project 4289", "record 2024-04-29 07:10 BG 95 AC");
+            Run(() => home.event_BLE_Pair());
+            Assert.Contains("TD4289 BLE " + MainForm.rm.GetString("H_Unpaired"), Shown[0]);
+            Assert.Equal("paired yes", Lines(meterFile, "paired")[0]);
+            Assert.Equal(1, Stored());
+        }
+
+        [Fact]
+        public void Starting_page_finds_a_paired_ble_meter_keeps_it_and_imports_it()
+        {
+            Start("70 180", BLE, MAC, "paired yes", "project 4289", "record 2024-04-29 07:10 BG 95 AC");
+            NewPCLink.StartingPage.SP_StartingPage sp = new NewPCLink.StartingPage.SP_StartingPage();
+            sp.event_ConnectMeter_HID += home.event_ConnectMeter_HID;
+            sp.event_keepConnected += home.event_keepConnected;
+            sp.event_OnLinePairDevice += home.event_OnLinePairDevice;
+            sp.event_ConnectMeter_BLE += home.event_ConnectMeter_BLE;
+            sp.event_OnLineHID += home.event_OnLineHID;
+            sp.event_Import += home.event_Import;
+            sp.event_Disconnected += home.event_Disconnected;
+            sp.event_BLE_Pair += home.event_BLE_Pair;
+            sp.event_WatchStop += home.event_Watch_stop;
+            form.Controls.Add(sp);
+            sp.BringToFront();
+            sp.StartThread();
+            FieldInfo keep = sp.GetType().GetField("bKeep", BindingFlags.NonPublic | BindingFlags.Instance);
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!(bool)keep.GetValue(sp) && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Thread.Sleep(1500);
+            Application.DoEvents();
+            Assert.True(sp.Controls["pictureBox1"].Visible);                // the 4289 icon is on, so Import shows
+            Run(() => sp.GetType().GetMethod("pictureBox1_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sp, new object[] { null, null }));
+            Assert.Equal(1, Stored());
+            Assert.Equal((ConWay_Status.BLE, "C0FFEE428901"), (MainForm._UserConnect.ConWay, MainForm._UserConnect.ConNote));
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the physical blood-glucose meter (its firmware side): its state is the text file named by TELDALOR_METER_FILE (see meter.sample.txt); it answers 8-byte command frames and writes changes back to that file.
+// Stand-in for the physical blood-glucose meter (its firmware side): its state is the text file named by TELDALOR_METER_FILE (see meter.sample.txt); it answers 8-byte command frames and writes changes back to that file (power-off leaves a "power off" line).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -203,6 +203,7 @@ namespace Stubs.Meter
                     }
                     break;
                 case 0x50:
+                    Put("power", "power off");
                     return Reply(0x50, 0, 0, 0, 0);
                 case 0x52:
                     records.Clear();
