@@ -237,7 +237,7 @@ namespace NewPCLink
         /// <param name="e"></param>
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
-            _StartingPage.StopThread_UI_Close();
+            _StartingPage?.StopThread_UI_Close();
             
             //刪除自動更新程式
             string sFile = Path.GetDirectoryName(Application.ExecutablePath) + "\\SolleNor_Update.zip";

@@ -57,8 +57,8 @@ namespace NewPCLink.HOME
 
             _MsgRecord = new List<MsgRecord>();
             _MsgRecord = MainForm._DBObj.getAllMsg(_User_Profile.UserNo);
-            // This handler is added every time loadControl runs, so repeated loads attach it
-            // again.
+            // Removed before it is added, so repeated loads leave one handler.
+            dataGV.dataGridView1.CellMouseEnter -= new DataGridViewCellEventHandler(dataGridView1_CellMouseEnter);
             dataGV.dataGridView1.CellMouseEnter += new DataGridViewCellEventHandler(dataGridView1_CellMouseEnter);
             if (_MsgRecord != null)
             {
@@ -92,6 +92,7 @@ namespace NewPCLink.HOME
                     {
                         H_SCBar.Visible = false;
                     }
+                    dataGV.dataGridView1.CellClick -= new DataGridViewCellEventHandler(dataGridView1_CellClick);
                     dataGV.dataGridView1.CellClick += new DataGridViewCellEventHandler(dataGridView1_CellClick);
                 }
                 // The scroll position is reset so the bar matches the first row, which ShowData

@@ -46,8 +46,8 @@ namespace NewPCLink.USER
       this.uC_Format_Date.setRight(MainForm.rm.GetString("U_Date_format_DDMMYYYY"), SoftwareDefined.font_L_18, SoftwareDefined.color_white);
       this.uC_Format_Time.setTitle(MainForm.rm.GetString("U_Time_format"), SoftwareDefined.font_B_28, SoftwareDefined.color_black);
       // In these three languages the time selector shows a single 24-hour option and is
-      // preselected. Elsewhere the 12H/24H choice follows the saved setting, where "0" preselects
-      // the left (12H) option.
+      // preselected. Elsewhere the 12H/24H choice follows the saved setting, where "0" (24 h)
+      // preselects the right (24H) option.
       if (MainForm.APPLang.ToLower() == "de" || MainForm.APPLang.ToLower() == "fr" || MainForm.APPLang.ToLower() == "es")
       {
         this.uC_Format_Time.VisibleRight(false);
@@ -59,7 +59,7 @@ namespace NewPCLink.USER
         this.uC_Format_Time.VisibleRight(true);
         this.uC_Format_Time.setLeft(MainForm.rm.GetString("U_Time_format_12H"), SoftwareDefined.font_L_18, SoftwareDefined.color_white);
         this.uC_Format_Time.setRight(MainForm.rm.GetString("U_Time_format_24H"), SoftwareDefined.font_L_18, SoftwareDefined.color_white);
-        this.uC_Format_Time.setValue(Settings.Default.TimeFormat.Equals((object) "0"));
+        this.uC_Format_Time.setValue(!Settings.Default.TimeFormat.Equals((object) "0"));
       }
       this.uC_basic_profile1.setCombobox();
       this.uC_Format_Date.setValue(Settings.Default.DateFormat.Equals((object) "0"));
@@ -281,6 +281,7 @@ namespace NewPCLink.USER
           this.imgICon = img;
           this.sIconFormat = sFormat;
           this.b_oringalimage = false;
+          this.pb_Avatar.Paint -= new PaintEventHandler(this.pb_Avatar_Paint);
           this.pb_Avatar.Paint += new PaintEventHandler(this.pb_Avatar_Paint);
           this.userIcon = true;
           this.bOpen = false;
@@ -290,6 +291,7 @@ namespace NewPCLink.USER
           // background is restored.
           this.imgICon = img;
           this.sIconFormat = sFormat;
+          this.pb_Avatar.Paint -= new PaintEventHandler(this.pb_Avatar_Paint);
           this.pb_Avatar.BackgroundImage = (Image) Resources.U_Avatar;
           this.userIcon = false;
           this.bOpen = true;

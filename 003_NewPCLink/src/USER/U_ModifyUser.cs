@@ -95,6 +95,8 @@ namespace NewPCLink.USER
         internal void set_UserProfile(stUserProfile stUserProfile)
         {
             _Source_Profile = stUserProfile;
+            imgICon = null;
+            sIconFormat = stUserProfile.sIconFormat;
             if (stUserProfile.IsClearRecord == true)
             {
                 bDelete_On_off = true;
@@ -111,7 +113,7 @@ namespace NewPCLink.USER
                 {
                     // 設定圖檔路徑
                     string sIcon_FilePath = Application.StartupPath +
-                                            @"\aktivmedData\" +
+                                            @"\veltavanData\" +
                                             stUserProfile.UserNo +
                                             stUserProfile.sIconFormat;
                     // The stream is read into an Image and then closed; GDI+ may need the stream
@@ -120,8 +122,7 @@ namespace NewPCLink.USER
                     FileStream fs = null;
                     fs = new FileStream(sIcon_FilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     imgICon = Image.FromStream(fs);
-                    // Each call with userIcon 1 adds another Paint handler, so repeated calls draw
-                    // the avatar once per subscription.
+                    pb_Avatar.Paint -= new PaintEventHandler(pb_Avatar_Paint);
                     pb_Avatar.Paint +=new PaintEventHandler(pb_Avatar_Paint);
                     // bOpen false tells U_Icon that an avatar already exists, and true means none
                     // is present.
@@ -209,7 +210,7 @@ namespace NewPCLink.USER
             // The file name is the user number plus the stored format, so a user with no icon
             // gives a path made of the number alone.
             string sIcon_FilePath = Application.StartupPath +
-                                    @"\aktivmedData\" +
+                                    @"\veltavanData\" +
                                     sU_No +
                                     _Source_Profile.sIconFormat;
             if (File.Exists(sIcon_FilePath))
@@ -240,7 +241,7 @@ namespace NewPCLink.USER
             else
             {
                 string sIcon_FilePath = Application.StartupPath +
-                                        @"\aktivmedData\" +
+                                        @"\veltavanData\" +
                                         _newUserProfile.UserNo.ToString() +
                                         sIconFormat;
                 // Image.Save picks the encoder from the path, so sIconFormat decides the file name
@@ -278,7 +279,7 @@ namespace NewPCLink.USER
             // The path uses the saved format, not sIconFormat, so after an unsaved change U_Icon
             // is given the file that is still on disk.
             u_Icon = new U_Icon(Application.StartupPath +
-                                @"\aktivmedData\" +
+                                @"\veltavanData\" +
                                 Settings.Default.UserNo.ToString() +
                                 _Source_Profile.sIconFormat , bOpen , imgICon);
             u_Icon.Reply +=new U_Icon.Reply_Event(User_icon);
