@@ -1,6 +1,7 @@
-// Placeholder (note dialog, a later issue): only what L_NewLog_P_Item calls.
-using System;
+// The note dialog of a new-log entry: OK hands the note on (event Comment) and closes.
+using System.Drawing;
 using System.Windows.Forms;
+using NewPCLink.General;
 
 namespace NewPCLink.LogBook
 {
@@ -11,8 +12,28 @@ namespace NewPCLink.LogBook
 
         internal string setNote { private get; set; }
 
-        internal void SetTextLength(int length) { throw new NotImplementedException(); }
+        private TextBox tb_Note = new TextBox { Multiline = true, Location = new Point(20, 20), Size = new Size(500, 150) };
 
-        internal void SetValue() { throw new NotImplementedException(); }
+        public L_Commments_Messagebox()
+        {
+            Text = MainForm.rm.GetString("L_Comments");
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            StartPosition = FormStartPosition.CenterParent;
+            MaximizeBox = MinimizeBox = ShowInTaskbar = false;
+            tb_Note.Font = SoftwareDefined.font_L_16;
+            Button b_OK = new Button { Text = "OK", Location = new Point(20, 190), Size = new Size(500, 40), Font = SoftwareDefined.font_L_16 };
+            b_OK.Click += (s, e) =>
+            {
+                if (Comment != null) Comment(tb_Note.Text);
+                Close();
+            };
+            Controls.Add(tb_Note);
+            Controls.Add(b_OK);
+            ClientSize = new Size(540, 250);
+        }
+
+        internal void SetTextLength(int length) { tb_Note.MaxLength = length; }
+
+        internal void SetValue() { tb_Note.Text = setNote; }
     }
 }

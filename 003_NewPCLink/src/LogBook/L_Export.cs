@@ -759,44 +759,7 @@ namespace NewPCLink.LogBook
 
             ds.ds_LogBook.Rows.Clear();
 
-            List<L_Logbook.Log_Records> FilteredRecords = new List<L_Logbook.Log_Records>();
-            foreach (var record in MRecords)
-            {
-                bool isSettingEnabled = false;
-
-                // A meter record is kept only when its parameter is shown and also enabled in the
-                // settings. Sensor parameters and any type not listed here are always dropped.
-                if (record.bIs_MRecord)
-                {
-                    if (!Public_Function.isShow(record.iParameterType)) continue;
-
-                    switch ((BloodParameter2)Enum.ToObject(typeof(BloodParameter2), record.iParameterType))
-                    {
-                        case BloodParameter2.CHOL: if (Settings.Default.ActiveCHOL) isSettingEnabled = true; break;
-                        case BloodParameter2.BG: if (Settings.Default.ActiveBG) isSettingEnabled = true; break;
-                        case BloodParameter2.KET: if (Settings.Default.ActiveKET) isSettingEnabled = true; break;
-                        case BloodParameter2.LAC: if (Settings.Default.ActiveLAC) isSettingEnabled = true; break;
-                        case BloodParameter2.TG: if (Settings.Default.ActiveTG) isSettingEnabled = true; break;
-                        case BloodParameter2.UA: if (Settings.Default.ActiveUA) isSettingEnabled = true; break;
-                        case BloodParameter2.BG_Sensor: break; //不出現
-                        case BloodParameter2.ISIG_Sensor: break; //不出現
-                    }
-                }
-                else
-                {
-                    // A daily record is kept only when its type is enabled in the settings. Any
-                    // type not listed here is dropped.
-                    switch ((DailyTypeEnum)Enum.ToObject(typeof(DailyTypeEnum), record.dailyType))
-                    {
-                        case DailyTypeEnum.A1C: if (Settings.Default.ActiveA1C) isSettingEnabled = true; break;
-                        case DailyTypeEnum.D_Carb: if (Settings.Default.ActiveD_Carbs) isSettingEnabled = true; break;
-                        case DailyTypeEnum.D_Exercise: if (Settings.Default.ActiveD_Exercise) isSettingEnabled = true; break;
-                        case DailyTypeEnum.D_Injection: if (Settings.Default.ActiveD_Injection) isSettingEnabled = true; break;
-                        case DailyTypeEnum.D_Medcine: if (Settings.Default.ActiveD_Medicine) isSettingEnabled = true; break;
-                    }
-                }
-                if (isSettingEnabled) FilteredRecords.Add(record);
-            }
+            List<L_Logbook.Log_Records> FilteredRecords = MRecords.FindAll(isActive);
 
             DataTable BPM = new DataTable();
             // The "Test" table is added to the dataset only once. Adding a second table with the
@@ -933,6 +896,46 @@ namespace NewPCLink.LogBook
             return BPM;
         }
         /// <summary>
+        /// Whether a record is shown: its parameter or diary type is ticked in the filter (the logbook list uses it too).
+        /// </summary>
+        internal static bool isActive(L_Logbook.Log_Records record)
+        {
+            bool isSettingEnabled = false;
+
+            // A meter record is kept only when its parameter is shown and also enabled in the
+            // settings. Sensor parameters and any type not listed here are always dropped.
+            if (record.bIs_MRecord)
+            {
+                if (!Public_Function.isShow(record.iParameterType)) return false;
+
+                switch ((BloodParameter2)Enum.ToObject(typeof(BloodParameter2), record.iParameterType))
+                {
+                    case BloodParameter2.CHOL: if (Settings.Default.ActiveCHOL) isSettingEnabled = true; break;
+                    case BloodParameter2.BG: if (Settings.Default.ActiveBG) isSettingEnabled = true; break;
+                    case BloodParameter2.KET: if (Settings.Default.ActiveKET) isSettingEnabled = true; break;
+                    case BloodParameter2.LAC: if (Settings.Default.ActiveLAC) isSettingEnabled = true; break;
+                    case BloodParameter2.TG: if (Settings.Default.ActiveTG) isSettingEnabled = true; break;
+                    case BloodParameter2.UA: if (Settings.Default.ActiveUA) isSettingEnabled = true; break;
+                    case BloodParameter2.BG_Sensor: break; //不出現
+                    case BloodParameter2.ISIG_Sensor: break; //不出現
+                }
+            }
+            else
+            {
+                // A daily record is kept only when its type is enabled in the settings. Any
+                // type not listed here is dropped.
+                switch ((DailyTypeEnum)Enum.ToObject(typeof(DailyTypeEnum), record.dailyType))
+                {
+                    case DailyTypeEnum.A1C: if (Settings.Default.ActiveA1C) isSettingEnabled = true; break;
+                    case DailyTypeEnum.D_Carb: if (Settings.Default.ActiveD_Carbs) isSettingEnabled = true; break;
+                    case DailyTypeEnum.D_Exercise: if (Settings.Default.ActiveD_Exercise) isSettingEnabled = true; break;
+                    case DailyTypeEnum.D_Injection: if (Settings.Default.ActiveD_Injection) isSettingEnabled = true; break;
+                    case DailyTypeEnum.D_Medcine: if (Settings.Default.ActiveD_Medicine) isSettingEnabled = true; break;
+                }
+            }
+            return isSettingEnabled;
+        }
+        /// <summary>
         /// This returns the localized marker text. A non-zero PC tag takes priority over the meter
         /// tag, and OmitTag replaces both. It returns null when no tag matches.
         /// </summary>
@@ -1022,6 +1025,15 @@ namespace NewPCLink.LogBook
         {
             MRecords.Clear();
             Range();
+            MRecords = Query_Records(From, End);
+        }
+
+        /// <summary>
+        /// The meter readings and diary entries of the user between From and End (the logbook list uses it too).
+        /// </summary>
+        internal static List<L_Logbook.Log_Records> Query_Records(DateTime From, DateTime End)
+        {
+            List<L_Logbook.Log_Records> MRecords = new List<L_Logbook.Log_Records>();
 
             L_Logbook.Log_Records record;
             DataTable dt = MainForm._DBObj.Query_MPRecords_forLogBook(Settings.Default.UserNo, From, End);
@@ -1093,6 +1105,7 @@ namespace NewPCLink.LogBook
                     MRecords.Add(record);
                 }
             }       
+            return MRecords;
         }
         /// <summary>
         /// `s` picks the target the same way as in `getvalue`. In PDF mode the returned table has
