@@ -177,6 +177,7 @@ namespace NewPCLink.HOME
         {
             UI(() =>
             {
+                pb_Progress.Visible = false;
                 G_Tick_MessageBox gm = new G_Tick_MessageBox(sMSG, bType, Line, false);
                 gm.StartPosition = FormStartPosition.CenterScreen;
                 gm.ShowDialog();
