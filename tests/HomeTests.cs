@@ -143,6 +143,12 @@ namespace Tests
             Download();
             Assert.Equal(new[] { "01/05/2024 08:00 120" }, Listed());                                        // the bookmark stops at the last download
             Assert.Equal(4, Stored());
+
+            List<stMRecords> manual = new List<stMRecords> { new stMRecords { UserNo = user, mDate = "2024.05.02", mTime = "09:15:00", Para1Value = "101", MeterTag = "0", ValueRange = "0", datetime = new DateTime(2024, 5, 2, 9, 15, 0) } };
+            home.UC_Home_init(manual, user);                                                                  // a manual import hands its records over
+            Assert.Equal(new[] { "02/05/2024 09:15 101" }, Listed());
+            home.UC_Home_init(manual, user + 1);                                                              // another user's: this user's last download
+            Assert.Equal(new[] { "01/05/2024 08:00 120" }, Listed());
         }
 
         [Fact]
