@@ -108,7 +108,7 @@ namespace NewPCLink.USER
             string str = Application.StartupPath + "\\veltavanData\\" + userDefaultQuery.UserNo + user.sIconFormat;
             if (File.Exists(str))
               File.Delete(str);
-            this.imgICon.Save(str);
+            this.imgICon.Save(str.Replace('\\', Path.DirectorySeparatorChar));
           }
           new G_Tick_MessageBox(MainForm.rm.GetString("ST_Success"), true, 1, false).ShowDialog();
           this.AddNewUser_Success(user.UserID);

@@ -245,8 +245,9 @@ namespace NewPCLink.USER
                                         _newUserProfile.UserNo.ToString() +
                                         sIconFormat;
                 // Image.Save picks the encoder from the path, so sIconFormat decides the file name
-                // while the stored bytes may stay in the source format.
-                imgICon.Save(sIcon_FilePath);
+                // while the stored bytes may stay in the source format. GDI+ opens the file itself,
+                // so the path takes the system's separators.
+                imgICon.Save(sIcon_FilePath.Replace('\\', Path.DirectorySeparatorChar));
                 _newUserProfile.userIcon = 1;
                 _newUserProfile.sIconFormat = sIconFormat;
             }
