@@ -1,24 +1,20 @@
-// Placeholder (BG trend chart, a later issue): only what StatisticsMain calls.
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Windows.Forms;
+// BG trend chart: the trend chart of the other tests plus the tag tiles and the insulin markers.
 using NewMSChart.DataDefine;
+using NewMSChart.Define;
 
 namespace NewPCLink.Statistics
 {
-    public class S_BGTrendChart : UserControl
+    public class S_BGTrendChart : S_MPTrendChart
     {
-        internal List<DailyRecords> _CarbsList, _ExerciseList, _MedicineList, _InjectionList;
+        public S_BGTrendChart() : base(MPParaTypeEnum.BG, (UnitEnum)Properties.Settings.Default.BG_Unit)
+        {
+        }
 
-        internal void setBGTag() { throw new NotImplementedException(); }
-
-        internal void createBGChart() { throw new NotImplementedException(); }
-
-        internal void changeDailyShow() { throw new NotImplementedException(); }
-
-        internal MemoryStream getAllImg() { throw new NotImplementedException(); }
-
-        internal byte[] getChartByteArray() { throw new NotImplementedException(); }
+        /// <summary>Queries the BG readings of the stored range and user, in the BG unit, and draws them.</summary>
+        internal void createBGChart()
+        {
+            MPUnit = (UnitEnum)Properties.Settings.Default.BG_Unit;
+            createMPChart();
+        }
     }
 }
