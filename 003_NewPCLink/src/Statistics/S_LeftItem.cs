@@ -20,7 +20,7 @@ namespace NewPCLink.Statistics
             _Item = item;
             this.BackColor = Color.Transparent;
             this.Cursor = Cursors.Hand;
-            l_Name.ForeColor = SoftwareDefined.color_white;
+            l_Name.ForeColor = SoftwareDefined.color_SysBlack;
             if (item == SoftwareDefined.LeftTapEnum.Menu)
             {
                 l_Name.Image = Properties.Resources.L_Filter;

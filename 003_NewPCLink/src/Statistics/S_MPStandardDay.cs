@@ -25,6 +25,8 @@ namespace NewPCLink.Statistics
             dgv_Slots.RowHeadersWidth = 90;
             dgv_Slots.ScrollBars = ScrollBars.None;
             dgv_Slots.BackgroundColor = SoftwareDefined.color_white;
+            dgv_Slots.DefaultCellStyle.SelectionBackColor = SoftwareDefined.color_white;
+            dgv_Slots.DefaultCellStyle.SelectionForeColor = SoftwareDefined.color_black;
             dgv_Slots.ColumnCount = 24;
             for (int i = 0; i < 24; i++)
             {

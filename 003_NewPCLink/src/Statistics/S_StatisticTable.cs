@@ -236,8 +236,8 @@ namespace NewPCLink.Statistics
             else
             {
                 // The first column keeps the width set by the glucose pass, and the rest is shared
-                // equally among the enabled tests. If glucose has not been laid out yet,
-                // _FirstColumnWidth is still 0.
+                // equally among the enabled tests. Without the glucose grid it takes the same two ninths.
+                if (!_isShowBG) _FirstColumnWidth = Convert.ToInt16(mDGVWidth / 9) * 2;
                 mColumnWidth = Convert.ToInt16((mDGVWidth - _FirstColumnWidth) / _MPParasCount);
                 mdgv.dataGridView1.ColumnCount = _MPTable.MPColumnCount;
             }
@@ -344,7 +344,9 @@ namespace NewPCLink.Statistics
         public void Query()
         {
             setUnit();
-            // Each query turns back to the glucose page and its unit line.
+            // Each query turns back to the glucose page and its unit line. The page markers show
+            // only when both grids are there.
+            pb_Page1.Visible = pb_Page2.Visible = _isShowBG && _isShowMP;
             if (_isShowBG)
             {
                 l_Unit.Text = _sBGUnit;
