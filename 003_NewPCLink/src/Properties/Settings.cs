@@ -36,7 +36,7 @@ namespace NewPCLink.Properties
         public bool ActiveBolus { get { return (bool)this["ActiveBolus"]; } set { this["ActiveBolus"] = value; } }
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ActiveImport { get { return (bool)this["ActiveImport"]; } set { this["ActiveImport"] = value; } }
-        [UserScopedSetting, DefaultSettingValue("False")]
+        [UserScopedSetting, DefaultSettingValue("True")]
         public bool ActiveCloud { get { return (bool)this["ActiveCloud"]; } set { this["ActiveCloud"] = value; } }
         [UserScopedSetting, DefaultSettingValue("True")]
         public bool ActiveBG { get { return (bool)this["ActiveBG"]; } set { this["ActiveBG"] = value; } }

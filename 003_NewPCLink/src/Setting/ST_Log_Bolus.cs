@@ -167,8 +167,8 @@ namespace NewPCLink.Setting
                 // rounding, so the display can show long decimals.
                 utb_Current.setValue((Convert.ToSingle(currentBG)/18).ToString());
             }
-            l_mgdl1.Text = General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.ParaECurve);
-            l_mgdl2.Text = General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.ParaECurve);
+            l_mgdl1.Text = General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.BG);
+            l_mgdl2.Text = General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.BG);
             load_DB();
             // The value came from the caller, so the field is locked. loadcheck unlocks it again.
             utb_Current.Enabled = false;
@@ -237,14 +237,13 @@ namespace NewPCLink.Setting
 
             stMRecords lastRecord = new stMRecords();
             lastRecord = MainForm._DBObj.getLastRecord(Settings.Default.UserNo.ToString());
-            // Checks Record, which LoadUser sets, but reads lastRecord. Before the first LoadUser
-            // call, Record is null and the current-BG field is left untouched.
-            if (Record != null)
+            // A user without readings leaves the current-BG field untouched.
+            if (lastRecord != null)
             {
-                // Prefill current BG only when the last reading is from this year and from earlier
-                // today within the past 60 minutes, comparing minutes of the day. Readings from
-                // before midnight never qualify.
-                if (Convert.ToDateTime(lastRecord.mDate).Year == DateTime.Now.Year && Convert.ToDateTime(lastRecord.mTime).Hour * 60 + Convert.ToDateTime(lastRecord.mTime).Minute < DateTime.Now.Hour * 60 + DateTime.Now.Minute && DateTime.Now.Hour * 60 + DateTime.Now.Minute - Convert.ToDateTime(lastRecord.mTime).Hour * 60 - Convert.ToDateTime(lastRecord.mTime).Minute < 60)
+                // Prefill current BG only when the last reading is from earlier today within the
+                // past 60 minutes, comparing minutes of the day. Readings from before midnight
+                // never qualify.
+                if (Convert.ToDateTime(lastRecord.mDate).Date == DateTime.Today && Convert.ToDateTime(lastRecord.mTime).Hour * 60 + Convert.ToDateTime(lastRecord.mTime).Minute < DateTime.Now.Hour * 60 + DateTime.Now.Minute && DateTime.Now.Hour * 60 + DateTime.Now.Minute - Convert.ToDateTime(lastRecord.mTime).Hour * 60 - Convert.ToDateTime(lastRecord.mTime).Minute < 60)
                 {
                     if (Properties.Settings.Default.BG_Unit == 0)
                     {
@@ -296,8 +295,8 @@ namespace NewPCLink.Setting
                 // = 6.67, truncated to 6.6.
                 utb_Target.setValue((Math.Floor((decimal)_UserProfile.B_BGTarget / 1000 / 18 * 10) / 10).ToString());
             }
-            l_mgdl1.Text = General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.ParaECurve);
-            l_mgdl2.Text = General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.ParaECurve);
+            l_mgdl1.Text = General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.BG);
+            l_mgdl2.Text = General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.BG);
 
         }
 
@@ -527,12 +526,12 @@ namespace NewPCLink.Setting
         {
             TOInit();
             double tmp;
-            // Uses the scaled end of action and the peak, not minsAgo. Past the peak, the on-board
-            // estimate therefore depends only on Dia and not on how long ago the dose was given.
-            double m = Defult_Dia / Dia * 180;
-            tmp = (m - Peak) / 5;
-            // Post-peak remaining fraction. For example, Dia 3 gives m = 180 and Peak = 75, so tmp
-            // = 21 and the fraction ≈ 0.583 - 1.139 + 0.556 ≈ 0.0.
+            // Elapsed minutes scaled onto the 3-hour curve as in IOBBefore, held at its end (180)
+            // once the action time is over; the peak is scaled the same way (75).
+            double m = Defult_Dia / Dia * Math.Min(minsAgo, Dia * 60);
+            tmp = (m - Defult_Dia / Dia * Peak) / 5;
+            // Post-peak remaining fraction: 0.556 at the peak (tmp = 0), as IOBBefore ends, and
+            // ≈ 0.0 at the end of action (tmp = 21: 0.583 - 1.139 + 0.556).
             IOB = (Dose) * ((0.001323 * tmp * tmp) + (-0.054233 * tmp) + 0.555560);
             _BolusInsulin = Math.Round((CHO / ICR + (CurrentBG - TargetBG) / CF - IOB), 1);
         }

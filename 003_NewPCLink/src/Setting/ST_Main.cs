@@ -385,11 +385,10 @@ namespace NewPCLink.Setting {
             //for each case of _Page, initialize the proper page to open by reloading the sidebar and clearing contents of the main part of the settings menu until that case is open
             switch (_Page) {
                 case Page.MainBolus:
-                    // Here p_Result is added before the sidebar, while the other cases add it
-                    // after. Child order sets z-order in Windows Forms, so this decides which one
-                    // draws on top where they overlap.
-                    Controls.Add(p_Result);
+                    // As in the other cases p_Result is added after the sidebar: child order sets
+                    // z-order in Windows Forms, so the tabs draw over the full-size panel.
                     loadLeft();
+                    Controls.Add(p_Result);
                     p_Result.Controls.Add(_Bolus);
                     reloadSize();
                     break;
@@ -438,6 +437,8 @@ namespace NewPCLink.Setting {
 
         /// <summary>Open Bolus tab.</summary>
         internal void go2SetBolus() {
+            // Rebuilds the sidebar and result panel first: the calculator may still fill the page.
+            changePage(Page.MainBolus);
             // The handler is called directly with true so _OptionsType becomes Bolus. The tab
             // itself is then marked active to match.
             _TabBolus_TabChange(true);

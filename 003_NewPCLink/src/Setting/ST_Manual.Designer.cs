@@ -4,8 +4,6 @@ namespace NewPCLink.Setting
 {
     partial class ST_Manual
     {
-        private MainForm _Main = new MainForm();
-
         private System.Windows.Forms.PictureBox pb_StepThree;
         private System.Windows.Forms.Label l_StepThree;
         private System.Windows.Forms.Label l_StepTwo;
