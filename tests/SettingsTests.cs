@@ -1,0 +1,257 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using System.Threading;
+using System.Windows.Forms;
+using NewPCLink;
+using NewPCLink.General;
+using NewPCLink.Properties;
+using NewPCLink.Setting;
+using Xunit;
+
+// The pages share MainForm's static database, settings and resources, so test classes run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    // The settings page (ST_Main) and its pages as MainForm creates them, on a copy of the built database with one user.
+    public class SettingsTests
+    {
+        static readonly BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
+        static SettingsTests()
+        {
+            MainForm._FontLight = new FontFamily("Arial");
+            MainForm.rm = new ResourceManager("NewPCLink.LocalResource.Teldalor", typeof(MainForm).Assembly);
+        }
+
+        // What MainForm does at start (database, system definition, software settings, chosen user), then the settings page.
+        static ST_Main Start(bool bolus = true, bool import = true, bool cloud = true)
+        {
+            string file = Path.Combine(Temp.Folder(), "Result.teldalor_sql");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "veltavanData", "Result.teldalor_sql"), file);
+            DataBase db = new DataBase();
+            typeof(DataBase).GetField("DB_Path", Any).SetValue(db, file);
+            Assert.True(db.Open());
+            MainForm._DBObj = db;
+            MainForm._sysDefine = db.Query_SysDefine();
+            Settings s = Settings.Default;
+            (s.ActiveBolus, s.ActiveImport, s.ActiveCloud, s.BG_Unit, s.DateFormat, s.TimeFormat, s.LangNo, s.ActiveQC) = (bolus, import, cloud, (byte)0, "0", "0", 1, false);
+            var user = new stUserProfile { UserID = "Ann", Birthday = new DateTime(1980, 5, 17) };   // system target ranges, as U_AddNewUser sets them
+            foreach (FieldInfo f in typeof(SysDefineClass.TargetRangeDV).GetFields())
+                typeof(stUserProfile).GetField(f.Name.Replace("Fasting", "Fast"))?.SetValue(user, f.GetValue(MainForm._sysDefine.SysDefineTargetRange));
+            db.UserProfile_add(user);
+            s.UserNo = db.FindUserNo("Ann");
+            ST_Main st = new ST_Main();
+            Form host = new Form { Size = new Size(1920, 1080) };          // MainForm's panel1
+            host.Controls.Add(st);
+            host.Show();
+            st.loadControls();
+            return st;
+        }
+
+        static T F<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, Any);
+                if (f != null)
+                    return (T)f.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        static void Click(Control c) => typeof(Control).GetMethod("OnClick", Any).Invoke(c, new object[] { EventArgs.Empty });
+
+        // A choice in a drop-down list as the user makes it.
+        static void Choose(UC_Combobox2 c, string key)
+        {
+            c.setSelect(key);
+            F<Delegate>(c, "select")?.DynamicInvoke(key);
+        }
+
+        static void Type(Control page, string box, string value) => F<UC_MultipleTexbox>(page, box).setValue(value);
+
+        static bool Red(Control page, string box) => F<bool>(F<UC_MultipleTexbox>(page, box), "_Error");
+
+        // Runs the action and answers the dialogs it opens: message boxes are read and closed, a file dialog gets the file.
+        static List<string> Dialogs(Action act, string file = null)
+        {
+            var texts = new List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                {
+                    if (f is MyLink_Update.G_Tick_MessageBox)
+                    {
+                        Label l2 = F<Label>(f, "lb_Message2");
+                        texts.Add(F<Label>(f, "lb_Message").Text + (l2.Visible ? ":" + l2.Text : ""));
+                        f.Close();
+                    }
+                    else if (F<object>(f, "owner") is FileDialog d)
+                    {
+                        F<ComboBox>(d, "fileNameComboBox").Text = file;
+                        F<Button>(d, "openSaveButton").PerformClick();
+                    }
+                }
+            };
+            timer.Start();
+            try { act(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return texts;
+        }
+
+        static ST_TabItems[] Tabs(ST_Main st) => st.Controls.OfType<ST_TabItems>().OrderBy(t => t.Top).ToArray();
+
+        static Control Page(ST_Main st) => F<Panel>(st, "p_Result").Controls.Cast<Control>().Single();
+
+        [Fact]
+        public void Tabs_FollowTheFeatureSettingsAndOpenTheirPages()
+        {
+            ST_Main st = Start();
+            Assert.Equal(new[] { "Target", "Display", "Bolus", "Manual", "TeleHealth", "About" }, Tabs(st).Select(t => t.Name.Substring(4)));
+            Assert.IsType<ST_TargetRange>(Page(st));
+            var pages = new[] { typeof(ST_Display), typeof(ST_Bolus), typeof(ST_Manual), typeof(ST_TeleHealth), typeof(ST_About), typeof(ST_TargetRange) };
+            foreach (int i in new[] { 1, 2, 3, 4, 5, 0 })
+            {
+                Click(Tabs(st)[i]);
+                Assert.Equal(pages[(i + 5) % 6], Page(st).GetType());
+            }
+            Assert.Equal("Target", Tabs(st).Single(t => F<bool>(t, "_isActive")).Name.Substring(4));
+
+            st = Start(bolus: true, import: false, cloud: false);
+            Assert.Equal(new[] { "Target", "Display", "Bolus", "About" }, Tabs(st).Select(t => t.Name.Substring(4)));
+        }
+
+        [Fact]
+        public void TargetRange_IsSavedConvertedAndRefusedOutsideTheRules()
+        {
+            ST_Main st = Start();
+            ST_TargetRange tr = F<ST_TargetRange>(st, "_TargetRange");
+            Assert.Equal("70", F<UC_MultipleTexbox>(tr, "utb_BG_L").getValue());
+            Type(tr, "utb_BG_L", "80");
+            Type(tr, "utb_BG_R", "140");
+            Assert.Equal(new[] { "Saved successfully." }, Dialogs(() => Click(F<PictureBox>(tr, "pb_Ok"))));
+            stUserProfile u = MainForm._DBObj.getUserProfile(Settings.Default.UserNo.ToString());
+            Assert.Equal((80, 140, 4.4m, 7.8m), (u.TG_BGGen_Lo, u.TG_BGGen_Hi, u.TG_BGGen_Lo_1, u.TG_BGGen_Hi_1));
+
+            var select = typeof(ST_TargetRange).GetMethod("Select_BG", Any);
+            select.Invoke(tr, new object[] { "1" });                      // mmol/L
+            Assert.Equal(("4.4", "7.8"), (F<UC_MultipleTexbox>(tr, "utb_BG_L").getValue(), F<UC_MultipleTexbox>(tr, "utb_BG_R").getValue()));
+            Assert.Single(Dialogs(() => Click(F<PictureBox>(tr, "pb_Ok"))));
+            Assert.Equal(1, Settings.Default.BG_Unit);
+            select.Invoke(tr, new object[] { "0" });
+            Assert.Equal(("80", "141"), (F<UC_MultipleTexbox>(tr, "utb_BG_L").getValue(), F<UC_MultipleTexbox>(tr, "utb_BG_R").getValue()));
+
+            Type(tr, "utb_BG_L", "150");                                  // low above high
+            Assert.Equal(new[] { "Failed.:please correct the values marked in red" }, Dialogs(() => Click(F<PictureBox>(tr, "pb_Ok"))));
+            Assert.True(Red(tr, "utb_BG_R"));
+            Type(tr, "utb_BG_L", "10");                                   // under the system's 20 mg/dL
+            Assert.Single(Dialogs(() => Click(F<PictureBox>(tr, "pb_Ok"))));
+            Assert.True(Red(tr, "utb_BG_L"));
+            Assert.Equal(80, MainForm._DBObj.getUserProfile(Settings.Default.UserNo.ToString()).TG_BGGen_Lo);
+        }
+
+        [Fact]
+        public void TargetRange_UnitConversionsBothWays()
+        {
+            Start();
+            var tr = new ST_TargetRange();
+            Assert.Equal((5.6m, 101m), (tr.BGmgdLTommol(100), ST_TargetRange.BGmmolTomgdL(5.6m)));
+            Assert.Equal((5.2m, 202m), (tr.CholemgdLTommol(200), ST_TargetRange.CholemmolTomgdL(5.2m)));
+            Assert.Equal((297m, 5.0m), (tr.UAmgdLTommol(5.0m), ST_TargetRange.UAmmolTomgdL(297)));
+            Assert.Equal((1.69m, 150m), (tr.TGmgdLTommol(150), ST_TargetRange.TGmmolTomgdL(1.69m)));
+        }
+
+        [Fact]
+        public void Display_DateTimeFormatsQcAndLanguageRule()
+        {
+            ST_Main st = Start();
+            Click(Tabs(st)[1]);
+            var d = (ST_Display)Page(st);
+            Choose(F<UC_Combobox2>(d, "uC_Date"), "1");
+            Choose(F<UC_Combobox2>(d, "uC_Time"), "1");
+            Click(F<PictureBox>(d, "pb_QC"));
+            Assert.Equal(new[] { "Saved successfully." }, Dialogs(() => Click(F<PictureBox>(d, "pb_Ok"))));
+            Assert.Equal(("1", "1", true), (Settings.Default.DateFormat, Settings.Default.TimeFormat, Settings.Default.ActiveQC));
+            Assert.Equal("07/03/2024 01:05 PM", Public_Function.getDateTrans(new DateTime(2024, 3, 7, 13, 5, 0)) + " " + Public_Function.getTimeTrans(new DateTime(2024, 3, 7, 13, 5, 0)));
+            string date = "", time = ""; int lang = 0; bool qc = false;
+            MainForm._DBObj.Read_SoftwareSetting(ref date, ref time, ref lang, ref qc);
+            Assert.Equal(("1", "1", 1, true), (date, time, lang, qc));
+            // control-solution readings are listed only while QC display is on
+            int no = Settings.Default.UserNo;
+            MainForm._DBObj.MRecords_Insert(new List<stMRecords> { new stMRecords { UserNo = no, mDate = "2024.03.06", mTime = "08:00:00", Para1Value = "100", MeterTag = "3", LastImport = eLastImport.Last_Import } }, false);
+            Assert.Single(MainForm._DBObj.getListImport(no));
+            Click(F<PictureBox>(d, "pb_QC"));
+            Dialogs(() => Click(F<PictureBox>(d, "pb_Ok")));
+            Assert.Empty(MainForm._DBObj.getListImport(no));
+            // German offers only the 24-hour clock
+            Choose(F<UC_Combobox2>(d, "uC_Lang"), "2");
+            Assert.Equal("0", F<string>(d, "_Time"));
+            Assert.Single(F<List<string[]>>(F<UC_Combobox2>(d, "uC_Time"), "_Items"));
+        }
+
+        // The calculator as the bolus page opens it; returns the recommended dose or the warning.
+        static string Calculate(ST_Log_Bolus log, string bg, string carbs, string dose, int minutesAgo)
+        {
+            Type(log, "utb_Current", bg);
+            Type(log, "utb_Intake", carbs);
+            Type(log, "utb_Dose", dose);
+            F<DateTimePicker>(log, "picker_Time").Value = DateTime.Now.AddMinutes(-minutesAgo);
+            List<string> msg = Dialogs(() => Click(F<PictureBox>(log, "pb_Calculate")));
+            return msg.Count > 0 ? msg.Single() : F<Label>(log, "l_NeedDose").Text;
+        }
+
+        [Fact]
+        public void Bolus_SettingsSavedAndCalculatorGivesTheDose()
+        {
+            ST_Main st = Start();
+            Click(Tabs(st)[2]);
+            var b = (ST_Bolus)Page(st);
+            foreach (var (box, v) in new[] { ("utb_MaxDose", "10"), ("utb_DIA", "3"), ("utb_ISF", "40"), ("utb_ICR", "10"), ("utb_Target", "120") })
+                Type(b, box, v);
+            Assert.Equal(new[] { "Saved successfully." }, Dialogs(() => Click(F<PictureBox>(b, "pb_Ok"))));
+            stUserProfile u = MainForm._DBObj.getUserProfile(Settings.Default.UserNo.ToString());
+            Assert.Equal((10f, 3f, 40f, 10f, 120000), (u.B_MaxDose, u.B_DIA, u.B_ISF, u.B_ICR, u.B_BGTarget));
+            Type(b, "utb_ICR", "0");
+            Assert.Single(Dialogs(() => Click(F<PictureBox>(b, "pb_Ok"))));
+            Assert.True(Red(b, "utb_ICR"));
+            Assert.Equal(10f, MainForm._DBObj.getUserProfile(Settings.Default.UserNo.ToString()).B_ICR);
+
+            Click(F<PictureBox>(b, "pb_Calculator"));
+            var log = F<ST_Log_Bolus>(st, "_Log_Bolus");
+            Assert.Contains(log, st.Controls.Cast<Control>());
+            Assert.Empty(Tabs(st));
+            Assert.Equal("120", F<UC_MultipleTexbox>(log, "utb_Target").getValue());
+            Assert.Equal("mg/dL", F<Label>(log, "l_mgdl1").Text);
+            Assert.Equal("8", Calculate(log, "200", "60", "0", 0));                  // 60/10 + (200-120)/40
+            Click(F<PictureBox>(log, "pb_Back"));
+            Assert.Same(b, Page(st));
+            Assert.True(st.Controls.IndexOf(Tabs(st)[0]) < st.Controls.IndexOf(F<Panel>(st, "p_Result")));   // tabs above the page
+        }
+
+        [Fact]
+        public void Bolus_FormulaWithInsulinOnBoardAndItsRefusals()
+        {
+            ST_Main st = Start();
+            MainForm._DBObj.setUserProfile_Bolus(Settings.Default.UserNo.ToString(), 10, 3, 40, 10, 120000);
+            Click(Tabs(st)[2]);
+            Click(F<PictureBox>(Page(st), "pb_Calculator"));
+            var log = F<ST_Log_Bolus>(st, "_Log_Bolus");
+            Assert.Equal("4.4", Calculate(log, "200", "60", "5", 60));     // before the peak: 5 U x 0.711 on board
+            Assert.Equal("7.1", Calculate(log, "200", "60", "5", 120));    // after it: 5 U x 0.175
+            Assert.Equal("8", Calculate(log, "200", "60", "5", 200));      // action time over
+            Assert.Equal("The dose is above the maximum dose.", Calculate(log, "400", "100", "0", 0));
+            Assert.Equal("The dose must be less than the maximum dose.", Calculate(log, "60", "60", "0", 0));
+            Assert.Contains("Please check it.", Calculate(log, "200", "", "0", 0));
+            Settings.Default.BG_Unit = 1;                                  // mmol/L: 11.1 x 18 = 199.8
+            Assert.Equal("8", Calculate(log, "11.1", "60", "0", 0));
+        }
+    }
+}
