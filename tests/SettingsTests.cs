@@ -94,7 +94,7 @@ namespace Tests
                         texts.Add(F<Label>(f, "lb_Message").Text + (l2.Visible ? ":" + l2.Text : ""));
                         f.Close();
                     }
-                    else if (F<object>(f, "owner") is FileDialog d)
+                    else if (f.GetType().GetField("owner", Any)?.GetValue(f) is FileDialog d)
                     {
                         F<ComboBox>(d, "fileNameComboBox").Text = file;
                         F<Button>(d, "openSaveButton").PerformClick();
@@ -252,6 +252,39 @@ namespace Tests
             Assert.Contains("Please check it.", Calculate(log, "200", "", "0", 0));
             Settings.Default.BG_Unit = 1;                                  // mmol/L: 11.1 x 18 = 199.8
             Assert.Equal("8", Calculate(log, "11.1", "60", "0", 0));
+        }
+
+        // A CSV as the phone app exports it: header, rows, the app version in the last column.
+        static string Csv(string header, string version)
+        {
+            string file = Path.Combine(Temp.Folder(), "export.csv");
+            File.WriteAllText(file, header + "\n" +
+                $"1,2024-03-05,08:30:00,BG,120,mg/dL,AC,120.00,4289A00000000001,before breakfast,{version}\n" +
+                $"2,2024-03-05,12:00:00,BG,HI,mg/dL,PC,600.00,4289A00000000001,,{version}\n");
+            return file;
+        }
+
+        [Fact]
+        public void ManualImport_ReadsThePhoneAppCsvAndGatesHeaderAndVersion()
+        {
+            ST_Main st = Start();
+            int no = Settings.Default.UserNo;
+            List<stMRecords> home = null;
+            st.Go2HomePage += (list, user) => home = user == no ? list : null;
+            Click(Tabs(st)[3]);
+            PictureBox import = F<PictureBox>(Page(st), "pb_StepThree");
+            const string header = "No,Date,Time,Type,Value,Unit,Period,RawValue,MeterSN,Note,AppVersion";
+            Assert.Equal(new[] { "Wrong format. Please check the values." }, Dialogs(() => Click(import), Csv(header.Replace("Time", "Hour"), "I_1.4.9")));
+            Assert.Equal(new[] { "Wrong format. Please check the values." }, Dialogs(() => Click(import), Csv(header, "I_1.4.8")));
+            Assert.Equal(new[] { "Wrong format. Please check the values." }, Dialogs(() => Click(import), Csv(header, "A_1.2.8")));
+            Assert.Null(home);
+            Assert.Empty(MainForm._DBObj.getListImport(no));
+
+            Assert.Equal(new[] { "Import successful." }, Dialogs(() => Click(import), Csv(header, "A_1.2.9")));
+            Assert.Equal(2, home.Count);
+            var rows = MainForm._DBObj.getListNeedUpload(no).OrderBy(r => r.mTime).ToList();
+            Assert.Equal(("2024.03.05", "08:30:00", "120", "1", "0", "before breakfast"), (rows[0].mDate, rows[0].mTime, rows[0].Para1Value, rows[0].MeterTag, rows[0].ValueRange, rows[0].Notes));
+            Assert.Equal(("600", "2", "2", "4289A00000000001"), (rows[1].Para1Value, rows[1].MeterTag, rows[1].ValueRange, rows[1].SN));
         }
     }
 }
