@@ -286,5 +286,36 @@ namespace Tests
             Assert.Equal(("2024.03.05", "08:30:00", "120", "1", "0", "before breakfast"), (rows[0].mDate, rows[0].mTime, rows[0].Para1Value, rows[0].MeterTag, rows[0].ValueRange, rows[0].Notes));
             Assert.Equal(("600", "2", "2", "4289A00000000001"), (rows[1].Para1Value, rows[1].MeterTag, rows[1].ValueRange, rows[1].SN));
         }
+
+        [Fact]
+        public void TeleHealth_UploadsNewReadingsToTheGatewayOnce()
+        {
+            ST_Main st = Start();
+            int no = Settings.Default.UserNo, port = Temp.FreePort();
+            string store = Temp.Folder();
+            MainForm._DBObj.MRecords_Insert(new List<stMRecords> {
+                new stMRecords { UserNo = no, mDate = "2024.03.05", mTime = "08:30:00", Para1Value = "120", SN = "4289A00000000001", LastImport = eLastImport.Last_Import },
+                new stMRecords { UserNo = no, mDate = "2024.03.05", mTime = "12:00:00", Para1Value = "180", SN = "4289A00000000001", LastImport = eLastImport.Last_Import } }, false);
+            Click(Tabs(st)[4]);
+            var page = (ST_TeleHealth)Page(st);
+            Assert.Equal(("2", "http://127.0.0.1:8765/"), (F<string>(page, "_Order"), F<TextBox>(page, "tb_URL").Text));   // the 'Other' row
+            F<TextBox>(page, "tb_URL").Text = $"http://127.0.0.1:{port}/";
+            PictureBox upload = F<PictureBox>(page, "pb_Upload");
+            Assert.Equal(new[] { "The gateway cannot be reached." }, Dialogs(() => Click(upload)));
+            Assert.Equal(2, MainForm._DBObj.getListNeedUpload(no).Count);
+
+            Process gateway = Process.Start(new ProcessStartInfo("python3", $"{Temp.Repo}/stubs/CloudGateway/gateway.py {store} --port {port}") { UseShellExecute = false });
+            try
+            {
+                for (int i = 0; i < 100 && !Temp.Listening(port); i++)
+                    Thread.Sleep(100);
+                Assert.Equal(new[] { "2 record(s) uploaded." }, Dialogs(() => Click(upload)));
+                Assert.Equal(2, Directory.GetFiles(store).Length);
+                Assert.Contains("<Value>180</Value>", string.Join("", Directory.GetFiles(store).Select(File.ReadAllText)));
+                Assert.Equal(new[] { "There are no new records to upload." }, Dialogs(() => Click(upload)));
+                Assert.Equal($"http://127.0.0.1:{port}/", MainForm._DBObj.QueryCloudURL().Rows[1]["URL"].ToString());
+            }
+            finally { gateway.Kill(); }
+        }
     }
 }
