@@ -61,6 +61,64 @@ namespace Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
         }
 
+        // Closes each modal dialog as it opens (run while a job shows one) and keeps its texts.
+        static List<string> Dialogs(Action job)
+        {
+            List<string> seen = new List<string>();
+            Timer closer = new Timer { Interval = 50 };
+            closer.Tick += (o, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    seen.Add(Texts(f));
+                    f.Close();
+                }
+            };
+            closer.Start();
+            try { job(); }
+            finally { closer.Dispose(); }
+            return seen;
+        }
+
+        static string Texts(Control c)
+        {
+            return c.Text + " " + string.Join(" ", c.Controls.Cast<Control>().Select(Texts));
+        }
+
+        static void DoubleClickRow(L_LogBook_Main page, int row)
+        {
+            L_LogList list = Field<L_LogList>(page, "_LogList");
+            typeof(L_LogList).GetMethod("DataGridView1_CellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { Grid(page), new DataGridViewCellEventArgs(1, row) });
+        }
+
+        static System.Data.DataRow Stored(int user)
+        {
+            return MainForm._DBObj.Query_MPRecords_forLogBook(user, DateTime.Today.AddDays(-1), DateTime.Today).Rows[0];
+        }
+
+        static L_NewLog_P_Item Item(L_LogBook_Main page, string name)
+        {
+            return Field<L_NewLog_P_Item>(Field<L_NewLog_P>(page, "_NewLog"), name);
+        }
+
+        static void Fill(L_NewLog_P_Item item, string value, string name = null, DateTime? when = null, string ampm = null)
+        {
+            Field<UC_MultipleTexbox>(item, "utb_Type").setValue(value);
+            if (name != null) Field<UC_MultipleTexbox>(item, "utb_NO4").setValue(name);
+            if (when.HasValue)
+            {
+                Field<MaskedDateTextBox>(item, "mtb_Date").DateValue = when;
+                Field<MaskedTimeTextBox>(item, "maskedTimeTextBox1").DateValue = when;
+            }
+            if (ampm != null) Field<MaskedTextBox>(item, "mtb_symbol").Text = ampm;
+        }
+
+        static List<string> Diary(int user)
+        {
+            return MainForm._DBObj.Query_DailyRecords_forLogBook(user, DateTime.Today.AddYears(-1), DateTime.Today).Rows.Cast<System.Data.DataRow>()
+                .Select(r => string.Join(" ", new[] { "mDate", "mTime", "DailyType", "mValue", "InjectType", "MedicationName", "ExerciseMode", "Notes" }.Select(c => r[c]))).ToList();
+        }
+
         // The page as MainForm makes it: created, rescaled at start-up, then shown with loadControls.
         static L_LogBook_Main Page()
         {
@@ -95,6 +153,90 @@ namespace Tests
                 today.ToString("MM/dd/yyyy") + " 09:00 CHOL 180 mg/dL",
                 today.ToString("MM/dd/yyyy") + " 08:00 BZ 100 mg/dL",
                 today.AddDays(-2).ToString("MM/dd/yyyy") + " 07:00 BZ 250 mg/dL" }, Rows(page));
+        }
+        [Fact]
+        public void EditReading_MarkerOmitAndNoteAreSavedAndShownAgain_WithReferenceValues()
+        {
+            Reading(DateTime.Today.AddHours(7), "95");
+            L_LogBook_Main page = Page();
+            DoubleClickRow(page, 0);
+            L_Edit edit = Field<L_Edit>(page, "_Edit");
+            Assert.True(edit.Visible);
+            Assert.Contains("Fasting: 70-99 mg/dL", Field<Label>(edit, "lab_Reference").Text);
+            Assert.Contains("Fasting: 70-99 mg/dL", Assert.Single(Dialogs(() => Click(Field<PictureBox>(edit, "pictureBoxInfo")))));
+            L_Edit_Group1 group = Field<L_Edit_Group1>(edit, "uC_Edit_Group11");
+            Click(Field<PictureBox>(group, "pb_3"));        // after meal
+            Click(Field<PictureBox>(group, "pb_1"));        // omit
+            Field<L_Edit_Group2>(edit, "uC_Edit_Group21").setValue("after lunch");
+            Assert.Contains(MainForm.rm.GetString("ST_Success"), Assert.Single(Dialogs(() => Click(Field<PictureBox>(edit, "pictureBox2")))));
+            Assert.False(edit.Visible);
+            System.Data.DataRow row = Stored(user);
+            Assert.Equal(new object[] { "2", "1", "after lunch" }, new object[] { row["PCTag"].ToString(), row["OmitTag"].ToString(), row["Notes"].ToString() });
+            DoubleClickRow(page, 0);                        // shown again as saved
+            Assert.Equal("after lunch", Field<L_Edit_Group2>(edit, "uC_Edit_Group21").getValue());
+            bool omit = false; int tag = 0;
+            group.getValue(ref omit, ref tag);
+            Assert.True(omit && tag == 2);
+        }
+
+        [Fact]
+        public void EditReading_EachMarkerIsStoredWithItsCode()
+        {
+            Reading(DateTime.Today.AddHours(7), "95");
+            L_LogBook_Main page = Page();
+            L_Edit edit = Field<L_Edit>(page, "_Edit");
+            foreach (var marker in new[] { Tuple.Create("pb_2", "1"), Tuple.Create("pb_3", "2"), Tuple.Create("pb_4", "4"), Tuple.Create("pb_5", "6"), Tuple.Create("pb_6", "5") })
+            {
+                DoubleClickRow(page, 0);
+                L_Edit_Group1 group = Field<L_Edit_Group1>(edit, "uC_Edit_Group11");
+                Click(Field<PictureBox>(group, marker.Item1));
+                Dialogs(() => Click(Field<PictureBox>(edit, "pictureBox2")));
+                Assert.Equal(marker.Item2, Stored(user)["PCTag"].ToString());
+            }
+        }
+
+        [Fact]
+        public void BolusIcon_OnARecentReadingOpensTheCalculatorWithItsValue_AndItsBackArrowTheBolusSettings()
+        {
+            Reading(DateTime.Now.AddMinutes(-10), "150");
+            Reading(DateTime.Now.AddHours(-3), "160");
+            L_LogBook_Main page = Page();
+            bool setup = false;
+            page.go2BolusSetup += () => setup = true;
+            DoubleClickRow(page, 1);
+            L_Edit_Group1 group = Field<L_Edit_Group1>(Field<L_Edit>(page, "_Edit"), "uC_Edit_Group11");
+            Assert.False(Field<PictureBox>(group, "pb_Bolus").Visible);     // three hours old
+            DoubleClickRow(page, 0);
+            PictureBox bolus = Field<PictureBox>(group, "pb_Bolus");
+            Assert.True(bolus.Visible);
+            Click(bolus);
+            NewPCLink.Setting.ST_Log_Bolus calculator = Field<NewPCLink.Setting.ST_Log_Bolus>(page, "_Bolus");
+            Assert.True(calculator.Visible);
+            Assert.Equal("150", Field<UC_MultipleTexbox>(calculator, "utb_Current").getValue());
+            Click(Field<PictureBox>(calculator, "pb_Back"));
+            Assert.True(setup);
+        }
+        [Fact]
+        public void NewLog_EveryCategoryIsStoredWithDateTimeValueTypeAndNote_AndListed()
+        {
+            L_LogBook_Main page = Page();
+            Click(Field<Label>(page, "lb_NewLog"));
+            Assert.True(Field<L_NewLog_P>(page, "_NewLog").Visible);
+            DateTime d = DateTime.Today.AddDays(-1);
+            Fill(Item(page, "_FoodItem"), "45", null, d.AddHours(7).AddMinutes(45));
+            typeof(L_NewLog_P_Item).GetMethod("comment", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Item(page, "_FoodItem"), new object[] { "toast" });
+            Fill(Item(page, "_ExerciseItem"), "30", null, d.AddHours(18));
+            Fill(Item(page, "_MedicationItem"), "2", "Metformin", d.AddHours(8));
+            Fill(Item(page, "_InjectionItem"), "6", "Rapid", d.AddHours(12));
+            Fill(Item(page, "_HbA1cItem"), "6.5", null, d.AddHours(9));
+            Assert.Contains(MainForm.rm.GetString("ST_Success"), Assert.Single(Dialogs(() => Click(Field<PictureBox>(Field<L_NewLog_P>(page, "_NewLog"), "pb_OK")))));
+            string day = d.ToString("yyyy.MM.dd");
+            Assert.Equal(new[] {
+                day + " 07:45:00 1 45  toast", day + " 08:00:00 4 2 Metformin ", day + " 09:00:00 0 6.5  ",
+                day + " 12:00:00 3 6 0 Rapid ", day + " 18:00:00 2 30  1 " }, Diary(user).Select(r => r.Replace("  ", " ")).ToArray());
+            Assert.True(Field<Panel>(page, "p_List").Visible);
+            Assert.Equal(5, Rows(page).Count);
+            Assert.Contains(d.ToString("MM/dd/yyyy") + " 07:45 " + NewPCLink.General.Public_Function.DailyType2String(NewMSChart.DataDefine.DailyTypeEnum.Carbs) + " 45", Rows(page)[4]);
         }
     }
 }

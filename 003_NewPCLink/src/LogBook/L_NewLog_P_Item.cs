@@ -240,9 +240,11 @@ namespace NewPCLink.LogBook
                     break;
                 case DailyTypeEnum.Exercise:
                     ucb_cb3.setSelect(((int)edit_data.exerciseTyp).ToString());
+                    changeitem(((int)edit_data.exerciseTyp).ToString());
                     break;
                 case DailyTypeEnum.Insulin:
                     ucb_cb3.setSelect(((int)edit_data.injectType).ToString());
+                    changeitem(((int)edit_data.injectType).ToString());
                     utb_NO4.setValue(_edit_data.medicationName);
                     break;
                 case DailyTypeEnum.MedicationName:
@@ -275,10 +277,10 @@ namespace NewPCLink.LogBook
 
             if (Settings.Default.TimeFormat == "1")
             {
-                // In 12-hour mode "hh:mm" parsing ignores mtb_symbol, so a PM entry keeps its
-                // morning hour in dateTime.
+                // In 12-hour mode the hour 01-12 is taken with mtb_symbol: 12 AM is 00, 03 PM is 15.
                 DateTime dt = DateTime.ParseExact(maskedTimeTextBox1.Text, "hh:mm", null);
-                _edit_data.dateTime = new DateTime(_edit_data.dateTime.Year, _edit_data.dateTime.Month, _edit_data.dateTime.Day, dt.Hour, dt.Minute, 0);
+                int hour = dt.Hour % 12 + (mtb_symbol.Text == MainForm.rm.GetString("H_PM") ? 12 : 0);
+                _edit_data.dateTime = new DateTime(_edit_data.dateTime.Year, _edit_data.dateTime.Month, _edit_data.dateTime.Day, hour, dt.Minute, 0);
             }
             else
             {
@@ -295,8 +297,7 @@ namespace NewPCLink.LogBook
 
                     break;
                 case DailyTypeEnum.Exercise:
-                    // SaveValue is only updated by a ucb_cb3 selection event, so it may hold a
-                    // value from a previous item type.
+                    // SaveValue is the type setValue selected or the user picked since.
                     _edit_data.exerciseTyp = (ExerciseTypeEnum)((int)SaveValue);
                     break;
                 case DailyTypeEnum.Insulin:
@@ -487,6 +488,7 @@ namespace NewPCLink.LogBook
                     ucb_cb3.Visible = true;
                     utb_NO4.Visible = false;
                     ucb_cb3.setSelect("1");
+                    changeitem("1");
                     utb_NO4.Visible = false;
                     pb_Icon.Image = Resources.L_newlog_Exercise_E;
                     pb_Commend.Image = Resources.L_Modify_E;
@@ -523,6 +525,7 @@ namespace NewPCLink.LogBook
                     ucb_cb3.Visible = true;
                     utb_NO4.Visible = true;
                     ucb_cb3.setSelect("0");
+                    changeitem("0");
                     pb_Icon.Image = Resources.L_newlog_Injection_E;
                     pb_Commend.Image = Resources.L_Modify_E;
                     pb_cb1.Image = Resources.L_ComboBox_E;
@@ -669,18 +672,18 @@ namespace NewPCLink.LogBook
         {
             if (Settings.Default.TimeFormat == "1")
             {
-                // The 24-hour hour is moved to 12-hour text: 13:05 shows as 01:05 PM, but 12:xx
-                // shows as 00:xx PM and 00:xx shows as 00:xx AM.
+                // The 24-hour hour is moved to 12-hour text: 13:05 shows as 01:05 PM, 12:xx as
+                // 12:xx PM and 00:xx as 12:xx AM.
                 if (Convert.ToInt32(_dt.ToString("HH")) >= 12)
                 {
                     // Text is assigned directly, so the mask must accept a two-digit hour and
                     // minute separated by ':'.
-                    maskedTimeTextBox1.Text = (_dt.Hour - 12).ToString("00") + ":" + _dt.Minute.ToString("00");
+                    maskedTimeTextBox1.Text = (_dt.Hour > 12 ? _dt.Hour - 12 : _dt.Hour).ToString("00") + ":" + _dt.Minute.ToString("00");
                     mtb_symbol.Text = MainForm.rm.GetString("H_PM");
                 }
                 else
                 {
-                    maskedTimeTextBox1.Text = _dt.Hour.ToString("00") + ":" + _dt.Minute.ToString("00");
+                    maskedTimeTextBox1.Text = (_dt.Hour == 0 ? 12 : _dt.Hour).ToString("00") + ":" + _dt.Minute.ToString("00");
                     mtb_symbol.Text = MainForm.rm.GetString("H_AM");
                 }
                 // _time keeps the full picked DateTime so the picker reopens at it when no record
