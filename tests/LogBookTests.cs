@@ -238,5 +238,50 @@ namespace Tests
             Assert.Equal(5, Rows(page).Count);
             Assert.Contains(d.ToString("MM/dd/yyyy") + " 07:45 " + NewPCLink.General.Public_Function.DailyType2String(NewMSChart.DataDefine.DailyTypeEnum.Carbs) + " 45", Rows(page)[4]);
         }
+        [Fact]
+        public void NewLog_APartlyFilledEntryIsRefusedWithItsMessage_AndNothingStored()
+        {
+            L_LogBook_Main page = Page();
+            Click(Field<Label>(page, "lb_NewLog"));
+            L_NewLog_P newLog = Field<L_NewLog_P>(page, "_NewLog");
+            Assert.Contains(MainForm.rm.GetString("ST_Fail"), Assert.Single(Dialogs(() => Click(Field<PictureBox>(newLog, "pb_OK")))));   // nothing filled
+            Fill(Item(page, "_FoodItem"), "45");
+            Fill(Item(page, "_InjectionItem"), "6");                                                                                 // no insulin name
+            Assert.Contains(MainForm.rm.GetString("ST_Fail"), Assert.Single(Dialogs(() => Click(Field<PictureBox>(newLog, "pb_OK")))));
+            Assert.Empty(Diary(user));
+            Assert.True(newLog.Visible);
+            Assert.False(Item(page, "_InjectionItem").BlankCheck());
+        }
+
+        [Fact]
+        public void TwelveHourTime_IsStoredIn24Hours_AndReadBackWhenADiaryEntryIsEdited()
+        {
+            Settings.Default.TimeFormat = "1";
+            L_LogBook_Main page = Page();
+            Click(Field<Label>(page, "lb_NewLog"));
+            DateTime d = DateTime.Today.AddDays(-1);
+            L_NewLog_P_Item food = Item(page, "_FoodItem"), exercise = Item(page, "_ExerciseItem");
+            Fill(food, "45", null, d.AddHours(15).AddMinutes(15), MainForm.rm.GetString("H_PM"));
+            Assert.Equal("03:15", Field<MaskedTimeTextBox>(food, "maskedTimeTextBox1").Text);
+            Fill(exercise, "30", null, d);
+            typeof(L_NewLog_P_Item).GetMethod("selecttime", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(exercise, new object[] { d.AddMinutes(5) });    // the picker's 00:05
+            Assert.Equal("12:05 " + MainForm.rm.GetString("H_AM"), Field<MaskedTimeTextBox>(exercise, "maskedTimeTextBox1").Text + " " + Field<MaskedTextBox>(exercise, "mtb_symbol").Text);
+            Dialogs(() => Click(Field<PictureBox>(Field<L_NewLog_P>(page, "_NewLog"), "pb_OK")));
+            Assert.Equal(new[] { " 00:05:00 2 ", " 15:15:00 1 " }, Diary(user).Select(r => r.Substring(10, 12)).ToArray());
+            List<string> rows = Rows(page);
+            Assert.Contains("03:15 " + MainForm.rm.GetString("H_PM"), rows[0]);
+            DoubleClickRow(page, 0);                                // the food entry, edited: 03:15 PM -> 02:30 PM, 45 -> 50 g
+            Assert.True(Field<Panel>(page, "p_EditDaily").Visible);
+            L_NewLog_P_Item edit = Field<L_NewLog_P_Item>(page, "_DailyItem");
+            Assert.Equal("45", Field<UC_MultipleTexbox>(edit, "utb_Type").getValue());
+            Field<MaskedTimeTextBox>(edit, "maskedTimeTextBox1").Text = "02:30";
+            Fill(edit, "50", null, null, MainForm.rm.GetString("H_PM"));
+            Assert.Contains(MainForm.rm.GetString("ST_Success"), Assert.Single(Dialogs(() => Click(Field<PictureBox>(page, "pb_DailyOK")))));
+            Assert.StartsWith(d.ToString("yyyy.MM.dd") + " 14:30:00 1 50 ", Diary(user)[1]);
+            Settings.Default.TimeFormat = "0";
+            DoubleClickRow(page, 1);                                // the exercise entry keeps its type when saved again
+            Dialogs(() => Click(Field<PictureBox>(page, "pb_DailyOK")));
+            Assert.EndsWith(" 1 ", Diary(user)[0]);
+        }
     }
 }
