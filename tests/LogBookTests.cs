@@ -283,5 +283,46 @@ namespace Tests
             Dialogs(() => Click(Field<PictureBox>(page, "pb_DailyOK")));
             Assert.EndsWith(" 1 ", Diary(user)[0]);
         }
+        // The export page from the list: the records of the period as an .xlsx in the Downloads folder, which is then
+        // shown; the mail of the share button carries it.
+        [Fact]
+        public void Export_WritesTheChosenRecordsToAnXlsxInDownloads_AndShareMailsIt()
+        {
+            string dir = Temp.Folder();
+            Environment.SetEnvironmentVariable("XDG_DOWNLOAD_DIR", Path.Combine(dir, "Downloads"));
+            Environment.SetEnvironmentVariable("SHELL_LOG", Path.Combine(dir, "shell.log"));
+            Environment.SetEnvironmentVariable("OUTLOOK_OUTBOX", Path.Combine(dir, "outbox"));
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            DateTime t = DateTime.Today.AddHours(8);
+            Reading(t, "120");
+            Reading(t.AddMinutes(5), "110", 0, "3");            // control solution
+            Reading(t.AddMinutes(10), "190", 9);                 // cholesterol, not ticked
+            Settings.Default.ActiveCHOL = false;
+            L_LogBook_Main page = Page();
+            Click(Field<PictureBox>(page, "pb_Export"));
+            L_Export export = Field<L_Export>(page, "_Export");
+            Assert.True(export.Visible);
+            Assert.Contains(Path.Combine(dir, "Downloads"), Assert.Single(Dialogs(() => Click(Field<PictureBox>(export, "pb_Right")))));
+            for (int i = 0; i < 100 && !File.Exists(Path.Combine(dir, "shell.log")); i++) System.Threading.Thread.Sleep(100);   // the explorer stand-in
+            Assert.Equal("explorer " + Path.Combine(dir, "Downloads"), File.ReadAllText(Path.Combine(dir, "shell.log")).Trim());
+            string xlsx = Assert.Single(Directory.GetFiles(Path.Combine(dir, "Downloads"), "*.xlsx"));
+            using (var package = new OfficeOpenXml.ExcelPackage(new FileInfo(xlsx)))
+            {
+                Assert.Equal(new[] { MainForm.rm.GetString("U_UserProfile"), MainForm.rm.GetString("F_LogBook") }, package.Workbook.Worksheets.Select(w => w.Name).ToArray());
+                Assert.Equal("Ann", package.Workbook.Worksheets[1].Cells[2, 1].Text);
+                var log = package.Workbook.Worksheets[2];
+                Assert.Equal(new[] { MainForm.rm.GetString("H_Date"), t.ToString("MM/dd/yyyy"), "" }, new[] { log.Cells[1, 1].Text, log.Cells[2, 1].Text, log.Cells[3, 1].Text });
+                Assert.Equal("08:00 BZ 120 mg/dL", string.Join(" ", Enumerable.Range(2, 4).Select(c => log.Cells[2, c].Text)));
+            }
+            Settings.Default.ActiveQC = true;                    // control readings shown: exported too
+            Dialogs(() => Click(Field<PictureBox>(export, "pb_Left")));
+            string mail = File.ReadAllText(Assert.Single(Directory.GetFiles(Path.Combine(dir, "outbox"), "*.eml")));
+            string name = Path.GetFileName(xlsx);
+            Assert.Contains("filename=\"" + name + "\"", mail);
+            string attached = Path.Combine(dir, "attached.xlsx");
+            File.WriteAllBytes(attached, Convert.FromBase64String(mail.Split(new[] { "filename=\"" + name + "\"\r\n\r\n" }, StringSplitOptions.None)[1].Split('-')[0]));
+            using (var package = new OfficeOpenXml.ExcelPackage(new FileInfo(attached)))
+                Assert.Equal(new[] { "08:05", "08:00" }, new[] { package.Workbook.Worksheets[2].Cells[2, 2].Text, package.Workbook.Worksheets[2].Cells[3, 2].Text });
+        }
     }
 }

@@ -122,7 +122,8 @@ namespace NewPCLink.LogBook
             _Standard.SetUnActivate();
             _Statistics.SetUnActivate();
             _Trend.SetUnActivate();
-            _User.SetUnActivate();
+            // The profile is hidden and always exported, as the format tabs set it.
+            _User.SetActivate();
 
             // A period value that matches no case leaves every period tab in its earlier state.
             switch ((DatePeriedEnum)Settings.Default.DatePeriod)
