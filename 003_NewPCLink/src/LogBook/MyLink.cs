@@ -58,7 +58,11 @@ namespace NewPCLink.LogBook
         {
             if (_gfx != null)
                 _gfx.Dispose();
+            // PDFsharp reads the current region for a new page, which a neutral culture (MainForm.APPLang "en") has not.
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.CreateSpecificCulture(culture.Name);
             PdfPage page = _doc.AddPage();
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             page.Size = PdfSharp.PageSize.A4;
             _gfx = XGraphics.FromPdfPage(page);
             _y = 50;
