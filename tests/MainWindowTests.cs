@@ -52,6 +52,7 @@ namespace Tests
             Said.Clear();
             Answer.Start();
             MainForm form = new MainForm();
+            form.FormClosed += (s, e) => Answer.Stop();
             form.Show();
             Application.DoEvents();
             return form;

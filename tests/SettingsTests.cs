@@ -14,8 +14,6 @@ using NewPCLink.Properties;
 using NewPCLink.Setting;
 using Xunit;
 
-// The pages share MainForm's static database, settings and resources, so test classes run one after another.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {

@@ -16,9 +16,6 @@ using NewPCLink.Properties;
 using NewPCLink.Statistics;
 using Xunit;
 
-// The pages read the process-wide Settings.Default and MainForm's static state, which other test classes change too
-// (e.g. the BG unit): test classes run one after the other.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
