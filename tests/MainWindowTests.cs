@@ -257,10 +257,16 @@ namespace Tests
         }
 
         [Fact]
-        public void Window_MaximiseRestoreRescales_CloseSavesTheQuery()
+        public void Window_ToolbarShowsEachPage_MaximiseRestoreRescales_CloseSavesTheQuery()
         {
             MainForm form = Start();
             AddUser(form, "Anna");
+            foreach (var page in new (string button, Type type)[] { ("F_pb_Home", typeof(NewPCLink.HOME.H_Home)), ("F_pb_Logbook", typeof(NewPCLink.LogBook.L_LogBook_Main)),
+                ("F_pb_Statistics", typeof(NewPCLink.Statistics.StatisticsMain)), ("F_pb_Setting", typeof(NewPCLink.Setting.ST_Main)), ("F_pb_Logo", typeof(NewPCLink.StartingPage.SP_StartingPage)) })
+            {
+                Call(form, "F_pb_Click", Get<PictureBox>(form, page.button), EventArgs.Empty);
+                Assert.IsType(page.type, Page(form));
+            }
             decimal full = MainForm.dRatioBase;
             Call(form, "F_pb_Max_Click", null, EventArgs.Empty);
             Assert.Equal(full * 0.7m, MainForm.dRatioBase);
