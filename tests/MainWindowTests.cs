@@ -132,6 +132,20 @@ namespace Tests
         }
 
         [Fact]
+        public void MissingDatabase_SaysError7AndCloses()
+        {
+            MainForm form = Start();
+            form.Close();
+            typeof(DataBase).GetField("DB_Path", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(MainForm._DBObj, Path.Combine(Temp.Folder(), "none.teldalor_sql"));
+            Said.Clear();
+            Answer.Start();
+            form = new MainForm();
+            form.Show();
+            Assert.Contains("Error #7", Said.Single());
+            Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
         public void AddUser_StopsAtTheUserLimit()
         {
             MainForm form = Start("UPDATE SysDefine SET MaxUser = 1");
