@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -38,7 +39,7 @@ namespace MyLink_Update
             InitializeComponent();
             this.pictureBox3.Image = Properties.Resources.Update_icon;
 
-            webclient = new Internet(Path.GetFileName(Process.GetCurrentProcess().MainModule.FileName));
+            webclient = new Internet(Path.GetFileName(Application.ExecutablePath));
             webclient.DownloadProgress += Webclient_DownloadProgress;
             webclient.DownloadCompleted += Webclient_DownloadCompleted;
 
@@ -70,13 +71,19 @@ namespace MyLink_Update
         {
             foreach (Process pro in Process.GetProcesses())
             {
-                if (pro.ProcessName == "GlucoCheck")
+                try
                 {
-                    while (!pro.HasExited)
+                    // Under Mono the process is named after the runtime; its command line names GlucoCheck.exe.
+                    if (pro.ProcessName == "GlucoCheck" || pro.ProcessName.StartsWith("mono") && File.Exists("/proc/" + pro.Id + "/cmdline")
+                        && File.ReadAllText("/proc/" + pro.Id + "/cmdline").Split('\0').Any(a => Path.GetFileName(a) == "GlucoCheck.exe"))
                     {
-                        System.Threading.Thread.Sleep(1000);
+                        while (!pro.HasExited)
+                        {
+                            System.Threading.Thread.Sleep(1000);
+                        }
                     }
                 }
+                catch { }   // the process ended since the list was taken
             }
         }
 
@@ -150,7 +157,7 @@ namespace MyLink_Update
 
         private void openMyLink()
         {
-            Process.Start(sFilePath + @"\GlucoCheck.exe");
+            Process.Start(Path.Combine(sFilePath, "GlucoCheck.exe"));
             this.Close();
         }
 

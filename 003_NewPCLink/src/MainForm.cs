@@ -150,6 +150,10 @@ namespace NewPCLink
         /// 變數 上傳裝置顯示錯誤
         /// </summary>
         bool bShowError = false;
+        /// <summary>
+        /// 變數 關閉後啟動 SolleNor_Update.exe
+        /// </summary>
+        bool bRunUpdate = false;
         #endregion
       
         #region "Constructors"
@@ -247,7 +251,8 @@ namespace NewPCLink
             sFile = Path.GetDirectoryName(Application.ExecutablePath) + "\\SolleNorUpdate_backup";
             deleteDirectory(sFile);
             sFile = Path.GetDirectoryName(Application.ExecutablePath) + "\\update.xml";
-            deleteFile(sFile);
+            if (!bRunUpdate) //SolleNor_Update.exe still reads it
+                deleteFile(sFile);
             _DBObj.Close();
         }
         private void deleteDirectory(string delZip)
@@ -1141,7 +1146,7 @@ namespace NewPCLink
                 string sPCVer = "0.0";
                 try
                 {
-                    FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(Path.Combine(Environment.CurrentDirectory, "SolleNor_Update.exe"));
+                    FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(Path.Combine(sPath, "SolleNor_Update.exe"));
                     sPCVer = versionInfo.FileVersion;
                 }
                 catch { }
@@ -1176,8 +1181,10 @@ namespace NewPCLink
                 if (res == DialogResult.Yes)
                 {
                     up_check.Close();
+                    bRunUpdate = true;
                     Close();
-                    Process.Start(sPath + "\\SolleNor_Update.exe");
+                    SaveFile2MyLinkUpdate();
+                    Process.Start(Path.Combine(sPath, "SolleNor_Update.exe"));
 
                 }
                 else
