@@ -7,31 +7,46 @@ using System.IO.Hashing;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using Microsoft.CSharp;
 using MyLink_Update;
+using NewPCLink;
 using Xunit;
 
 namespace Tests
 {
-    // The update server stand-in (stubs/UpdateServer/pack.py) serving a package that replaces data.txt.
+    // The update server stand-in (stubs/UpdateServer/pack.py) serving a main package with data.txt, a stand-in GlucoCheck.exe
+    // (it appends data.txt of its folder to started.txt, after sleeping the milliseconds given) and a SolleNor_Update.exe.
     public class UpdateServer : IDisposable
     {
         public readonly string Site = Temp.Folder();
         public readonly int Port = Temp.FreePort();
+        public readonly string Package = Temp.Folder();
         private readonly Process server;
 
         public UpdateServer()
         {
-            string source = Temp.Folder();
-            File.WriteAllText(Path.Combine(source, "data.txt"), "new");
-            server = Process.Start(new ProcessStartInfo("python3", $"{Temp.Repo}/stubs/UpdateServer/pack.py {Site} --main {source}/data.txt --serve {Port}") { UseShellExecute = false });
+            File.WriteAllText(Path.Combine(Package, "data.txt"), "new");
+            File.WriteAllText(Path.Combine(Package, "SolleNor_Update.exe"), "not the running updater");
+            Temp.Compile(Path.Combine(Package, "GlucoCheck.exe"), "class P { static void Main(string[] a) { string dir = System.AppDomain.CurrentDomain.BaseDirectory; " +
+                "if (a.Length > 0) System.Threading.Thread.Sleep(int.Parse(a[0])); System.IO.File.AppendAllText(dir + \"started.txt\", System.IO.File.ReadAllText(dir + \"data.txt\") + \"\\n\"); } }");
+            server = Process.Start(new ProcessStartInfo("python3", $"{Temp.Repo}/stubs/UpdateServer/pack.py {Site} --main {Main} --serve {Port}") { UseShellExecute = false });
             for (int i = 0; i < 100 && !Temp.Listening(Port); i++)
                 Thread.Sleep(100);
             File.WriteAllText(Path.Combine(Site, "TeldaLor", "notzip.bin"), "not a zip");
         }
 
+        public string Main => string.Join(" ", new[] { "data.txt", "SolleNor_Update.exe", "GlucoCheck.exe" }.Select(f => Path.Combine(Package, f)));
+
         public string Url => $"http://127.0.0.1:{Port}/";
+
+        // Another site under Url + name + "/", packed with the given pack.py arguments.
+        public string Pack(string name, string args)
+        {
+            Process.Start(new ProcessStartInfo("python3", $"{Temp.Repo}/stubs/UpdateServer/pack.py {Site}/{name} {args}") { UseShellExecute = false }).WaitForExit();
+            return Url + name + "/";
+        }
 
         public void Dispose() => server.Kill();
     }
@@ -45,6 +60,12 @@ namespace Tests
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(path);
             return path;
+        }
+
+        public static void Compile(string exe, string source, params string[] references)
+        {
+            var parameters = new CompilerParameters(references) { GenerateExecutable = true, OutputAssembly = exe };
+            Assert.Empty(new CSharpCodeProvider().CompileAssemblyFromSource(parameters, source).Errors);
         }
 
         public static int FreePort()
@@ -74,8 +95,10 @@ namespace Tests
             File.WriteAllText(Path.Combine(folder, "data.txt"), "old");
         }
 
+        // The updater as 003 starts it, while the main program still runs (`mono GlucoCheck.exe`): it waits for it to end,
+        // installs the package except its own exe, keeps a backup and starts the new GlucoCheck.exe in its folder.
         [Fact]
-        public void UpdaterReplacesFilesKeepsBackupAndRestartsMainProgram()
+        public void UpdaterWaitsForMainProgramThenInstallsAndRestartsIt()
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             foreach (string file in Directory.GetFiles(bin, "*.dll").Concat(Directory.GetFiles(bin, "*.so")))
@@ -84,18 +107,17 @@ namespace Tests
             File.WriteAllText(Path.Combine(folder, "SolleNor_Update.exe.config"), File.ReadAllText(Path.Combine(Temp.Repo, "002_MyLinkUpdate/App.config"))
                 .Replace("http://www.updates.example/download/pclink/MyLink/", server.Url));
             File.Copy(Path.Combine(server.Site, "TeldaLor", "update.xml"), Path.Combine(folder, "update.xml"));
-            string marker = Path.Combine(folder, "started.txt");
-            var compiled = new CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters { GenerateExecutable = true, OutputAssembly = Path.Combine(folder, "GlucoCheck.exe") },
-                "class P { static void Main() { System.IO.File.WriteAllText(@\"" + marker + "\", \"\"); } }");
-            Assert.Empty(compiled.Errors);
+            File.Copy(Path.Combine(server.Package, "GlucoCheck.exe"), Path.Combine(folder, "GlucoCheck.exe"));
 
+            var running = Process.Start(new ProcessStartInfo("mono", "GlucoCheck.exe 3000") { WorkingDirectory = folder, UseShellExecute = false });
             var updater = Process.Start(new ProcessStartInfo("mono", "SolleNor_Update.exe") { WorkingDirectory = folder, UseShellExecute = false });
             Assert.True(updater.WaitForExit(60000));
-            for (int i = 0; i < 100 && !File.Exists(marker); i++)
+            string started = Path.Combine(folder, "started.txt");
+            for (int i = 0; i < 100 && (!File.Exists(started) || File.ReadLines(started).Count() < 2); i++)
                 Thread.Sleep(100);
 
-            Assert.True(File.Exists(marker));
-            Assert.Equal("new", File.ReadAllText(Path.Combine(folder, "data.txt")));
+            Assert.Equal("old\nnew\n", File.ReadAllText(started));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(bin, "SolleNor_Update.exe")), File.ReadAllBytes(Path.Combine(folder, "SolleNor_Update.exe")));
             Assert.Equal("old", File.ReadAllText(Path.Combine(folder, Internet.BackupFolder, "data.txt")));
         }
 
@@ -128,6 +150,21 @@ namespace Tests
         {
             Assert.Equal(Internet.Status.Success, Download(server.Url + "TeldaLor/", "update.xml", ""));
             Assert.Contains("<Files>SolleNor.zip</Files>", File.ReadAllText(Path.Combine(folder, "update.xml")));
+        }
+
+        // Compare_Ver(server, local): true when the server's version is newer, compared part by part as numbers over the
+        // server's parts; missing parts count as 0.
+        [Theory]
+        [InlineData("1.0.0.1", "1.0.0.0", true)]
+        [InlineData("10.0", "9.9", true)]
+        [InlineData("1.0.0.1", "1.0", true)]
+        [InlineData("1.0.0.0", "1.0.0.0", false)]
+        [InlineData("0.9.9.9", "1.0.0.0", false)]
+        [InlineData("1.0", "1.0.5.0", false)]
+        public void CompareVer_ServerNewer(string serverVersion, string localVersion, bool newer)
+        {
+            var compare = typeof(MainForm).GetMethod("Compare_Ver", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.Equal(newer, compare.Invoke(new MainForm(), new object[] { serverVersion.Split('.'), localVersion.Split('.') }));
         }
     }
 }
