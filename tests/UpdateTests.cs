@@ -8,6 +8,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Resources;
 using System.Threading;
 using Microsoft.CSharp;
 using MyLink_Update;
@@ -35,7 +36,36 @@ namespace Tests
             for (int i = 0; i < 100 && !Temp.Listening(Port); i++)
                 Thread.Sleep(100);
             File.WriteAllText(Path.Combine(Site, "TeldaLor", "notzip.bin"), "not a zip");
+            File.WriteAllText(Path.Combine(Package, "updater.txt"), "new updater");
+            Pack("newer", $"--main-version 9.0.0.0 --main {Main} --updater-version 9.0.0.0 --updater {Package}/updater.txt");
+            Pack("older", $"--main-version 0.9.0.0 --main {Main}");
+            Temp.Compile(Path.Combine(Package, "Host.exe"), Host, "System.dll", "System.Windows.Forms.dll");
         }
+
+        // Runs GlucoCheck.exe (args[0]) in an application domain of its own as `mono GlucoCheck.exe` runs it (its command line
+        // names GlucoCheck.exe), writes each form it opens with the texts on it to forms.txt and answers the update offer with args[1].
+        const string Host = @"using System; using System.IO; using System.Threading; using System.Windows.Forms;
+            public static class Host {
+                [STAThread] static void Main(string[] a) {
+                    AppDomain d = AppDomain.CreateDomain(""GlucoCheck"", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = a[0] + "".config"" });
+                    d.SetData(""answer"", a[1]);
+                    d.DoCallBack(Watch);
+                    d.ExecuteAssembly(a[0]);
+                }
+                static void Watch() {
+                    DialogResult answer = (DialogResult)Enum.Parse(typeof(DialogResult), (string)AppDomain.CurrentDomain.GetData(""answer""));
+                    var seen = new System.Collections.Generic.List<Form>();
+                    new Thread(() => { for (;;) { Thread.Sleep(200); try {
+                        Form[] forms = new Form[Application.OpenForms.Count];
+                        ((System.Collections.ICollection)Application.OpenForms).CopyTo(forms, 0);
+                        foreach (Form f in forms) if (!seen.Contains(f)) { seen.Add(f); f.BeginInvoke((MethodInvoker)(() => {
+                            string text = f.GetType().Name;
+                            foreach (Control c in f.Controls) text += "" "" + c.Text;
+                            File.AppendAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ""forms.txt""), text + ""\n"");
+                            if (f.GetType().Name == ""UP_Form_checkVer"") f.DialogResult = answer; })); }
+                    } catch { } } }) { IsBackground = true }.Start();
+                }
+            }";
 
         public string Main => string.Join(" ", new[] { "data.txt", "SolleNor_Update.exe", "GlucoCheck.exe" }.Select(f => Path.Combine(Package, f)));
 
@@ -66,6 +96,22 @@ namespace Tests
         {
             var parameters = new CompilerParameters(references) { GenerateExecutable = true, OutputAssembly = exe };
             Assert.Empty(new CSharpCodeProvider().CompileAssemblyFromSource(parameters, source).Errors);
+        }
+
+        public static void CopyDirectory(string from, string to)
+        {
+            foreach (string dir in Directory.GetDirectories(from, "*", SearchOption.AllDirectories))
+                Directory.CreateDirectory(dir.Replace(from, to));
+            foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+                File.Copy(file, file.Replace(from, to), true);
+        }
+
+        // Waits until file holds text; returns what it holds.
+        public static string WaitFor(string file, string text, int seconds)
+        {
+            for (int i = 0; i < seconds * 10 && !(File.Exists(file) && File.ReadAllText(file).Contains(text)); i++)
+                Thread.Sleep(100);
+            return File.Exists(file) ? File.ReadAllText(file) : "";
         }
 
         public static int FreePort()
@@ -150,6 +196,70 @@ namespace Tests
         {
             Assert.Equal(Internet.Status.Success, Download(server.Url + "TeldaLor/", "update.xml", ""));
             Assert.Contains("<Files>SolleNor.zip</Files>", File.ReadAllText(Path.Combine(folder, "update.xml")));
+        }
+
+        // A copy of the built main program in dir whose update settings point at url, started by Host.exe answering the offer.
+        private Process StartProgram(string dir, string url, string answer)
+        {
+            string bin = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
+            Temp.CopyDirectory(Path.Combine(Temp.Repo, "003_NewPCLink", "bin", Path.GetFileName(Path.GetDirectoryName(bin)), "net48"), dir);
+            foreach (string config in new[] { "GlucoCheck.exe.config", "SolleNor_Update.exe.config" })
+                File.WriteAllText(Path.Combine(dir, config), File.ReadAllText(Path.Combine(dir, config))
+                    .Replace("http://www.vendor-downloads.example/download/pclink/MyLink/", url).Replace("http://www.updates.example/download/pclink/MyLink/", url));
+            File.Copy(Path.Combine(server.Package, "Host.exe"), Path.Combine(dir, "Host.exe"));
+            var start = new ProcessStartInfo("mono", "Host.exe GlucoCheck.exe " + answer) { WorkingDirectory = dir, UseShellExecute = false };
+            start.EnvironmentVariables["HOME"] = Temp.Folder();
+            return Process.Start(start);
+        }
+
+        // The server has a newer updater and a newer program: the main program updates the updater, offers the new version
+        // (current and new), and Yes closes it and hands over to the updater, which installs the package and starts GlucoCheck.exe.
+        [Fact]
+        public void NewerVersion_YesHandsOverToTheUpdater()
+        {
+            var program = StartProgram(folder, server.Url + "newer/", "Yes");
+            string started = Temp.WaitFor(Path.Combine(folder, "started.txt"), "new", 120);
+
+            Assert.True(program.WaitForExit(10000));
+            Assert.Contains("UP_Form_checkVer Version 9.0.0.0 is available (installed: 1.0.0.0).", File.ReadAllText(Path.Combine(folder, "forms.txt")));
+            Assert.Equal("new updater", File.ReadAllText(Path.Combine(folder, "updater.txt")));
+            Assert.Equal(new ResourceManager("NewPCLink.LocalResource.Teldalor", typeof(MainForm).Assembly).GetString("AU_Download_progress"),
+                File.ReadAllLines(Path.Combine(folder, "MyUpdate_Language.txt"))[1]);
+            Assert.Equal("new\n", started);
+            Assert.True(File.Exists(Path.Combine(folder, Internet.BackupFolder, "GlucoCheck.exe")));
+        }
+
+        // "Later" leaves the main program running and its files as they were.
+        [Fact]
+        public void NewerVersion_NoLeavesEverythingAsItWas()
+        {
+            var program = StartProgram(folder, server.Url + "newer/", "No");
+            Assert.Contains("UP_Form_checkVer", Temp.WaitFor(Path.Combine(folder, "forms.txt"), "UP_Form_checkVer", 60));
+            Thread.Sleep(2000);
+            bool running = !program.HasExited;
+            program.Kill();
+
+            Assert.True(running);
+            Assert.False(File.Exists(Path.Combine(folder, "MyUpdate_Language.txt")) || File.Exists(Path.Combine(folder, "SolleNor.zip")));
+            Assert.Equal("old", File.ReadAllText(Path.Combine(folder, "data.txt")));
+        }
+
+        // An older version on the server, or no server: the program starts and says nothing.
+        [Fact]
+        public void OlderVersionOrNoServer_NothingOffered()
+        {
+            foreach (string url in new[] { server.Url + "older/", $"http://127.0.0.1:{Temp.FreePort()}/" })
+            {
+                string dir = Temp.Folder();
+                var program = StartProgram(dir, url, "Yes");
+                Temp.WaitFor(Path.Combine(dir, "forms.txt"), "MainForm", 60);
+                Thread.Sleep(3000);
+                bool running = !program.HasExited;
+                program.Kill();
+
+                Assert.True(running);
+                Assert.Equal(new[] { "MainForm" }, File.ReadAllLines(Path.Combine(dir, "forms.txt")).Select(line => line.Split(' ')[0]));
+            }
         }
 
         // Compare_Ver(server, local): true when the server's version is newer, compared part by part as numbers over the
