@@ -32,14 +32,14 @@ namespace Tests
             File.WriteAllText(Path.Combine(Package, "SolleNor_Update.exe"), "not the running updater");
             Temp.Compile(Path.Combine(Package, "GlucoCheck.exe"), "class P { static void Main(string[] a) { string dir = System.AppDomain.CurrentDomain.BaseDirectory; " +
                 "if (a.Length > 0) System.Threading.Thread.Sleep(int.Parse(a[0])); System.IO.File.AppendAllText(dir + \"started.txt\", System.IO.File.ReadAllText(dir + \"data.txt\") + \"\\n\"); } }");
+            Temp.Compile(Path.Combine(Package, "Host.exe"), Host, "System.dll", "System.Windows.Forms.dll");
+            File.WriteAllText(Path.Combine(Package, "updater.txt"), "new updater");
+            Pack("newer", $"--main-version 9.0.0.0 --main {Main} --updater-version 9.0.0.0 --updater {Package}/updater.txt");
+            Pack("older", $"--main-version 0.9.0.0 --main {Main}");
             server = Process.Start(new ProcessStartInfo("python3", $"{Temp.Repo}/stubs/UpdateServer/pack.py {Site} --main {Main} --serve {Port}") { UseShellExecute = false });
             for (int i = 0; i < 100 && !Temp.Listening(Port); i++)
                 Thread.Sleep(100);
             File.WriteAllText(Path.Combine(Site, "TeldaLor", "notzip.bin"), "not a zip");
-            File.WriteAllText(Path.Combine(Package, "updater.txt"), "new updater");
-            Pack("newer", $"--main-version 9.0.0.0 --main {Main} --updater-version 9.0.0.0 --updater {Package}/updater.txt");
-            Pack("older", $"--main-version 0.9.0.0 --main {Main}");
-            Temp.Compile(Path.Combine(Package, "Host.exe"), Host, "System.dll", "System.Windows.Forms.dll");
         }
 
         // Runs GlucoCheck.exe (args[0]) in an application domain of its own as `mono GlucoCheck.exe` runs it (its command line

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -73,9 +72,9 @@ namespace MyLink_Update
             {
                 try
                 {
-                    // Under Mono the process is named after the runtime; its command line names GlucoCheck.exe.
-                    if (pro.ProcessName == "GlucoCheck" || pro.ProcessName.StartsWith("mono") && File.Exists("/proc/" + pro.Id + "/cmdline")
-                        && File.ReadAllText("/proc/" + pro.Id + "/cmdline").Split('\0').Any(a => Path.GetFileName(a) == "GlucoCheck.exe"))
+                    // Under Mono the process is named after the runtime; it has this folder's GlucoCheck.exe mapped.
+                    if (pro.ProcessName == "GlucoCheck" || File.Exists("/proc/" + pro.Id + "/maps")
+                        && File.ReadAllText("/proc/" + pro.Id + "/maps").Contains(Path.Combine(sFilePath, "GlucoCheck.exe")))
                     {
                         while (!pro.HasExited)
                         {
