@@ -274,7 +274,7 @@ namespace Tests
         public void CompareVer_ServerNewer(string serverVersion, string localVersion, bool newer)
         {
             var compare = typeof(MainForm).GetMethod("Compare_Ver", BindingFlags.NonPublic | BindingFlags.Instance);
-            Assert.Equal(newer, compare.Invoke(new MainForm(), new object[] { serverVersion.Split('.'), localVersion.Split('.') }));
+            Assert.Equal(newer, compare.Invoke(System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MainForm)), new object[] { serverVersion.Split('.'), localVersion.Split('.') }));
         }
     }
 }
