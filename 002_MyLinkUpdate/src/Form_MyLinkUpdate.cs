@@ -38,7 +38,7 @@ namespace MyLink_Update
             InitializeComponent();
             this.pictureBox3.Image = Properties.Resources.Update_icon;
 
-            webclient = new Internet(Path.GetFileName(Process.GetCurrentProcess().MainModule.FileName));
+            webclient = new Internet(Path.GetFileName(Application.ExecutablePath));
             webclient.DownloadProgress += Webclient_DownloadProgress;
             webclient.DownloadCompleted += Webclient_DownloadCompleted;
 
@@ -70,13 +70,19 @@ namespace MyLink_Update
         {
             foreach (Process pro in Process.GetProcesses())
             {
-                if (pro.ProcessName == "GlucoCheck")
+                try
                 {
-                    while (!pro.HasExited)
+                    // Under Mono the process is named after the runtime; it has this folder's GlucoCheck.exe mapped.
+                    if (pro.ProcessName == "GlucoCheck" || File.Exists("/proc/" + pro.Id + "/maps")
+                        && File.ReadAllText("/proc/" + pro.Id + "/maps").Contains(Path.Combine(sFilePath, "GlucoCheck.exe")))
                     {
-                        System.Threading.Thread.Sleep(1000);
+                        while (!pro.HasExited)
+                        {
+                            System.Threading.Thread.Sleep(1000);
+                        }
                     }
                 }
+                catch { }   // the process ended since the list was taken
             }
         }
 
@@ -150,7 +156,7 @@ namespace MyLink_Update
 
         private void openMyLink()
         {
-            Process.Start(sFilePath + @"\GlucoCheck.exe");
+            Process.Start(Path.Combine(sFilePath, "GlucoCheck.exe"));
             this.Close();
         }
 
