@@ -44,7 +44,7 @@ namespace NewPCLink.General
             int d = Public_Function.getReSizeLength(20);
             lb_Count.Size = new Size(d, d);
             lb_Count.Location = new Point(Public_Function.getReSizeLength(40) - d, 0);
-            lb_Count.Font = new Font(FontFamily.GenericSansSerif, d / 2.5f, FontStyle.Bold, GraphicsUnit.Pixel);
+            lb_Count.Font = new Font(FontFamily.GenericSansSerif, d / 1.8f, FontStyle.Bold, GraphicsUnit.Pixel);
             lb_Count.BringToFront();
         }
 

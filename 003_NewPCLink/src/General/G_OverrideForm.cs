@@ -1,4 +1,5 @@
-// Base of borderless pop-up forms: paints a white rounded body with a grey frame.
+// Base of borderless pop-up forms: paints a white rounded body with a grey frame, and stays above the forms that its
+// subclass shows while it is being shown (the dimming form).
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -11,6 +12,12 @@ namespace NewPCLink.General
         {
             FormBorderStyle = FormBorderStyle.None;
             ShowInTaskbar = false;
+        }
+
+        protected override void OnShown(System.EventArgs e)
+        {
+            base.OnShown(e);
+            BeginInvoke((MethodInvoker)BringToFront);
         }
 
         protected override void OnPaint(PaintEventArgs e)

@@ -93,7 +93,7 @@ namespace NewPCLink.General
                 e.Graphics.DrawImage(_Image, rBar);
             int pad = bar.Height / 4;
             // The right part of the bar holds the image's arrow.
-            TextRenderer.DrawText(e.Graphics, selectedText(), Font, new Rectangle(pad, 0, bar.Width - pad - bar.Height, bar.Height), ForeColor, textFlags());
+            TextRenderer.DrawText(e.Graphics, selectedText(), Font, new Rectangle(pad, 0, bar.Width - pad - bar.Height / 2, bar.Height), ForeColor, textFlags());
             if (!_Open)
                 return;
             int h = itemHeight();

@@ -25,6 +25,7 @@ namespace NewPCLink.USER
             Size = new Size(656, 431);
             BackColor = Color.White;
             mtb_Birthday.Mask = "00/00/0000";
+            mtb_Birthday.InsertKeyMode = InsertKeyMode.Overwrite;
             mtb_Birthday.BorderStyle = tb_Name.BorderStyle = tb_Height.BorderStyle = tb_Weight.BorderStyle = BorderStyle.FixedSingle;
             pb_Calendar.BackgroundImage = Properties.Resources.U_calendar;
             pb_Calendar.BackgroundImageLayout = ImageLayout.Stretch;
@@ -133,7 +134,7 @@ namespace NewPCLink.USER
         }
 
         /// <summary>
-        /// Lays the form out at its design size scaled by MainForm.dRatioBase.
+        /// Lays the form out at its design size scaled by MainForm.dRatioBase; the rows leave room for the open unit lists.
         /// </summary>
         public void reloadSize()
         {
@@ -141,20 +142,20 @@ namespace NewPCLink.USER
             Control[] fields = { tb_Name, mtb_Birthday, uC_Gender, tb_Height, tb_Weight };
             for (int i = 0; i < labels.Length; i++)
             {
-                labels[i].Bounds = new Rectangle(Public_Function.getReLocation(new Point(0, 20 + i * 80)), Public_Function.getReSize(new Size(200, 48)));
+                labels[i].Bounds = new Rectangle(Public_Function.getReLocation(new Point(0, i * 70)), Public_Function.getReSize(new Size(200, 48)));
                 labels[i].Font = Public_Function.getReFont(SoftwareDefined.font_L_18);
                 labels[i].TextAlign = ContentAlignment.MiddleLeft;
-                fields[i].Location = Public_Function.getReLocation(new Point(210, 20 + i * 80));
+                fields[i].Location = Public_Function.getReLocation(new Point(210, i * 70));
                 fields[i].Font = Public_Function.getReFont(SoftwareDefined.font_L_18);
                 fields[i].Width = Public_Function.getReSizeLength(i == 0 ? 440 : 200);
             }
             mtb_Birthday.Width = Public_Function.getReSizeLength(180);
-            pb_Calendar.Bounds = new Rectangle(Public_Function.getReLocation(new Point(400, 28)), Public_Function.getReSize(new Size(38, 32)));
+            pb_Calendar.Bounds = new Rectangle(Public_Function.getReLocation(new Point(400, 78)), Public_Function.getReSize(new Size(38, 32)));
             pb_Calendar.Top = mtb_Birthday.Top;
             foreach (UC_Combobox2 uc in new[] { uC_Gender, uC_HeightUnit, uC_WeightUnit })
                 uc.reloadSize();
-            uC_HeightUnit.Location = Public_Function.getReLocation(new Point(430, 260));
-            uC_WeightUnit.Location = Public_Function.getReLocation(new Point(430, 340));
+            uC_HeightUnit.Location = Public_Function.getReLocation(new Point(430, 210));
+            uC_WeightUnit.Location = Public_Function.getReLocation(new Point(430, 280));
         }
     }
 }
