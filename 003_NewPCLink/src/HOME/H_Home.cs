@@ -362,6 +362,7 @@ namespace NewPCLink.HOME
     {
         public H_TargetChoice(string sMSG) : base(sMSG)
         {
+            Font = new Font("Arial", 14);
             b_OK.Text = MainForm.rm.GetString("H_TargetSoftware");
             b_OK.DialogResult = DialogResult.Yes;
             b_OK.Location = new Point(290, 210);
@@ -382,6 +383,7 @@ namespace NewPCLink.HOME
         public H_BLE_DeviceList(List<BLEDeviceWatcher.TeldalorDevice> paired, List<BLEDeviceWatcher.TeldalorDevice> unpaired)
         {
             ClientSize = new Size(535, 400);
+            Font = new Font("Arial", 14);
             Label title = new Label { Text = MainForm.rm.GetString("H_SelectMeter"), Font = new Font("Arial", 18), TextAlign = ContentAlignment.MiddleCenter, Location = new Point(20, 20), Size = new Size(495, 40), BackColor = Color.White };
             lst.Font = new Font("Arial", 16);
             lst.Location = new Point(20, 70);
