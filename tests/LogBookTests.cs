@@ -153,6 +153,42 @@ namespace Tests
                 today.ToString("MM/dd/yyyy") + " 09:00 CHOL 180 mg/dL",
                 today.ToString("MM/dd/yyyy") + " 08:00 BZ 100 mg/dL",
                 today.AddDays(-2).ToString("MM/dd/yyyy") + " 07:00 BZ 250 mg/dL" }, Rows(page));
+            Assert.Equal(MainForm.rm.GetString("L_Ketone_warning"), Grid(page).Rows[2].Cells[4].ToolTipText);   // BG above 240
+        }
+
+        // Past ten rows the list's own scroll bar (or the wheel) brings the older records into view.
+        [Fact]
+        public void List_ScrollBarShowsTheOlderRecords()
+        {
+            for (int i = 0; i < 12; i++)
+                Reading(DateTime.Today.AddMinutes(i), (100 + i).ToString());
+            L_LogBook_Main page = Page();
+            Field<NewPCLink.HOME.H_ScrollBar>(Field<L_LogList>(page, "_LogList"), "uC_ScrollBar1").Value = 100;
+            Assert.Equal("109", Grid(page).Rows[Grid(page).Rows.GetFirstRow(DataGridViewElementStates.Visible)].Cells[5].Value);
+        }
+
+        // The Category header opens the filter; what it leaves ticked is listed.
+        [Fact]
+        public void List_CategoryHeaderOpensTheFilter_AndOnlyTheTickedCategoriesAreListed()
+        {
+            Reading(DateTime.Today.AddHours(8), "100");
+            Reading(DateTime.Today.AddHours(9), "180", 9);
+            L_LogBook_Main page = Page();
+            Timer filter = new Timer { Interval = 50 };
+            filter.Tick += (o, e) =>
+            {
+                foreach (L_Filter f in Application.OpenForms.OfType<L_Filter>().ToList())
+                {
+                    f._Items[SoftwareDefined.LeftFilterEnum.CHOL].Checked = false;
+                    f.b_OK.PerformClick();
+                }
+            };
+            filter.Start();
+            typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Grid(page),
+                new object[] { new DataGridViewCellMouseEventArgs(3, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)) });
+            filter.Dispose();
+            Assert.False(Settings.Default.ActiveCHOL);
+            Assert.Equal(new[] { DateTime.Today.ToString("MM/dd/yyyy") + " 08:00 BZ 100 mg/dL" }, Rows(page));
         }
         [Fact]
         public void EditReading_MarkerOmitAndNoteAreSavedAndShownAgain_WithReferenceValues()
@@ -297,6 +333,7 @@ namespace Tests
             Reading(t, "120");
             Reading(t.AddMinutes(5), "110", 0, "3");            // control solution
             Reading(t.AddMinutes(10), "190", 9);                 // cholesterol, not ticked
+            MainForm._DBObj.Insert_DailyRecord(new DataBase.Daily { UserNo = user, mDate = t.ToString("yyyy.MM.dd"), mTime = "07:00:00", DailyType = "2", mValue = 30, ExerciseMode = "2", Notes = "" });
             Settings.Default.ActiveCHOL = false;
             L_LogBook_Main page = Page();
             Click(Field<PictureBox>(page, "pb_Export"));
@@ -311,8 +348,9 @@ namespace Tests
                 Assert.Equal(new[] { MainForm.rm.GetString("U_UserProfile"), MainForm.rm.GetString("F_LogBook") }, package.Workbook.Worksheets.Select(w => w.Name).ToArray());
                 Assert.Equal("Ann", package.Workbook.Worksheets[1].Cells[2, 1].Text);
                 var log = package.Workbook.Worksheets[2];
-                Assert.Equal(new[] { MainForm.rm.GetString("H_Date"), t.ToString("MM/dd/yyyy"), "" }, new[] { log.Cells[1, 1].Text, log.Cells[2, 1].Text, log.Cells[3, 1].Text });
+                Assert.Equal(new[] { MainForm.rm.GetString("H_Date"), t.ToString("MM/dd/yyyy"), "" }, new[] { log.Cells[1, 1].Text, log.Cells[2, 1].Text, log.Cells[4, 1].Text });
                 Assert.Equal("08:00 BZ 120 mg/dL", string.Join(" ", Enumerable.Range(2, 4).Select(c => log.Cells[2, c].Text)));
+                Assert.Equal(MainForm.rm.GetString("L_Exercise_2"), log.Cells[3, 7].Text);        // the exercise entry's type as text
             }
             Settings.Default.ActiveQC = true;                    // control readings shown: exported too
             Dialogs(() => Click(Field<PictureBox>(export, "pb_Left")));

@@ -846,7 +846,7 @@ namespace NewPCLink.LogBook
                 switch (dt.dailyType)
                 {
                     case DailyTypeEnum.D_Exercise:
-                        Data_Detail_type_f = dt.exerciseTyp.ToString();
+                        Data_Detail_type_f = MainForm.rm.GetString("L_Exercise_" + Convert.ToByte(dt.exerciseTyp).ToString());
                         break;
                     case DailyTypeEnum.D_Injection:
                         // The resource key is built from the numeric injection type, for example

@@ -253,11 +253,12 @@ namespace NewPCLink.LogBook
         {
             if (uC_dataGridView1.dataGridView1.RowCount > 0)
             {
-                // Rounds to the nearest hidden row. The RowCount check guards against an index
-                // past the last row.
+                // Rounds to the nearest hidden row.
                 int Displayed_number = Decimal.ToInt32((Decimal)uC_ScrollBar1.Value * (Decimal)proportion);
-                if (uC_dataGridView1.dataGridView1.RowCount > Displayed_number)
-                    uC_dataGridView1.dataGridView1.FirstDisplayedScrollingRowIndex = Displayed_number;
+                // The rows above are hidden rather than scrolled past: Mono's grid does not scroll on
+                // FirstDisplayedScrollingRowIndex.
+                for (int row = 0; row < uC_dataGridView1.dataGridView1.RowCount; row++)
+                    uC_dataGridView1.dataGridView1.Rows[row].Visible = row >= Displayed_number;
             }
         }
         internal delegate void EditPage_Event(L_Logbook.Log_Records data);
@@ -391,10 +392,8 @@ namespace NewPCLink.LogBook
 
                         if (Warning_Icon != no_Image)
                         {
-                            // A resized copy is a new Bitmap, so this reference test against the
-                            // resource does not match the resized icon.
-                            if (Warning_Icon == Resources.H_ketone_warning)
-                                uC_dataGridView1.dataGridView1.Rows[uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[4].ToolTipText = MainForm.rm.GetString("L_Ketone_warning");
+                            // The only icon this column gets is the (resized) ketone warning.
+                            uC_dataGridView1.dataGridView1.Rows[uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[4].ToolTipText = MainForm.rm.GetString("L_Ketone_warning");
                         }
                         else
                         {
@@ -417,8 +416,9 @@ namespace NewPCLink.LogBook
                     // Removing before adding keeps each handler attached exactly once, even though
                     // ShowData runs many times. Removing a delegate that was never added is a
                     // no-op.
-                    uC_dataGridView1.dataGridView1.CellClick -= new DataGridViewCellEventHandler(this.DataGridView1_CellClick);
-                    uC_dataGridView1.dataGridView1.CellClick += new DataGridViewCellEventHandler(this.DataGridView1_CellClick);
+                    // Header clicks come as ColumnHeaderMouseClick on both runtimes (Mono raises no CellClick for them).
+                    uC_dataGridView1.dataGridView1.ColumnHeaderMouseClick -= new DataGridViewCellMouseEventHandler(this.DataGridView1_CellClick);
+                    uC_dataGridView1.dataGridView1.ColumnHeaderMouseClick += new DataGridViewCellMouseEventHandler(this.DataGridView1_CellClick);
                     uC_dataGridView1.dataGridView1.CellDoubleClick -= new DataGridViewCellEventHandler(this.DataGridView1_CellDoubleClick);
                     uC_dataGridView1.dataGridView1.CellDoubleClick += new DataGridViewCellEventHandler(this.DataGridView1_CellDoubleClick);
 
@@ -578,7 +578,7 @@ namespace NewPCLink.LogBook
             return Marker;
         }
 
-        private void DataGridView1_CellClick(object sender, DataGridViewCellEventArgs e)
+        private void DataGridView1_CellClick(object sender, DataGridViewCellMouseEventArgs e)
         {
 
             if (e.RowIndex == -1)

@@ -92,9 +92,9 @@ namespace NewPCLink.LogBook
             l_Title.MinimumSize = new System.Drawing.Size(298, 0);
             l_Title.TextAlign = ContentAlignment.MiddleCenter;
             mtb_symbol.Font = SoftwareDefined.font_L_16;
-            // "LL" takes exactly two letters; KeyPress upper-cases them so they can match H_AM or
-            // H_PM.
-            mtb_symbol.Mask = "LL";
+            // "LL" takes exactly two letters; KeyPress and the mask's ">" upper-case them so they can
+            // match H_AM or H_PM (Mono's MaskedTextBox ignores a KeyChar changed in KeyPress).
+            mtb_symbol.Mask = ">LL";
             mtb_symbol.ValidatingType = typeof(string);
             mtb_symbol.PromptChar = '_';
             mtb_symbol.BorderStyle = BorderStyle.None;

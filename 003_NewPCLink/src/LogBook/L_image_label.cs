@@ -26,9 +26,10 @@ namespace NewPCLink.LogBook
 
         internal void setUI(Bitmap bg, Bitmap icon, string text, Bitmap bg2, Bitmap icon2)
         {
-            _bg = bg; _icon = icon; _bg2 = bg2; _icon2 = icon2;
+            // 32-bit copies: libgdiplus loses the whole paint of a 24-bit background shown at its own size (README).
+            _bg = new Bitmap(bg); _icon = icon; _bg2 = bg2 == bg ? _bg : new Bitmap(bg2); _icon2 = icon2;
             lb_Text.Text = text;
-            show(bg, icon);
+            show(_bg, icon);
             reloadSize();
         }
 

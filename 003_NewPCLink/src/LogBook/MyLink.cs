@@ -40,7 +40,7 @@ namespace NewPCLink.LogBook
             if (ds.ds_LogBook.Rows.Count > 0)
                 table(MainForm.rm.GetString("F_LogBook"), ds.ds_LogBook, new[] { "H_Date", "H_Time", "H_Category", "H_Value", "ST_Unit", "L_Marker", "L_Medicine", "L_Comments" }, true);
             if (ds.ds_Statistics_BP.Rows.Count > 0)
-                table(MainForm.rm.GetString("L_Export_Statistics"), ds.ds_Statistics_BP, null);
+                table(MainForm.rm.GetString("L_Export_Statistics"), ds.ds_Statistics_BP, new[] { "S_BG", "S_All", "S_Gen", "L_AC", "L_PC", "L_Fasting", "S_Exercise", "L_BedTime" }, true);
             images(MainForm.rm.GetString("L_Export_Trend"), ds.ds_Trend);
             images(MainForm.rm.GetString("L_Export_Standard"), ds.ds_StandardDay);
             _gfx.Dispose();
