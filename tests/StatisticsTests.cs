@@ -41,7 +41,7 @@ namespace Tests
             Assert.True(_db.Open());
             _db.UserProfile_add(new stUserProfile { UserID = "Stat", Birthday = new DateTime(1980, 5, 17), TG_BGGen_Lo = 70, TG_BGGen_Hi = 130,
                 TG_BGAC_Lo = 70, TG_BGAC_Hi = 130, TG_BGPC_Lo = 70, TG_BGPC_Hi = 140, TG_BGFast_Lo = 70, TG_BGFast_Hi = 100, TG_BGBedTime_Lo = 90, TG_BGBedTime_Hi = 150,
-                TG_BGExercise_Lo = 70, TG_BGExercise_Hi = 130, TG_CHOL_Lo = 100, TG_CHOL_Hi = 200, TG_KT_Lo = 0.1m, TG_KT_Hi = 0.6m, KTUnit = UnitEnum.mmol_L });
+                TG_BGExercise_Lo = 70, TG_BGExercise_Hi = 130, TG_CHOL_Lo = 100, TG_CHOL_Hi = 200, TG_KT_Lo = 0.1m, TG_KT_Hi = 0.6m, TG_Lac_Lo = 0.3m, TG_Lac_Hi = 2.4m, KTUnit = UnitEnum.mmol_L });
             _user = _db.FindUserNo("Stat");
             _profile = _db.getUserProfile(_user.ToString());
             string r = "INSERT INTO MRecords(UserNo,mDate,mTime,MeterType,Para1Type,Para1Value,MeterTag,PCTag,OmitTag,ValueRange,SN) VALUES";
@@ -318,6 +318,8 @@ namespace Tests
             Assert.Equal(RangeEnum.Default, Public_Function.GetTGStatus(MPParaTypeEnum.BG, 135, BGTagEnum.PC));
             Assert.Equal(RangeEnum.Default, Public_Function.GetTGStatus(MPParaTypeEnum.KET, 18, BGTagEnum.General));   // 0.6 mmol/L
             Assert.Equal(RangeEnum.High, Public_Function.GetTGStatus(MPParaTypeEnum.KET, 20, BGTagEnum.General));      // 0.7 mmol/L
+            Assert.Equal(RangeEnum.Default, Public_Function.GetTGStatus(MPParaTypeEnum.LAC, 15, BGTagEnum.General));   // 1.7 mmol/L against 0.3-2.4
+            Assert.Equal(RangeEnum.High, Public_Function.GetTGStatus(MPParaTypeEnum.LAC, 23, BGTagEnum.General));      // 2.6 mmol/L
         }
 
         [Fact]

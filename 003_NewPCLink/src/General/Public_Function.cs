@@ -499,8 +499,8 @@ namespace NewPCLink.General
                         case NewMSChart.Define.UnitEnum.mmol_L:
                             fLimit = Convert.ToSingle(MainForm._User_Profile.TG_Lac_Lo);
                             fHi = Convert.ToSingle(MainForm._User_Profile.TG_Lac_Hi);
-                            // Lactate is compared unconverted and only in mmol/L.
-                            fCompare = Pvalue;
+                            // Lactate targets are only checked in mmol/L, against the converted reading.
+                            NewMSChart.General.UnitConversion.MP_MeterValueToOthers(Paras, getUnit, Pvalue, out fCompare);
                             break;
                     }
                     break;

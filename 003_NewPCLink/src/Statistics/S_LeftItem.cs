@@ -1,4 +1,4 @@
-// One tile of the left tab strip: the filter menu (its icon) or a test's name; a click reports the tile.
+// One tile of the left tab strip: the filter menu (its icon and name) or a test's name; a click reports the tile.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -24,7 +24,7 @@ namespace NewPCLink.Statistics
             if (item == SoftwareDefined.LeftTapEnum.Menu)
             {
                 l_Name.Image = Properties.Resources.L_Filter;
-                l_Name.ImageAlign = ContentAlignment.MiddleCenter;
+                l_Name.ImageAlign = ContentAlignment.TopCenter;
             }
             l_Name.Click += (s, e) => ClickItem(_Item);
             this.Controls.Add(l_Name);
@@ -37,6 +37,7 @@ namespace NewPCLink.Statistics
         {
             switch (_Item)
             {
+                case SoftwareDefined.LeftTapEnum.Menu: l_Name.Text = MainForm.rm.GetString("S_Filter"); break;
                 case SoftwareDefined.LeftTapEnum.BG: l_Name.Text = MainForm.rm.GetString("S_BG_C"); break;
                 case SoftwareDefined.LeftTapEnum.KET: l_Name.Text = MainForm.rm.GetString("S_KET_C"); break;
                 case SoftwareDefined.LeftTapEnum.CHOL: l_Name.Text = MainForm.rm.GetString("S_CHOL_C"); break;

@@ -82,9 +82,10 @@ namespace NewPCLink.Statistics
                 dgv_Slots.Rows[1].Cells[i].Value = s.Amount > 0 ? s.SD.ToString(fmt) : "";
                 dgv_Slots.Rows[2].Cells[i].Value = s.Amount.ToString();
             }
-            dgv_Slots.Rows[0].HeaderCell.Value = MainForm.rm.GetString("S_Avg");
-            dgv_Slots.Rows[1].HeaderCell.Value = MainForm.rm.GetString("S_SD");
-            dgv_Slots.Rows[2].HeaderCell.Value = MainForm.rm.GetString("S_Count");
+            // Mono draws the row labels left-aligned, under the current-row arrow; the spaces keep them clear of it.
+            dgv_Slots.Rows[0].HeaderCell.Value = "   " + MainForm.rm.GetString("S_Avg");
+            dgv_Slots.Rows[1].HeaderCell.Value = "   " + MainForm.rm.GetString("S_SD");
+            dgv_Slots.Rows[2].HeaderCell.Value = "   " + MainForm.rm.GetString("S_Count");
 
             LineItem dots = pane.AddCurve(MainForm.rm.GetString("S_Readings"), all, Color.Gray, SymbolType.Circle);
             dots.Line.IsVisible = false;
