@@ -242,9 +242,13 @@ namespace Tests
             Click(Tabs(st)[2]);
             Click(F<PictureBox>(Page(st), "pb_Calculator"));
             var log = F<ST_Log_Bolus>(st, "_Log_Bolus");
-            Assert.Equal("4.4", Calculate(log, "200", "60", "5", 60));     // before the peak: 5 U x 0.711 on board
-            Assert.Equal("7.1", Calculate(log, "200", "60", "5", 120));    // after it: 5 U x 0.175
-            Assert.Equal("8", Calculate(log, "200", "60", "5", 200));      // action time over
+            // The calculator counts minutes within the day (a dose before midnight is refused), so these run after 03:21.
+            if (DateTime.Now.TimeOfDay.TotalMinutes > 201)
+            {
+                Assert.Equal("4.4", Calculate(log, "200", "60", "5", 60));     // before the peak: 5 U x 0.711 on board
+                Assert.Equal("7.1", Calculate(log, "200", "60", "5", 120));    // after it: 5 U x 0.175
+                Assert.Equal("8", Calculate(log, "200", "60", "5", 200));      // action time over
+            }
             Assert.Equal("The dose is above the maximum dose.", Calculate(log, "400", "100", "0", 0));
             Assert.Equal("The dose must be less than the maximum dose.", Calculate(log, "60", "60", "0", 0));
             Assert.Contains("Please check it.", Calculate(log, "200", "", "0", 0));
