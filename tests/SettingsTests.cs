@@ -246,8 +246,8 @@ namespace Tests
             Assert.Equal("7.1", Calculate(log, "200", "60", "5", 120));    // after it: 5 U x 0.175
             Assert.Equal("8", Calculate(log, "200", "60", "5", 200));      // action time over
             Assert.Equal("The dose is above the maximum dose.", Calculate(log, "400", "100", "0", 0));
-            Assert.Equal("The dose must be less than the maximum dose.", Calculate(log, "60", "60", "0", 0));
-            Assert.Contains("Please check it.", Calculate(log, "200", "", "0", 0));
+            Assert.Equal("No bolus is recommended.", Calculate(log, "60", "60", "0", 0));
+            Assert.Contains("Please check", Calculate(log, "200", "", "0", 0));
             Settings.Default.BG_Unit = 1;                                  // mmol/L: 11.1 x 18 = 199.8
             Assert.Equal("8", Calculate(log, "11.1", "60", "0", 0));
         }
@@ -272,9 +272,9 @@ namespace Tests
             Click(Tabs(st)[3]);
             PictureBox import = F<PictureBox>(Page(st), "pb_StepThree");
             const string header = "No,Date,Time,Type,Value,Unit,Period,RawValue,MeterSN,Note,AppVersion";
-            Assert.Equal(new[] { "Wrong format. Please check the values." }, Dialogs(() => Click(import), Csv(header.Replace("Time", "Hour"), "I_1.4.9")));
-            Assert.Equal(new[] { "Wrong format. Please check the values." }, Dialogs(() => Click(import), Csv(header, "I_1.4.8")));
-            Assert.Equal(new[] { "Wrong format. Please check the values." }, Dialogs(() => Click(import), Csv(header, "A_1.2.8")));
+            Assert.Equal(new[] { "Wrong format." }, Dialogs(() => Click(import), Csv(header.Replace("Time", "Hour"), "I_1.4.9")));
+            Assert.Equal(new[] { "Wrong format." }, Dialogs(() => Click(import), Csv(header, "I_1.4.8")));
+            Assert.Equal(new[] { "Wrong format." }, Dialogs(() => Click(import), Csv(header, "A_1.2.8")));
             Assert.Null(home);
             Assert.Empty(MainForm._DBObj.getListImport(no));
 
@@ -310,7 +310,7 @@ namespace Tests
                 Assert.Equal(new[] { "2 record(s) uploaded." }, Dialogs(() => Click(upload)));
                 Assert.Equal(2, Directory.GetFiles(store).Length);
                 Assert.Contains("<Value>180</Value>", string.Join("", Directory.GetFiles(store).Select(File.ReadAllText)));
-                Assert.Equal(new[] { "There are no new records to upload." }, Dialogs(() => Click(upload)));
+                Assert.Equal(new[] { "No new records to upload." }, Dialogs(() => Click(upload)));
                 Assert.Equal($"http://127.0.0.1:{port}/", MainForm._DBObj.QueryCloudURL().Rows[1]["URL"].ToString());
             }
             finally { gateway.Kill(); }

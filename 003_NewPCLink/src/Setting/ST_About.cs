@@ -106,7 +106,7 @@ namespace NewPCLink.Setting
         {
             // Opens whatever the localized link text holds, so that string must be a usable
             // address.
-            System.Diagnostics.Process.Start(lnk_About.Text);
+            open(new ProcessStartInfo(lnk_About.Text));
         }
 
         /// <summary>
@@ -124,7 +124,23 @@ namespace NewPCLink.Setting
             {
                 startInfo.FileName = "Agreement_TeldaLor.pdf";
                 startInfo.WorkingDirectory = Environment.CurrentDirectory;
+                open(startInfo);
+            }
+        }
+
+        /// <summary>
+        /// Opens a file or an address with the system's program for it. Where there is none (Mono on a machine
+        /// without a desktop answers Win32Exception), a failure box is shown instead of ending the program.
+        /// </summary>
+        private static void open(ProcessStartInfo startInfo)
+        {
+            try
+            {
                 Process.Start(startInfo);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                new G_Tick_MessageBox(MainForm.rm.GetString("ST_Fail"), false, 1, false).ShowDialog();
             }
         }
         #endregion
@@ -138,7 +154,7 @@ namespace NewPCLink.Setting
             {
                 startInfo.FileName = sUserManual;
                 startInfo.WorkingDirectory = Environment.CurrentDirectory;
-                Process.Start(startInfo);
+                open(startInfo);
             }
         }
 

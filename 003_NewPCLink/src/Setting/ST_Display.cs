@@ -30,7 +30,7 @@ namespace NewPCLink.Setting
             Name = "ST_Display";
             Size = new Size(1890, 729);
             p_Display.BackColor = SoftwareDefined.color_white;
-            p_Display.Size = new Size(1044, 350);
+            p_Display.Size = new Size(1044, 500);
             p_Display.Location = new Point(212 + (Size.Width - p_Display.Size.Width - 212) / 2, 82);
             Label[] labels = { l_Date, l_Time, l_Lang, l_QC };
             UC_Combobox2[] lists = { uC_Date, uC_Time, uC_Lang };
@@ -50,7 +50,7 @@ namespace NewPCLink.Setting
                     lists[i].BackColor = SoftwareDefined.color_white;
                     lists[i].setBackgroundImage(Resources.U_HeightWeight);
                     lists[i].setText_Color(SoftwareDefined.color_white);
-                    lists[i].setFont(SoftwareDefined.font_L_18);
+                    lists[i].setFont(SoftwareDefined.font_L_14);
                     p_Display.Controls.Add(lists[i]);
                 }
             }

@@ -138,6 +138,7 @@ namespace NewPCLink.Setting
             // The last record is only reloaded when the selected user changed since the previous
             // load.
             if (nUser != Settings.Default.UserNo) LoadUser();
+            setDispose();
             RecordLoad();
             load_DB();
             utb_Current.Enabled = true;

@@ -467,6 +467,8 @@ namespace NewPCLink.Setting
             pb_Ok.Image = Properties.Resources.ST_ok_click;
             pb_Ok.Size = new Size(pb_Ok.Image.Size.Width, pb_Ok.Image.Size.Height);
             pb_Ok.Location = new Point(p_TatgetRange.Location.X + (p_TatgetRange.Size.Width - pb_Ok.Size.Width) / 2, this.Size.Height - pb_Ok.Size.Height);
+            pb_Ok.Paint += (s, e) => TextRenderer.DrawText(e.Graphics, MainForm.rm.GetString("ST_OK"), General.SoftwareDefined.font_B_18, pb_Ok.ClientRectangle,
+                General.SoftwareDefined.color_black, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
 
             // The panel is centred in the space to the right of a 212-pixel strip, at a fixed top
             // of 82.
