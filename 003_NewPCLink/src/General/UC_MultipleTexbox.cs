@@ -82,7 +82,8 @@ namespace NewPCLink.General
         private void layoutBox()
         {
             _TextBox.Location = new Point(Padding.Left, Padding.Top);
-            _TextBox.Width = Math.Max(1, Width - Padding.Left - Padding.Right);
+            // The right edge keeps room for the error frame.
+            _TextBox.Width = Math.Max(1, Width - Padding.Left - Math.Max(Padding.Right, 3));
         }
 
         protected override void OnResize(EventArgs e)
