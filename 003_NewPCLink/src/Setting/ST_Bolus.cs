@@ -156,21 +156,7 @@ namespace NewPCLink.Setting
         internal void reloadSize()
         {
             setLabel();
-            foreach (Control c in Controls)
-            {
-                UI_info u = (UI_info)c.Tag;
-                c.Location = Public_Function.getReLocation(u.getLocalPoint());
-                c.Size = Public_Function.getReSize(u.getSize());
-            }
-            foreach (Control c in p_Bolus.Controls)
-            {
-                if (c is UC_MultipleTexbox)
-                    ((UC_MultipleTexbox)c).reloadSize();
-                UI_info u = (UI_info)c.Tag;
-                c.Location = Public_Function.getReLocation(u.getLocalPoint());
-                c.Size = Public_Function.getReSize(u.getSize());
-                c.Font = Public_Function.getReFont(u.getFont());
-            }
+            UI_info.reloadPage(this, p_Bolus);
         }
     }
 }
