@@ -197,8 +197,20 @@ namespace NewPCLink.Statistics
             pane.GraphObjList.Add(band);
         }
 
+        /// <summary>The chart's pane, emptied, with the parameter's title and unit.</summary>
+        protected GraphPane newPane()
+        {
+            GraphPane pane = zg.GraphPane;
+            pane.CurveList.Clear();
+            pane.GraphObjList.Clear();
+            pane.Title.Text = chartTitle();
+            pane.XAxis.Title.Text = string.Empty;
+            pane.YAxis.Title.Text = Public_Function.getMPUnit(_Para);
+            return pane;
+        }
+
         /// <summary>Title of the chart: parameter name and unit.</summary>
-        protected string chartTitle()
+        private string chartTitle()
         {
             string name = string.Empty;
             switch (_Para)

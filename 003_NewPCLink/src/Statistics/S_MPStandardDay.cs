@@ -39,12 +39,7 @@ namespace NewPCLink.Statistics
 
         internal void createSDDayChart()
         {
-            GraphPane pane = zg.GraphPane;
-            pane.CurveList.Clear();
-            pane.GraphObjList.Clear();
-            pane.Title.Text = chartTitle();
-            pane.XAxis.Title.Text = string.Empty;
-            pane.YAxis.Title.Text = Public_Function.getMPUnit(_Para);
+            GraphPane pane = newPane();
             pane.XAxis.Type = AxisType.Linear;
             pane.XAxis.Scale.Min = 0;
             pane.XAxis.Scale.Max = 24;

@@ -28,12 +28,7 @@ namespace NewPCLink.Statistics
 
         internal void createMPChart()
         {
-            GraphPane pane = zg.GraphPane;
-            pane.CurveList.Clear();
-            pane.GraphObjList.Clear();
-            pane.Title.Text = chartTitle();
-            pane.XAxis.Title.Text = string.Empty;
-            pane.YAxis.Title.Text = Public_Function.getMPUnit(_Para);
+            GraphPane pane = newPane();
             pane.XAxis.Type = AxisType.Date;
             pane.XAxis.Scale.Format = "MM/dd";
             pane.XAxis.Scale.Min = new XDate(Properties.Settings.Default.QueryFromDay.Date);
