@@ -38,9 +38,9 @@ namespace NewPCLink.USER
 
         public void reloadSize()
         {
-            lv_Device.Font = Public_Function.getReFont(SoftwareDefined.font_L_16);
-            lv_Device.Columns[0].Width = Public_Function.getReSizeLength(300);
-            lv_Device.Columns[1].Width = Public_Function.getReSizeLength(200);
+            lv_Device.Font = Public_Function.getReFont(SoftwareDefined.font_L_14);
+            lv_Device.Columns[0].Width = Public_Function.getReSizeLength(330);
+            lv_Device.Columns[1].Width = Public_Function.getReSizeLength(172);
         }
     }
 }
