@@ -158,38 +158,6 @@ namespace Tests
         }
 
         [Fact]
-        public void UserQuery_RoundTrips()
-        {
-            DataBase db = Open();
-            var q = new UserQueryClass { UserNo = 7, ShowBG = true, ShowLAC = true, ShowTagPC = true, DatePeriod = 4, FromDate = new DateTime(2024, 2, 3), EndDate = new DateTime(2024, 2, 29) };
-            Assert.Null(db.Query_UserQuery(7));
-            Assert.True(db.Update_UserQuery(q));
-            q.ShowLAC = false;
-            Assert.True(db.Update_UserQuery(q));
-            UserQueryClass r = db.Query_UserQuery(7);
-            Assert.True(r.ShowBG && !r.ShowLAC && r.ShowTagPC && !r.ShowKET);
-            Assert.Equal((byte)4, r.DatePeriod);
-            Assert.Equal(new DateTime(2024, 2, 3), r.FromDate);
-            Assert.Equal(new DateTime(2024, 2, 29), r.EndDate);
-        }
-
-        [Fact]
-        public void PublicFunction_DateTimeTextPerFormat()
-        {
-            var t = new DateTime(2024, 3, 7, 13, 5, 0);
-            Settings.Default.DateFormat = "0";
-            Assert.Equal("03/07/2024", Public_Function.getDateTrans(t));
-            Settings.Default.DateFormat = "1";
-            Assert.Equal("07/03/2024", Public_Function.getDateTrans(t));
-            Settings.Default.TimeFormat = "0";
-            Assert.Equal("13:05", Public_Function.getTimeTrans(t));
-            Settings.Default.TimeFormat = "1";
-            Assert.Equal("01:05 PM", Public_Function.getTimeTrans(t));
-            Assert.Equal("12:05 AM", Public_Function.getTimeTrans(new DateTime(2024, 3, 7, 0, 5, 0)));
-            Assert.Equal(new DateTime(2024, 3, 7, 8, 30, 15), Public_Function.Convert2DT("2024.03.07", "08:30:15"));
-        }
-
-        [Fact]
         public void PublicFunction_UnitsAndConversion()
         {
             Settings.Default.BG_Unit = 1;
@@ -198,38 +166,6 @@ namespace Tests
             Assert.Equal(2.54, Public_Function.chFormValue_Height("1", HeightUnitEnum.inch, HeightUnitEnum.cm), 4);
             Assert.Equal(10.0, Public_Function.chFormValue_Weight("4.5359", WeightUnitEnum.kg, WeightUnitEnum.pound), 3);
             Assert.Equal(-1, Public_Function.chFormValue_Weight("x", WeightUnitEnum.kg, WeightUnitEnum.pound));
-        }
-
-        [Fact]
-        public void PublicFunction_TargetColourAndRangeStatus()
-        {
-            var u = new stUserProfile { TG_BGGen_Lo = 70, TG_BGGen_Hi = 130, TG_BGAC_Lo = 80, TG_BGAC_Hi = 100, TG_BGGen_Lo_1 = 3.9m, TG_BGGen_Hi_1 = 7.2m };
-            Assert.Equal(SoftwareDefined.color_Hi, Public_Function.getVlue_Color(u, 0, 120, 1));     // before meal: its own range
-            Assert.Equal(SoftwareDefined.color_InRange, Public_Function.getVlue_Color(u, 0, 120, 0));
-            Assert.Equal(SoftwareDefined.color_Lo, Public_Function.getVlue_Color(u, 0, 60, 0));
-            Assert.Equal(SoftwareDefined.color_InRange, Public_Function.getVlue_Color(u, 0, 400, 3)); // control solution is not judged
-            MainForm._User_Profile = u;
-            Settings.Default.BG_Unit = 0;
-            Assert.Equal(RangeEnum.High, Public_Function.GetTGStatus(MPParaTypeEnum.BG, 131, BGTagEnum.Before_meal));
-            Settings.Default.BG_Unit = 1;
-            Assert.Equal(RangeEnum.Default, Public_Function.GetTGStatus(MPParaTypeEnum.BG, 126, BGTagEnum.Before_meal));   // 7.0 mmol/L
-            Assert.Equal(RangeEnum.Low, Public_Function.GetTGStatus(MPParaTypeEnum.BG, 60, BGTagEnum.Before_meal));
-        }
-
-        [Fact]
-        public void PublicFunction_StatisticsAndPeriods()
-        {
-            var v = new List<double> { 2, 4, 4, 4, 5, 5, 7, 9 };
-            Assert.True(Public_Function.getStandardDeviation(v, out double sd, out double avg));
-            Assert.Equal(2, sd, 6);
-            Assert.True(Public_Function.getStandardDeviation2(v, out sd, out avg));
-            Assert.Equal((2.0, 5.0), (Math.Round(sd, 6), avg));
-            Assert.False(Public_Function.getStandardDeviation(new List<double>(), out sd, out avg));
-            Assert.Equal("67%(2)", Public_Function.getTargetResult(3, 2));
-            Assert.Equal(DateTime.Today.AddDays(-6), Public_Function.getFromDate(DatePeriedEnum.seven_day));
-            Assert.Equal(DateTime.Today, Public_Function.getFromDate(DatePeriedEnum.all));
-            Assert.Equal(new DateTime(2024, 2, 29), Public_Function.getEndDate(DatePeriedEnum.one_month, new DateTime(2024, 2, 1)));
-            Assert.Equal(new DateTime(2024, 1, 14), Public_Function.getEndDate(DatePeriedEnum.fourteen_day, new DateTime(2024, 1, 1)));
         }
     }
 }

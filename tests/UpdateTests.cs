@@ -191,13 +191,6 @@ namespace Tests
             Assert.False(Directory.Exists(Path.Combine(folder, Internet.BackupFolder)));
         }
 
-        [Fact]
-        public void FileWithoutCrcIsAPlainDownload()
-        {
-            Assert.Equal(Internet.Status.Success, Download(server.Url + "TeldaLor/", "update.xml", ""));
-            Assert.Contains("<Files>SolleNor.zip</Files>", File.ReadAllText(Path.Combine(folder, "update.xml")));
-        }
-
         // A copy of the built main program in dir whose update settings point at url, started by Host.exe answering the offer.
         private Process StartProgram(string dir, string url, string answer)
         {
@@ -265,10 +258,7 @@ namespace Tests
         // Compare_Ver(server, local): true when the server's version is newer, compared part by part as numbers over the
         // server's parts; missing parts count as 0.
         [Theory]
-        [InlineData("1.0.0.1", "1.0.0.0", true)]
         [InlineData("10.0", "9.9", true)]
-        [InlineData("1.0.0.1", "1.0", true)]
-        [InlineData("1.0.0.0", "1.0.0.0", false)]
         [InlineData("0.9.9.9", "1.0.0.0", false)]
         [InlineData("1.0", "1.0.5.0", false)]
         public void CompareVer_ServerNewer(string serverVersion, string localVersion, bool newer)

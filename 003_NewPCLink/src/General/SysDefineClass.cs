@@ -48,80 +48,132 @@ namespace NewPCLink.General
         public UnitDV SysDefineUnit = new UnitDV();
         public UserQueryClass UserDefaultQuery = new UserQueryClass();
 
-        private readonly DataRow r;
+        private readonly DataRow sysDefineRow;
 
         public SysDefineClass(DataTable sysDefineTable)
         {
-            r = sysDefineTable.Rows[0];
-            DBVersion = I("DBVersion");
-            MaxUser = I("MaxUser");
-            ActiveBolus = B("IsBolus");
-            ActiveManualImport = B("IsManualImport");
-            IsShowRefValue = B("IsShowRefValue");
-            ParasOrder = r["ParasOrder"].ToString();
-            BLEPrefix = r["BLEPrefix"].ToString();
-            ConnectOrder = r["ConnectOrder"].ToString();
+            sysDefineRow = sysDefineTable.Rows[0];
+            DBVersion = ReadInt("DBVersion");
+            MaxUser = ReadInt("MaxUser");
+            ActiveBolus = ReadBool("IsBolus");
+            ActiveManualImport = ReadBool("IsManualImport");
+            IsShowRefValue = ReadBool("IsShowRefValue");
+            ParasOrder = sysDefineRow["ParasOrder"].ToString();
+            BLEPrefix = sysDefineRow["BLEPrefix"].ToString();
+            ConnectOrder = sysDefineRow["ConnectOrder"].ToString();
 
-            ShowParasDV p = ShowParas;
-            p.IsSHowBG = B("IsShowBG"); p.IsShowKET = B("IsShowKET"); p.IsShowCHOL = B("IsShowCHOL"); p.IsShowTG = B("IsShowTG");
-            p.IsShowUA = B("IsShowUA"); p.IsShowLAC = B("IsShowLAC"); p.IsHbA1c = B("IsHbA1c"); p.IsShowHDL = B("IsShowHDL");
-            p.IsShowLDL = B("IsShowLDL"); p.IsCarbs = B("IsCarbs"); p.IsExercise = B("IsExercise");
-            p.IsMedication = B("IsMedication"); p.IsInjection = B("IsInjection");
+            ShowParas.IsSHowBG = ReadBool("IsShowBG");
+            ShowParas.IsShowKET = ReadBool("IsShowKET");
+            ShowParas.IsShowCHOL = ReadBool("IsShowCHOL");
+            ShowParas.IsShowTG = ReadBool("IsShowTG");
+            ShowParas.IsShowUA = ReadBool("IsShowUA");
+            ShowParas.IsShowLAC = ReadBool("IsShowLAC");
+            ShowParas.IsHbA1c = ReadBool("IsHbA1c");
+            ShowParas.IsShowHDL = ReadBool("IsShowHDL");
+            ShowParas.IsShowLDL = ReadBool("IsShowLDL");
+            ShowParas.IsCarbs = ReadBool("IsCarbs");
+            ShowParas.IsExercise = ReadBool("IsExercise");
+            ShowParas.IsMedication = ReadBool("IsMedication");
+            ShowParas.IsInjection = ReadBool("IsInjection");
 
-            SpecRangeDV s = SysDefineSpecRange;
-            s.SpecGlucoseLow0 = I("SpecGlucoseLow0"); s.SpecGlucoseHigh0 = I("SpecGlucoseHigh0");
-            s.SpecCHOLLow0 = I("SpecCHOLLow0"); s.SpecCHOLHigh0 = I("SpecCHOLHigh0");
-            s.SpecGlucoseLow1 = F("SpecGlucoseLow1"); s.SpecGlucoseHigh1 = F("SpecGlucoseHigh1");
-            s.SpecKetoneLow0 = F("SpecKetoneLow0"); s.SpecKetoneHigh0 = F("SpecKetoneHigh0");
-            s.SpecKetoneLow1 = F("SpecKetoneLow1"); s.SpecKetoneHigh1 = F("SpecKetoneHigh1");
-            s.SpecCHOLLow1 = F("SpecCHOLLow1"); s.SpecCHOLHigh1 = F("SpecCHOLHigh1");
-            s.SpecUALow0 = F("SpecUALow0"); s.SpecUAHigh0 = F("SpecUAHigh0");
-            s.SpecUALow2 = F("SpecUALow2"); s.SpecUAHigh2 = F("SpecUAHigh2");
-            s.SpecLACLow1 = F("SpecLACLow1"); s.SpecLACHigh1 = F("SpecLACHigh1");
-            s.SpecTGLow0 = F("SpecTGLow0"); s.SpecTGHigh0 = F("SpecTGHigh0");
-            s.SpecTGLow1 = F("SpecTGLow1"); s.SpecTGHigh1 = F("SpecTGHigh1");
+            SysDefineSpecRange.SpecGlucoseLow0 = ReadInt("SpecGlucoseLow0");
+            SysDefineSpecRange.SpecGlucoseHigh0 = ReadInt("SpecGlucoseHigh0");
+            SysDefineSpecRange.SpecCHOLLow0 = ReadInt("SpecCHOLLow0");
+            SysDefineSpecRange.SpecCHOLHigh0 = ReadInt("SpecCHOLHigh0");
+            SysDefineSpecRange.SpecGlucoseLow1 = ReadFloat("SpecGlucoseLow1");
+            SysDefineSpecRange.SpecGlucoseHigh1 = ReadFloat("SpecGlucoseHigh1");
+            SysDefineSpecRange.SpecKetoneLow0 = ReadFloat("SpecKetoneLow0");
+            SysDefineSpecRange.SpecKetoneHigh0 = ReadFloat("SpecKetoneHigh0");
+            SysDefineSpecRange.SpecKetoneLow1 = ReadFloat("SpecKetoneLow1");
+            SysDefineSpecRange.SpecKetoneHigh1 = ReadFloat("SpecKetoneHigh1");
+            SysDefineSpecRange.SpecCHOLLow1 = ReadFloat("SpecCHOLLow1");
+            SysDefineSpecRange.SpecCHOLHigh1 = ReadFloat("SpecCHOLHigh1");
+            SysDefineSpecRange.SpecUALow0 = ReadFloat("SpecUALow0");
+            SysDefineSpecRange.SpecUAHigh0 = ReadFloat("SpecUAHigh0");
+            SysDefineSpecRange.SpecUALow2 = ReadFloat("SpecUALow2");
+            SysDefineSpecRange.SpecUAHigh2 = ReadFloat("SpecUAHigh2");
+            SysDefineSpecRange.SpecLACLow1 = ReadFloat("SpecLACLow1");
+            SysDefineSpecRange.SpecLACHigh1 = ReadFloat("SpecLACHigh1");
+            SysDefineSpecRange.SpecTGLow0 = ReadFloat("SpecTGLow0");
+            SysDefineSpecRange.SpecTGHigh0 = ReadFloat("SpecTGHigh0");
+            SysDefineSpecRange.SpecTGLow1 = ReadFloat("SpecTGLow1");
+            SysDefineSpecRange.SpecTGHigh1 = ReadFloat("SpecTGHigh1");
 
-            TargetRangeDV t = SysDefineTargetRange;
-            t.TG_BGGen_Lo = I("TG_BGGen_Lo"); t.TG_BGGen_Hi = I("TG_BGGen_Hi");
-            t.TG_BGAC_Lo = I("TG_BGAC_Lo"); t.TG_BGAC_Hi = I("TG_BGAC_Hi");
-            t.TG_BGPC_Lo = I("TG_BGPC_Lo"); t.TG_BGPC_Hi = I("TG_BGPC_Hi");
-            t.TG_BGExercise_Lo = I("TG_BGExercise_Lo"); t.TG_BGExercise_Hi = I("TG_BGExercise_Hi");
-            t.TG_BGFasting_Lo = I("TG_BGFasting_Lo"); t.TG_BGFasting_Hi = I("TG_BGFasting_Hi");
-            t.TG_BGBedTime_Lo = I("TG_BGBedTime_Lo"); t.TG_BGBedTime_Hi = I("TG_BGBedTime_Hi");
-            t.TG_CHOL_Lo = I("TG_CHOL_Lo"); t.TG_CHOL_Hi = I("TG_CHOL_Hi");
-            t.TG_UA_Lo_2 = I("TG_UA_Lo_2"); t.TG_UA_Hi_2 = I("TG_UA_Hi_2");
-            t.TG_KT_Lo = D("TG_KT_Lo"); t.TG_KT_Hi = D("TG_KT_Hi");
-            t.TG_UA_Lo = D("TG_UA_Lo"); t.TG_UA_Hi = D("TG_UA_Hi");
-            t.TG_Lac_Lo = D("TG_Lac_Lo"); t.TG_Lac_Hi = D("TG_Lac_Hi");
-            t.TG_TG_Lo = D("TG_TG_Lo"); t.TG_TG_Hi = D("TG_TG_Hi");
-            t.TG_BGGen_Lo_1 = D("TG_BGGen_Lo_1"); t.TG_BGGen_Hi_1 = D("TG_BGGen_Hi_1");
-            t.TG_BGAC_Lo_1 = D("TG_BGAC_Lo_1"); t.TG_BGAC_Hi_1 = D("TG_BGAC_Hi_1");
-            t.TG_BGPC_Lo_1 = D("TG_BGPC_Lo_1"); t.TG_BGPC_Hi_1 = D("TG_BGPC_Hi_1");
-            t.TG_BGExercise_Lo_1 = D("TG_BGExercise_Lo_1"); t.TG_BGExercise_Hi_1 = D("TG_BGExercise_Hi_1");
-            t.TG_BGFasting_Lo_1 = D("TG_BGFasting_Lo_1"); t.TG_BGFasting_Hi_1 = D("TG_BGFasting_Hi_1");
-            t.TG_BGBedTime_Lo_1 = D("TG_BGBedTime_Lo_1"); t.TG_BGBedTime_Hi_1 = D("TG_BGBedTime_Hi_1");
-            t.TG_CHOL_Lo_1 = D("TG_CHOL_Lo_1"); t.TG_CHOL_Hi_1 = D("TG_CHOL_Hi_1");
-            t.TG_TG_Lo_1 = D("TG_TG_Lo_1"); t.TG_TG_Hi_1 = D("TG_TG_Hi_1");
+            SysDefineTargetRange.TG_BGGen_Lo = ReadInt("TG_BGGen_Lo");
+            SysDefineTargetRange.TG_BGGen_Hi = ReadInt("TG_BGGen_Hi");
+            SysDefineTargetRange.TG_BGAC_Lo = ReadInt("TG_BGAC_Lo");
+            SysDefineTargetRange.TG_BGAC_Hi = ReadInt("TG_BGAC_Hi");
+            SysDefineTargetRange.TG_BGPC_Lo = ReadInt("TG_BGPC_Lo");
+            SysDefineTargetRange.TG_BGPC_Hi = ReadInt("TG_BGPC_Hi");
+            SysDefineTargetRange.TG_BGExercise_Lo = ReadInt("TG_BGExercise_Lo");
+            SysDefineTargetRange.TG_BGExercise_Hi = ReadInt("TG_BGExercise_Hi");
+            SysDefineTargetRange.TG_BGFasting_Lo = ReadInt("TG_BGFasting_Lo");
+            SysDefineTargetRange.TG_BGFasting_Hi = ReadInt("TG_BGFasting_Hi");
+            SysDefineTargetRange.TG_BGBedTime_Lo = ReadInt("TG_BGBedTime_Lo");
+            SysDefineTargetRange.TG_BGBedTime_Hi = ReadInt("TG_BGBedTime_Hi");
+            SysDefineTargetRange.TG_CHOL_Lo = ReadInt("TG_CHOL_Lo");
+            SysDefineTargetRange.TG_CHOL_Hi = ReadInt("TG_CHOL_Hi");
+            SysDefineTargetRange.TG_UA_Lo_2 = ReadInt("TG_UA_Lo_2");
+            SysDefineTargetRange.TG_UA_Hi_2 = ReadInt("TG_UA_Hi_2");
+            SysDefineTargetRange.TG_KT_Lo = ReadDecimal("TG_KT_Lo");
+            SysDefineTargetRange.TG_KT_Hi = ReadDecimal("TG_KT_Hi");
+            SysDefineTargetRange.TG_UA_Lo = ReadDecimal("TG_UA_Lo");
+            SysDefineTargetRange.TG_UA_Hi = ReadDecimal("TG_UA_Hi");
+            SysDefineTargetRange.TG_Lac_Lo = ReadDecimal("TG_Lac_Lo");
+            SysDefineTargetRange.TG_Lac_Hi = ReadDecimal("TG_Lac_Hi");
+            SysDefineTargetRange.TG_TG_Lo = ReadDecimal("TG_TG_Lo");
+            SysDefineTargetRange.TG_TG_Hi = ReadDecimal("TG_TG_Hi");
+            SysDefineTargetRange.TG_BGGen_Lo_1 = ReadDecimal("TG_BGGen_Lo_1");
+            SysDefineTargetRange.TG_BGGen_Hi_1 = ReadDecimal("TG_BGGen_Hi_1");
+            SysDefineTargetRange.TG_BGAC_Lo_1 = ReadDecimal("TG_BGAC_Lo_1");
+            SysDefineTargetRange.TG_BGAC_Hi_1 = ReadDecimal("TG_BGAC_Hi_1");
+            SysDefineTargetRange.TG_BGPC_Lo_1 = ReadDecimal("TG_BGPC_Lo_1");
+            SysDefineTargetRange.TG_BGPC_Hi_1 = ReadDecimal("TG_BGPC_Hi_1");
+            SysDefineTargetRange.TG_BGExercise_Lo_1 = ReadDecimal("TG_BGExercise_Lo_1");
+            SysDefineTargetRange.TG_BGExercise_Hi_1 = ReadDecimal("TG_BGExercise_Hi_1");
+            SysDefineTargetRange.TG_BGFasting_Lo_1 = ReadDecimal("TG_BGFasting_Lo_1");
+            SysDefineTargetRange.TG_BGFasting_Hi_1 = ReadDecimal("TG_BGFasting_Hi_1");
+            SysDefineTargetRange.TG_BGBedTime_Lo_1 = ReadDecimal("TG_BGBedTime_Lo_1");
+            SysDefineTargetRange.TG_BGBedTime_Hi_1 = ReadDecimal("TG_BGBedTime_Hi_1");
+            SysDefineTargetRange.TG_CHOL_Lo_1 = ReadDecimal("TG_CHOL_Lo_1");
+            SysDefineTargetRange.TG_CHOL_Hi_1 = ReadDecimal("TG_CHOL_Hi_1");
+            SysDefineTargetRange.TG_TG_Lo_1 = ReadDecimal("TG_TG_Lo_1");
+            SysDefineTargetRange.TG_TG_Hi_1 = ReadDecimal("TG_TG_Hi_1");
 
-            UnitDV u = SysDefineUnit;
-            u.S_BG_Unit = U("S_BG_Unit"); u.S_KT_Unit = U("S_KT_Unit"); u.S_CHOL_Unit = U("S_CHOL_Unit"); u.S_UA_Unit = U("S_UA_Unit");
-            u.S_Lac_Unit = U("S_Lac_Unit"); u.S_HCT_Unit = U("S_HCT_Unit"); u.S_TG_Unit = U("S_TG_Unit");
+            SysDefineUnit.S_BG_Unit = ReadUnit("S_BG_Unit");
+            SysDefineUnit.S_KT_Unit = ReadUnit("S_KT_Unit");
+            SysDefineUnit.S_CHOL_Unit = ReadUnit("S_CHOL_Unit");
+            SysDefineUnit.S_UA_Unit = ReadUnit("S_UA_Unit");
+            SysDefineUnit.S_Lac_Unit = ReadUnit("S_Lac_Unit");
+            SysDefineUnit.S_HCT_Unit = ReadUnit("S_HCT_Unit");
+            SysDefineUnit.S_TG_Unit = ReadUnit("S_TG_Unit");
 
-            UserQueryClass q = UserDefaultQuery;
-            q.ShowBG = B("QD_ShowBG"); q.ShowKET = B("QD_ShowKT"); q.ShowCHOL = B("QD_ShowCHOL"); q.ShowTG = B("QD_ShowTG");
-            q.ShowUA = B("QD_ShowUA"); q.ShowLAC = B("QD_ShowLAC"); q.ShowA1C = B("QD_ShowA1C"); q.ShowCarbs = B("QD_ShowCarbs");
-            q.ShowExercise = B("QD_ShowExercise"); q.ShowMedication = B("QD_ShowMedication"); q.ShowInjection = B("QD_ShowInjection");
-            q.ShowTagGen = B("QD_ShowTagGen"); q.ShowTagAC = B("QD_ShowTagAC"); q.ShowTagPC = B("QD_ShowTagPC");
-            q.ShowTagFasting = B("QD_ShowTagFasting"); q.ShowTagExercise = B("QD_ShowTagExercise"); q.ShowTagBedTime = B("QD_ShowTagBedTime");
-            q.DatePeriod = Convert.ToByte(r["QD_DatePeriod"]);
-            q.EndDate = DateTime.Today;
-            q.FromDate = Public_Function.getFromDate((DatePeriedEnum)q.DatePeriod);
+            UserDefaultQuery.ShowBG = ReadBool("QD_ShowBG");
+            UserDefaultQuery.ShowKET = ReadBool("QD_ShowKT");
+            UserDefaultQuery.ShowCHOL = ReadBool("QD_ShowCHOL");
+            UserDefaultQuery.ShowTG = ReadBool("QD_ShowTG");
+            UserDefaultQuery.ShowUA = ReadBool("QD_ShowUA");
+            UserDefaultQuery.ShowLAC = ReadBool("QD_ShowLAC");
+            UserDefaultQuery.ShowA1C = ReadBool("QD_ShowA1C");
+            UserDefaultQuery.ShowCarbs = ReadBool("QD_ShowCarbs");
+            UserDefaultQuery.ShowExercise = ReadBool("QD_ShowExercise");
+            UserDefaultQuery.ShowMedication = ReadBool("QD_ShowMedication");
+            UserDefaultQuery.ShowInjection = ReadBool("QD_ShowInjection");
+            UserDefaultQuery.ShowTagGen = ReadBool("QD_ShowTagGen");
+            UserDefaultQuery.ShowTagAC = ReadBool("QD_ShowTagAC");
+            UserDefaultQuery.ShowTagPC = ReadBool("QD_ShowTagPC");
+            UserDefaultQuery.ShowTagFasting = ReadBool("QD_ShowTagFasting");
+            UserDefaultQuery.ShowTagExercise = ReadBool("QD_ShowTagExercise");
+            UserDefaultQuery.ShowTagBedTime = ReadBool("QD_ShowTagBedTime");
+            UserDefaultQuery.DatePeriod = Convert.ToByte(sysDefineRow["QD_DatePeriod"]);
+            UserDefaultQuery.EndDate = DateTime.Today;
+            UserDefaultQuery.FromDate = Public_Function.getFromDate((DatePeriedEnum)UserDefaultQuery.DatePeriod);
         }
 
-        private bool B(string col) { return r[col].ToString() == "1"; }
-        private int I(string col) { return Convert.ToInt32(r[col]); }
-        private float F(string col) { return Convert.ToSingle(r[col]); }
-        private decimal D(string col) { return Convert.ToDecimal(r[col]); }
-        private UnitEnum U(string col) { return (UnitEnum)Convert.ToByte(r[col]); }
+        private bool ReadBool(string column) { return sysDefineRow[column].ToString() == "1"; }
+        private int ReadInt(string column) { return Convert.ToInt32(sysDefineRow[column]); }
+        private float ReadFloat(string column) { return Convert.ToSingle(sysDefineRow[column]); }
+        private decimal ReadDecimal(string column) { return Convert.ToDecimal(sysDefineRow[column]); }
+        private UnitEnum ReadUnit(string column) { return (UnitEnum)Convert.ToByte(sysDefineRow[column]); }
     }
 }
