@@ -1,48 +1,24 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
-using System.Drawing;
 using System.IO;
 using System.Reflection;
-using System.Resources;
 using NewMSChart.DataDefine;
 using NewMSChart.Define;
 using NewPCLink;
 using NewPCLink.General;
 using NewPCLink.Properties;
 using Xunit;
+using static Tests.Helpers;
 
 namespace Tests
 {
     // The main program's database (DataBase as MainForm uses it) and the Public_Function rules the jobs rest on.
     public class DataBaseTests
     {
-        static readonly string Built = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "veltavanData", "Result.teldalor_sql");
-
         static DataBaseTests()
         {
-            MainForm._FontLight = new FontFamily("Arial");
-            MainForm.rm = new ResourceManager("NewPCLink.LocalResource.Teldalor", typeof(MainForm).Assembly);
-        }
-
-        // A DataBase on a copy of the built database (or on the given file).
-        static DataBase Open(string file = null)
-        {
-            if (file == null)
-                File.Copy(Built, file = Path.Combine(Temp.Folder(), "Result.teldalor_sql"));
-            DataBase db = new DataBase();
-            typeof(DataBase).GetField("DB_Path", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(db, file);
-            Assert.True(db.Open());
-            return db;
-        }
-
-        static void Sql(string file, string sql)
-        {
-            using (var c = new SQLiteConnection("Data Source=" + file))
-            {
-                c.Open();
-                new SQLiteCommand(sql, c).ExecuteNonQuery();
-            }
+            LoadFontAndTexts();
         }
 
         static stUserProfile User(string id)
@@ -58,7 +34,7 @@ namespace Tests
         [Fact]
         public void BuiltDatabase_OpensAtVersion6WithSystemDefinition()
         {
-            DataBase db = Open();
+            DataBase db = OpenDatabase(CopyOfBuilt());
             int ver = 1;
             Assert.True(db.getDBVer(ref ver) && db.UpDate(ver));
             Assert.Equal(6, ver);
@@ -85,7 +61,7 @@ namespace Tests
                 "CREATE TABLE MeterMapping(meterSN nvarchar(16), UserNo int); CREATE TABLE MRecords(RecNo integer primary key autoincrement, UserNo int, MeterTag nvarchar(1)); INSERT INTO MRecords(UserNo, MeterTag) VALUES(1, '0');");
             Sql(refFile, "CREATE TABLE ReferenceValue(LangNo int, MeterType nvarchar(1), Para1Type nvarchar(2), IsLite nvarchar(1), DataType nvarchar(1), Title nvarchar(50), Content nvarchar(50));" +
                 "INSERT INTO ReferenceValue VALUES(1, '0', '0', '1', '0', 'Fasting:', '70-99 mg/dL'), (2, '0', '0', '1', '0', 'Nüchtern:', '70-99 mg/dL');");  // one row alone is refused
-            DataBase db = Open(file);
+            DataBase db = OpenDatabase(file);
             typeof(DataBase).GetField("UpdateDB_Path", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(db, refFile);
             int ver = 0;
             Assert.True(db.getDBVer(ref ver) && ver == 1 && db.UpDate(ver));
@@ -109,7 +85,7 @@ namespace Tests
         [Fact]
         public void User_IsAddedReadUpdatedAndDeletedWithAllRows()
         {
-            DataBase db = Open();
+            DataBase db = OpenDatabase(CopyOfBuilt());
             Assert.Equal(DataBase.UserProfile_Reply.Success, db.UserProfile_add(User("Ann")));
             Assert.Equal(DataBase.UserProfile_Reply.UserID_Exist, db.UserProfile_add(User("ANN")));
             int no = db.FindUserNo("Ann");
@@ -145,7 +121,7 @@ namespace Tests
         [Fact]
         public void MeterRecords_ComeBackFromTheLogbookQueryBetweenTwoDates()
         {
-            DataBase db = Open();
+            DataBase db = OpenDatabase(CopyOfBuilt());
             db.UserProfile_add(User("Bob"));
             int no = db.FindUserNo("Bob");
             Settings.Default.ActiveQC = false;
