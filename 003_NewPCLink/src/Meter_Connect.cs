@@ -228,7 +228,7 @@ namespace NewPCLink
         /// </summary>
         internal async void CreateConnectionOrder(stUserProfile UserProfile, stUserConnect UserConnect, bool AddConnectionOrder)
         {
-            HID_List.Clear(); connecting_Meter_info = new Connecting_Meter_info();
+            HID_List.Clear(); RS232_List.Clear(); lConnect_Step.Clear(); connecting_Meter_info = new Connecting_Meter_info();
             connecting_Meter_info._stUserProfile = UserProfile;
             connecting_Meter_info._stUserConnect = UserConnect;
             if (connecting_Meter_info._stUserConnect != null)
