@@ -1,4 +1,4 @@
-// Stand-in for the physical blood-glucose meter (its firmware side): its state is the text file named by TELDALOR_METER_FILE (see meter.sample.txt); it answers 8-byte command frames and writes changes back to that file (power-off leaves a "power off" line).
+// Stand-in for the physical blood-glucose meter (its firmware side): its state is a text file named by TELDALOR_METER_FILE (see meter.sample.txt; several files, one meter each, separated by Path.PathSeparator); it answers 8-byte command frames and writes changes back to its file (power-off leaves a "power off" line).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -49,10 +49,20 @@ namespace Stubs.Meter
             set { paired = value; Put("paired", "paired " + (value ? "yes" : "no")); }
         }
 
-        /// <summary>The meter in the file, or null when there is no file or it has no "project" line.</summary>
+        /// <summary>The meter in the first file named, or null when there is no file or it has no "project" line.</summary>
         public static MeterDevice Load()
         {
-            string p = Environment.GetEnvironmentVariable(FileVariable);
+            return Load((Environment.GetEnvironmentVariable(FileVariable) ?? "").Split(Path.PathSeparator)[0]);
+        }
+
+        /// <summary>The meters of every file named (those without a "project" line left out), in their order.</summary>
+        public static List<MeterDevice> LoadAll()
+        {
+            return (Environment.GetEnvironmentVariable(FileVariable) ?? "").Split(Path.PathSeparator).Select(Load).Where(d => d != null).ToList();
+        }
+
+        private static MeterDevice Load(string p)
+        {
             if (string.IsNullOrEmpty(p) || !File.Exists(p))
                 return null;
             MeterDevice d = new MeterDevice() { path = p, lines = File.ReadAllLines(p).ToList() };

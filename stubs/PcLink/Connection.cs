@@ -1,5 +1,5 @@
 // Replacement of the maker's wired meter library TeldaLor.PcLink (connections): USB HID and serial links
-// exchange the meter's command frames with the stand-in meter (Stubs.Meter.MeterDevice) instead of a device.
+// exchange the meter's command frames with the stand-in meter of the first meter file (Stubs.Meter.MeterDevice) instead of a device.
 using System;
 using System.Linq;
 using Stubs.Meter;

@@ -1,4 +1,4 @@
-// Stand-in for Windows.Devices.Bluetooth.Advertisement: the watcher hears the stand-in meter advertise every 200 ms while it offers BLE.
+// Stand-in for Windows.Devices.Bluetooth.Advertisement: the watcher hears each stand-in meter that offers BLE advertise every 200 ms.
 using System.Threading;
 using Windows.Foundation;
 
@@ -38,8 +38,7 @@ namespace Windows.Devices.Bluetooth.Advertisement
 
         private void Hear()
         {
-            Stubs.Meter.MeterDevice m = Radio.Meter();
-            if (m != null)
+            foreach (Stubs.Meter.MeterDevice m in Radio.Meters())
                 Received?.Invoke(this, new BluetoothLEAdvertisementReceivedEventArgs()
                 {
                     Advertisement = new BluetoothLEAdvertisement() { LocalName = m.BleName },

@@ -1,6 +1,7 @@
-// Stand-in for Windows.Devices.Bluetooth (adapter and LE device) over the stand-in meter.
+// Stand-in for Windows.Devices.Bluetooth (adapter and LE devices) over the stand-in meters.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Windows.Devices.Bluetooth.GenericAttributeProfile;
 using Windows.Devices.Enumeration;
 using Windows.Foundation;
@@ -50,16 +51,15 @@ namespace Windows.Devices.Bluetooth
         /// <summary>Accepts the "BluetoothLE#BluetoothLE..." id (any case) or the GATT service interface id.</summary>
         public static IAsyncOperation<BluetoothLEDevice> FromIdAsync(string deviceId)
         {
-            Stubs.Meter.MeterDevice m = Radio.Meter();
-            bool match = m != null && (string.Equals(deviceId, Radio.DeviceId(m.Mac), StringComparison.OrdinalIgnoreCase)
-                || string.Equals(deviceId, Radio.ServiceId(m.Mac), StringComparison.OrdinalIgnoreCase));
-            return new DoneOperation<BluetoothLEDevice>(match ? new BluetoothLEDevice(m) : null);
+            Stubs.Meter.MeterDevice m = Radio.Meters().FirstOrDefault(d => string.Equals(deviceId, Radio.DeviceId(d.Mac), StringComparison.OrdinalIgnoreCase)
+                || string.Equals(deviceId, Radio.ServiceId(d.Mac), StringComparison.OrdinalIgnoreCase));
+            return new DoneOperation<BluetoothLEDevice>(m != null ? new BluetoothLEDevice(m) : null);
         }
 
         public static IAsyncOperation<BluetoothLEDevice> FromBluetoothAddressAsync(ulong bluetoothAddress)
         {
-            Stubs.Meter.MeterDevice m = Radio.Meter();
-            return new DoneOperation<BluetoothLEDevice>(m != null && Radio.Address(m.Mac) == bluetoothAddress ? new BluetoothLEDevice(m) : null);
+            Stubs.Meter.MeterDevice m = Radio.Meters().FirstOrDefault(d => Radio.Address(d.Mac) == bluetoothAddress);
+            return new DoneOperation<BluetoothLEDevice>(m != null ? new BluetoothLEDevice(m) : null);
         }
 
         public static string GetDeviceSelectorFromPairingState(bool pairingState)

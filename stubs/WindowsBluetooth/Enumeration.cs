@@ -1,4 +1,4 @@
-// Stand-in for Windows.Devices.Enumeration: finds the stand-in meter's service when it is paired, and pairs/unpairs it by writing its file.
+// Stand-in for Windows.Devices.Enumeration: finds each stand-in meter's service when it is paired, and pairs/unpairs a meter by writing its file.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -38,13 +38,13 @@ namespace Windows.Devices.Enumeration
             return new DeviceWatcher();
         }
 
-        /// <summary>For a GATT service selector: the meter's service interface while the meter offers BLE and is paired.</summary>
+        /// <summary>For a GATT service selector: the service interface of each meter that offers BLE and is paired.</summary>
         public static IAsyncOperation<DeviceInformationCollection> FindAllAsync(string aqsFilter, IEnumerable<string> additionalProperties)
         {
             List<DeviceInformation> found = new List<DeviceInformation>();
-            Stubs.Meter.MeterDevice m = Radio.Meter();
-            if (m != null && m.Paired && aqsFilter.IndexOf(Radio.MeterService.ToString(), StringComparison.OrdinalIgnoreCase) >= 0)
-                found.Add(new DeviceInformation(Radio.ServiceId(m.Mac), m.BleName, new DeviceInformationPairing(m.Mac, true)));
+            foreach (Stubs.Meter.MeterDevice m in Radio.Meters())
+                if (m.Paired && aqsFilter.IndexOf(Radio.MeterService.ToString(), StringComparison.OrdinalIgnoreCase) >= 0)
+                    found.Add(new DeviceInformation(Radio.ServiceId(m.Mac), m.BleName, new DeviceInformationPairing(m.Mac, true)));
             return new DoneOperation<DeviceInformationCollection>(new DeviceInformationCollection(found));
         }
     }
@@ -59,7 +59,7 @@ namespace Windows.Devices.Enumeration
         public string Id { get; internal set; }
     }
 
-    /// <summary>Association-endpoint watcher: reports the meter once after Start while it offers BLE.</summary>
+    /// <summary>Association-endpoint watcher: reports each meter that offers BLE once after Start.</summary>
     public sealed class DeviceWatcher
     {
         public event TypedEventHandler<DeviceWatcher, DeviceInformation> Added;
@@ -70,8 +70,7 @@ namespace Windows.Devices.Enumeration
         {
             Task.Run(() =>
             {
-                Stubs.Meter.MeterDevice m = Radio.Meter();
-                if (m != null)
+                foreach (Stubs.Meter.MeterDevice m in Radio.Meters())
                     Added?.Invoke(this, new DeviceInformation(Radio.DeviceId(m.Mac), m.BleName, new DeviceInformationPairing(m.Mac, m.Paired)));
             });
         }

@@ -1,5 +1,7 @@
-// Stand-in for the PC's Bluetooth LE radio: it sees the stand-in meter (stubs/Meter) when the meter file says it offers BLE.
+// Stand-in for the PC's Bluetooth LE radio: it sees each stand-in meter (stubs/Meter) whose meter file says it offers BLE.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Stubs.Meter;
 
 namespace Windows.Devices.Bluetooth
@@ -10,13 +12,16 @@ namespace Windows.Devices.Bluetooth
         internal static readonly Guid MeterService = new Guid("00001523-1212-efde-1523-785feabcd123");
         internal static readonly Guid MeterCharacteristic = new Guid("00001524-1212-efde-1523-785feabcd123");
 
-        /// <summary>The meter when it is on the air, optionally only the one with this 12-hex MAC.</summary>
-        internal static MeterDevice Meter(string mac = null)
+        /// <summary>The meters on the air, in the order of their files.</summary>
+        internal static List<MeterDevice> Meters()
         {
-            MeterDevice m = MeterDevice.Load();
-            if (m == null || !m.OffersBle || (mac != null && !string.Equals(m.Mac, mac, StringComparison.OrdinalIgnoreCase)))
-                return null;
-            return m;
+            return MeterDevice.LoadAll().Where(m => m.OffersBle).ToList();
+        }
+
+        /// <summary>The meter with this 12-hex MAC when it is on the air.</summary>
+        internal static MeterDevice Meter(string mac)
+        {
+            return Meters().FirstOrDefault(m => string.Equals(m.Mac, mac, StringComparison.OrdinalIgnoreCase));
         }
 
         internal static string Colon(ulong address)
