@@ -29,6 +29,8 @@ namespace Tests
         /// <summary>Texts of the dialogs shown, in order; each is answered with the next of Answers (else OK).</summary>
         readonly List<string> Shown = new List<string>();
         readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
+        /// <summary>The item chosen in a dialog's list.</summary>
+        int Pick;
 
         static HomeTests()
         {
@@ -92,6 +94,7 @@ namespace Tests
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                 {
                     Shown.Add(string.Join(" ", All(f).OfType<Label>().Select(l => l.Text).Concat(All(f).OfType<ListBox>().SelectMany(l => l.Items.Cast<object>().Select(i => l.GetItemText(i))))));
+                    All(f).OfType<ListBox>().ToList().ForEach(l => l.SelectedIndex = Pick);
                     f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
                 }
             };
@@ -186,13 +189,15 @@ namespace Tests
         [Fact]
         public void Unsupported_absent_and_empty_meters_get_their_message()
         {
-            Start("70 180", HID, "project 4100", "record 2024-04-29 07:10 BG 95 AC");
+            Start("70 180", HID, BLE, MAC, "paired yes", "project 4100", "record 2024-04-29 07:10 BG 95 AC");
+            MainForm._UserConnect = new stUserConnect { UserNo = user, ConWay = ConWay_Status.HID, ConNote = "10C4,EA80" };
             Download();                                                     // 4100 A: not in SupportMeter (4289, 4277, 4100B)
+            Meter(HID, BLE, MAC, "paired yes", "project 4100", "submodel B"); // 4100 B: supported, no records
+            Download();
+            Assert.Equal(ConWay_Status.HID, MainForm._DBObj.getUserConnect(user).ConWay);   // the saved way still comes first
             Meter();                                                        // no "project" line: no meter
             Download();
-            Meter(HID, "project 4100", "submodel B");                       // 4100 B: supported, no records
-            Download();
-            Assert.Equal(new[] { "H_MeterNoSupport", "H_ConnectFail", "H_NoData" }.Select(MainForm.rm.GetString), Shown.Select(m => m.Replace("label1", "").Trim()));
+            Assert.Equal(new[] { "H_MeterNoSupport", "H_NoData", "H_ConnectFail" }.Select(MainForm.rm.GetString), Shown.Select(m => m.Replace("label1", "").Trim()));
             Assert.Equal(0, Stored());
         }
 
@@ -240,6 +245,22 @@ namespace Tests
             Assert.Contains("TD4289 BLE " + MainForm.rm.GetString("H_Unpaired"), Shown[0]);
             Assert.Equal("paired yes", Lines(meterFile, "paired")[0]);
             Assert.Equal(1, Stored());
+        }
+
+        [Fact]
+        public void Download_from_two_paired_meters_takes_the_one_chosen()
+        {
+            Start("70 180", BLE, MAC, "paired yes", "project 4289", "record 2024-04-29 07:10 BG 95 AC");
+            string first = meterFile;
+            meterFile = Path.Combine(Temp.Folder(), "meter.txt");
+            Meter("ble_name TD4289 BLE 2", "mac C0FFEE428902", "paired yes", "project 4289", "serial 42891A000456", "record 2024-04-30 07:05 BG 120 PC", "record 2024-04-30 12:40 BG 130 PC");
+            Environment.SetEnvironmentVariable("TELDALOR_METER_FILE", first + Path.PathSeparator + meterFile);
+            Pick = 1;
+            Download();
+            Assert.StartsWith(MainForm.rm.GetString("H_SelectMeter") + " TD4289 BLE TD4289 BLE 2", Shown[0]);
+            Assert.Equal(2, Stored());
+            Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), Lines(meterFile, "clock")[0].Split(' ')[1]);
+            Assert.Equal("clock 2024-05-01 08:30:00", Lines(first, "clock")[0]);
         }
 
         [Fact]
