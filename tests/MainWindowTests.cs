@@ -243,10 +243,13 @@ namespace Tests
                 H_MsgMain area = Assert.IsType<H_MsgMain>(Page(form));
                 H_MsgList list = Get<H_MsgList>(area, "_MsgList");
                 DataGridView grid = Get<H_dataGridView>(list, "dataGV").dataGridView1;
-                int unread = Enumerable.Range(0, grid.Rows.Count).First(r => !MainForm._DBObj.getAllMsg(u).Single(m => m.AutoID.ToString() == grid.Rows[r].Cells[5].Value.ToString()).IsRead);
-                Call(list, "dataGridView1_CellClick", grid, new DataGridViewCellEventArgs(3, unread));
+                Func<int> unread = () => Enumerable.Range(0, grid.Rows.Count).First(r => !MainForm._DBObj.getAllMsg(u).Single(m => m.AutoID.ToString() == grid.Rows[r].Cells[5].Value.ToString()).IsRead);
+                Call(list, "dataGridView1_CellClick", grid, new DataGridViewCellEventArgs(3, unread()));
                 Assert.Single(area.Controls.OfType<H_MsgDetail>());
                 Assert.Equal("2", badge.Text);
+                Call(Get<H_MsgDetail>(area, "_MsgDetail"), "pb_b_Click", null, EventArgs.Empty);
+                Call(list, "dataGridView1_CellClick", grid, new DataGridViewCellEventArgs(3, unread()));
+                Assert.Equal("1", badge.Text);
 
                 Call(Get<H_MsgDetail>(area, "_MsgDetail"), "pb_Delete_Click", null, EventArgs.Empty);
                 Assert.Single(area.Controls.OfType<H_MsgList>());

@@ -153,6 +153,7 @@ namespace NewPCLink.HOME
             // Builds "<H_Notice> <start> - <end> <H_NoticeSecond><Amount>
             // <Third>\n<Forth>\n<Fifth>\n<H_MsgLink>". With Amount 3, the amount shows as "3"
             // directly after H_NoticeSecond.
+            this.rtb_Text.Select(0, 0);
             this.rtb_Text.Text = string.Format("{0}", part1) + " " + string.Format("{0}{1}{2} {3}{4}{5}{6}", part2, part3, part4, part5, part6, part7, part8);
             this.l_Calendar.Text = calendardate;
             this.l_Time.Text = Time;
