@@ -283,6 +283,7 @@ namespace NewPCLink.USER
           this.b_oringalimage = false;
           this.pb_Avatar.Paint -= new PaintEventHandler(this.pb_Avatar_Paint);
           this.pb_Avatar.Paint += new PaintEventHandler(this.pb_Avatar_Paint);
+          this.pb_Avatar.Invalidate();
           this.userIcon = true;
           this.bOpen = false;
           break;
