@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Resources;
 using System.Threading;
 using System.Windows.Forms;
 using NewPCLink;
@@ -13,13 +11,13 @@ using NewPCLink.General;
 using NewPCLink.HOME;
 using NewPCLink.Properties;
 using Xunit;
+using static Tests.Helpers;
 
 namespace Tests
 {
     [Collection("Meter")]
     public class HomeTests : IDisposable
     {
-        static readonly string Built = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "veltavanData", "Result.teldalor_sql");
         const string BLE = "ble_name TD4289 BLE", MAC = "mac C0FFEE428901", HID = "hid 10C4:EA80", COM = "serial_port COM5";
 
         string meterFile;
@@ -34,23 +32,15 @@ namespace Tests
 
         static HomeTests()
         {
-            MainForm._FontLight = new FontFamily("Arial");
-            MainForm.rm = new ResourceManager("NewPCLink.LocalResource.Teldalor", typeof(MainForm).Assembly);
+            LoadFontAndTexts();
         }
 
         /// <summary>A database copy with one user, the meter file (project 4289 with the given lines) and the Home page as MainForm makes it.</summary>
         void Start(string userTargets, params string[] meter)
         {
-            string db = Path.Combine(Temp.Folder(), "Result.teldalor_sql");
-            File.Copy(Built, db);
-            using (var c = new System.Data.SQLite.SQLiteConnection("Data Source=" + db))
-            {
-                c.Open();
-                new System.Data.SQLite.SQLiteCommand("INSERT INTO SupportMeter VALUES('4100B', 'Meter 4100 B')", c).ExecuteNonQuery();
-            }
-            MainForm._DBObj = new DataBase();
-            typeof(DataBase).GetField("DB_Path", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(MainForm._DBObj, db);
-            Assert.True(MainForm._DBObj.Open());
+            string db = CopyOfBuilt();
+            Sql(db, "INSERT INTO SupportMeter VALUES('4100B', 'Meter 4100 B')");
+            MainForm._DBObj = OpenDatabase(db);
             MainForm._sysDefine = MainForm._DBObj.Query_SysDefine();
             string[] t = userTargets.Split(' ');
             MainForm._DBObj.UserProfile_add(new stUserProfile { UserID = "Ann", TG_BGGen_Lo = int.Parse(t[0]), TG_BGGen_Hi = int.Parse(t[1]), TG_BGAC_Lo = 70, TG_BGAC_Hi = 130, TG_BGPC_Lo = 90, TG_BGPC_Hi = 180 });
@@ -116,7 +106,7 @@ namespace Tests
             return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
         }
 
-        void Download() { Run(() => typeof(H_Home).GetMethod("pb_Download_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(home, new object[] { null, null })); }
+        void Download() { Run(() => Call(home, "pb_Download_Click", null, null)); }
 
         /// <summary>Date and value of the rows the download list shows.</summary>
         List<string> Listed()
@@ -280,17 +270,18 @@ namespace Tests
             form.Controls.Add(sp);
             sp.BringToFront();
             sp.StartThread();
-            FieldInfo keep = sp.GetType().GetField("bKeep", BindingFlags.NonPublic | BindingFlags.Instance);
+            // Waits until the first keep-alive has lit the pair icon; once its call to the window is answered, the worker
+            // waits a second before the next one, and the click stops it there.
+            object pair = Field<Array>(sp, "_Picture_Infomation").GetValue(2);
             DateTime end = DateTime.Now.AddSeconds(30);
-            while (!(bool)keep.GetValue(sp) && DateTime.Now < end)
+            while (!(Field<bool>(sp, "bKeep") && Field<object>(pair, "_Status").ToString() == "On") && DateTime.Now < end)
             {
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
-            Thread.Sleep(1500);
             Application.DoEvents();
             Assert.True(sp.Controls["pictureBox1"].Visible);                // the 4289 icon is on, so Import shows
-            Run(() => sp.GetType().GetMethod("pictureBox1_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sp, new object[] { null, null }));
+            Run(() => Call(sp, "pictureBox1_Click", null, null));
             Assert.Equal(1, Stored());
             Assert.Equal((ConWay_Status.BLE, "C0FFEE428901"), (MainForm._UserConnect.ConWay, MainForm._UserConnect.ConNote));
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SQLite;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -12,14 +11,13 @@ using NewPCLink.HOME;
 using NewPCLink.Properties;
 using NewPCLink.USER;
 using Xunit;
+using static Tests.Helpers;
 
 namespace Tests
 {
     // The main window as Program starts it (MainForm on a copy of the built database), its users and its messages.
     public class MainWindowTests
     {
-        static readonly string Built = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "veltavanData", "Result.teldalor_sql");
-
         // Answers every message box that opens while the window runs: OK, and its text is kept in Said.
         internal static readonly List<string> Said = new List<string>();
         internal static string DbFile;
@@ -41,8 +39,7 @@ namespace Tests
         internal static MainForm Start(string sql = null)
         {
             MainForm._FontLight = new FontFamily("Arial");
-            string file = DbFile = Path.Combine(Temp.Folder(), "Result.teldalor_sql");
-            File.Copy(Built, file);
+            string file = DbFile = CopyOfBuilt();
             if (sql != null)
                 Sql(file, sql);
             MainForm._DBObj = new DataBase();
@@ -58,50 +55,19 @@ namespace Tests
             return form;
         }
 
-        internal static void Sql(string file, string sql)
-        {
-            using (var c = new SQLiteConnection("Data Source=" + file))
-            {
-                c.Open();
-                new SQLiteCommand(sql, c).ExecuteNonQuery();
-            }
-        }
-
-        internal static T Get<T>(object o, string field)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
-                if (f != null)
-                    return (T)f.GetValue(o);
-            }
-            throw new MissingFieldException(o.GetType().Name, field);
-        }
-
-        internal static object Call(object o, string method, params object[] args)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
-                if (m != null)
-                    return m.Invoke(o, args);
-            }
-            throw new MissingMethodException(o.GetType().Name, method);
-        }
-
-        static Control Page(MainForm form) => Get<Panel>(form, "panel1").Controls.Cast<Control>().Single();
+        static Control Page(MainForm form) => Field<Panel>(form, "panel1").Controls.Cast<Control>().Single();
 
         // Types the name into the Add User page that is showing and clicks OK.
         static void AddUser(MainForm form, string name)
         {
-            U_AddNewUser add = Get<U_AddNewUser>(Page(form), "_UC_AddNewUser");
-            Get<TextBox>(Get<U_basic_profile>(add, "uC_basic_profile1"), "tb_Name").Text = name;
+            U_AddNewUser add = Field<U_AddNewUser>(Page(form), "_UC_AddNewUser");
+            Field<TextBox>(Field<U_basic_profile>(add, "uC_basic_profile1"), "tb_Name").Text = name;
             Call(add, "pb_AddnewUser_Click", null, EventArgs.Empty);
             Application.DoEvents();
         }
 
-        static UC_Combobox2 UserCombo(MainForm form) => Get<UC_Combobox2>(form, "uC_User");
-        static List<string[]> Items(UC_Combobox2 combo) => Get<List<string[]>>(combo, "_Items");
+        static UC_Combobox2 UserCombo(MainForm form) => Field<UC_Combobox2>(form, "uC_User");
+        static List<string[]> Items(UC_Combobox2 combo) => Field<List<string[]>>(combo, "_Items");
 
         [Fact]
         public void FirstStart_AddsUsers_AndRefusesAnEmptyOrRepeatedName()
@@ -123,7 +89,7 @@ namespace Tests
                 Call(form, "changeUser", "+");
                 AddUser(form, "Anna");
                 Assert.Single(MainForm._DBObj.getAllUserProfile());
-                Assert.Equal(Color.MistyRose, Get<TextBox>(Get<U_basic_profile>(Get<U_AddNewUser>(Page(form), "_UC_AddNewUser"), "uC_basic_profile1"), "tb_Name").BackColor);
+                Assert.Equal(Color.MistyRose, Field<TextBox>(Field<U_basic_profile>(Field<U_AddNewUser>(Page(form), "_UC_AddNewUser"), "uC_basic_profile1"), "tb_Name").BackColor);
                 AddUser(form, "Ben");
                 Assert.Equal(new[] { "Anna", "Ben", "+" }, Items(UserCombo(form)).Select(i => i[0]));
                 Assert.Equal(MainForm._DBObj.FindUserNo("Ben"), Settings.Default.UserNo);
@@ -193,24 +159,24 @@ namespace Tests
                 AddUser(form, "Ben");
                 int ben = Settings.Default.UserNo;
                 Directory.CreateDirectory(Path.Combine(Application.StartupPath, "veltavanData"));
-                Sql(DbFile, "INSERT INTO MeterMapping(meterSN, UserNo, lastRawByte, oneRec, mDate, mTime) VALUES('4289100000000001', " + ben + ", x'00', 0, '2026.12.01', '08:00:00')");
-                PictureBox profileIcon = Get<PictureBox>(form, "F_pb_Modify_User");
+                Sql(DbFile, "INSERT INTO MeterMapping(meterSN, UserNo, lastRawByte, oneRec, mDate, mTime) VALUES('4289100000000001', @p0, x'00', 0, '2026.12.01', '08:00:00')", ben);
+                PictureBox profileIcon = Field<PictureBox>(form, "F_pb_Modify_User");
                 Call(form, "F_pb_Click", profileIcon, EventArgs.Empty);
                 U_ModifyUser modify = Assert.IsType<U_ModifyUser>(Page(form));
-                ListView meters = Get<ListView>(Get<U_deviceList>(modify, "uC_deviceList1"), "lv_Device");
+                ListView meters = Field<ListView>(Field<U_deviceList>(modify, "uC_deviceList1"), "lv_Device");
                 Assert.Contains("(SN:4289100000000001)", meters.Items[0].Text);
 
                 Call(modify, "User_icon", U_Icon.U_Icon_status.Change, new Bitmap(8, 8), ".png");
                 Call(modify, "pb_Modify_user_Click", null, EventArgs.Empty);
                 Assert.Equal(1, MainForm._DBObj.getUserProfile(ben.ToString()).userIcon);
                 Call(form, "F_pb_Click", profileIcon, EventArgs.Empty);
-                Assert.Equal(new Size(8, 8), Get<Image>(modify, "imgICon").Size);
+                Assert.Equal(new Size(8, 8), Field<Image>(modify, "imgICon").Size);
 
                 Call(modify, "User_icon", U_Icon.U_Icon_status.Del, null, "");
                 Call(modify, "pb_Modify_user_Click", null, EventArgs.Empty);
                 Assert.Equal(0, MainForm._DBObj.getUserProfile(ben.ToString()).userIcon);
                 Call(form, "F_pb_Click", profileIcon, EventArgs.Empty);
-                Assert.Null(Get<Image>(modify, "imgICon"));
+                Assert.Null(Field<Image>(modify, "imgICon"));
 
                 Call(modify, "pb_DeleteUser_Click", null, EventArgs.Empty);
                 Assert.Equal(MainForm._DBObj.FindUserNo("Anna"), Settings.Default.UserNo);
@@ -232,26 +198,26 @@ namespace Tests
                 AddUser(form, "Anna");
                 int u = Settings.Default.UserNo;
                 Sql(DbFile, "INSERT INTO MsgRecords(UserNo, MsgNo, IsRead, CreateDate, CreateTime, Amount, StartDate, EndDate) VALUES"
-                    + "(" + u + ", 1, 0, '2026.12.01', '8:30', 3, '2026.11.01', '2026.11.30'), (" + u + ", 1, 0, '2026.12.02', '9:00', 1, '2026.11.02', '2026.12.01'),"
-                    + "(" + u + ", 1, 0, '2026.12.03', '9:00', 2, '2026.11.03', '2026.12.02'), (" + u + ", 1, 1, '2026.12.04', '9:00', 2, '2026.11.04', '2026.12.03'),"
-                    + "(" + u + ", 1, 1, '2026.12.05', '9:00', 5, '2026.11.05', '2026.12.04'), (" + (u + 1) + ", 1, 0, '2026.12.01', '9:00', 1, '2026.11.01', '2026.12.01')");
+                    + "(@p0, 1, 0, '2026.12.01', '8:30', 3, '2026.11.01', '2026.11.30'), (@p0, 1, 0, '2026.12.02', '9:00', 1, '2026.11.02', '2026.12.01'),"
+                    + "(@p0, 1, 0, '2026.12.03', '9:00', 2, '2026.11.03', '2026.12.02'), (@p0, 1, 1, '2026.12.04', '9:00', 2, '2026.11.04', '2026.12.03'),"
+                    + "(@p0, 1, 1, '2026.12.05', '9:00', 5, '2026.11.05', '2026.12.04'), (@p1, 1, 0, '2026.12.01', '9:00', 1, '2026.11.01', '2026.12.01')", u, u + 1);
                 Call(form, "LoadMsgUnRead");
-                Label badge = Get<Label>(Get<G_MessageImage>(form, "messageimage1"), "lb_Count");
+                Label badge = Field<Label>(Field<G_MessageImage>(form, "messageimage1"), "lb_Count");
                 Assert.Equal("3", badge.Text);
 
                 Call(form, "messageimage1_Click", null, EventArgs.Empty);
                 H_MsgMain area = Assert.IsType<H_MsgMain>(Page(form));
-                H_MsgList list = Get<H_MsgList>(area, "_MsgList");
-                DataGridView grid = Get<H_dataGridView>(list, "dataGV").dataGridView1;
+                H_MsgList list = Field<H_MsgList>(area, "_MsgList");
+                DataGridView grid = Field<H_dataGridView>(list, "dataGV").dataGridView1;
                 Func<int> unread = () => Enumerable.Range(0, grid.Rows.Count).First(r => !MainForm._DBObj.getAllMsg(u).Single(m => m.AutoID.ToString() == grid.Rows[r].Cells[5].Value.ToString()).IsRead);
                 Call(list, "dataGridView1_CellClick", grid, new DataGridViewCellEventArgs(3, unread()));
                 Assert.Single(area.Controls.OfType<H_MsgDetail>());
                 Assert.Equal("2", badge.Text);
-                Call(Get<H_MsgDetail>(area, "_MsgDetail"), "pb_b_Click", null, EventArgs.Empty);
+                Call(Field<H_MsgDetail>(area, "_MsgDetail"), "pb_b_Click", null, EventArgs.Empty);
                 Call(list, "dataGridView1_CellClick", grid, new DataGridViewCellEventArgs(3, unread()));
                 Assert.Equal("1", badge.Text);
 
-                Call(Get<H_MsgDetail>(area, "_MsgDetail"), "pb_Delete_Click", null, EventArgs.Empty);
+                Call(Field<H_MsgDetail>(area, "_MsgDetail"), "pb_Delete_Click", null, EventArgs.Empty);
                 Assert.Single(area.Controls.OfType<H_MsgList>());
                 Assert.Equal(4, MainForm._DBObj.getAllMsg(u).Count);
 
@@ -281,7 +247,7 @@ namespace Tests
             foreach (var page in new (string button, Type type)[] { ("F_pb_Home", typeof(NewPCLink.HOME.H_Home)), ("F_pb_Logbook", typeof(NewPCLink.LogBook.L_LogBook_Main)),
                 ("F_pb_Statistics", typeof(NewPCLink.Statistics.StatisticsMain)), ("F_pb_Setting", typeof(NewPCLink.Setting.ST_Main)), ("F_pb_Logo", typeof(NewPCLink.StartingPage.SP_StartingPage)) })
             {
-                Call(form, "F_pb_Click", Get<PictureBox>(form, page.button), EventArgs.Empty);
+                Call(form, "F_pb_Click", Field<PictureBox>(form, page.button), EventArgs.Empty);
                 Assert.IsType(page.type, Page(form));
             }
             decimal full = MainForm.dRatioBase;
