@@ -156,6 +156,24 @@ namespace Tests
             Assert.Equal(MainForm.rm.GetString("L_Ketone_warning"), Grid(page).Rows[2].Cells[4].ToolTipText);   // BG above 240
         }
 
+        // The period's arrows step the list back and forward by the period; for All they are hidden.
+        [Fact]
+        public void List_PeriodArrowsStepByThePeriod_AndHideForAll()
+        {
+            Reading(DateTime.Today.AddHours(8), "100");
+            Reading(DateTime.Today.AddDays(-8).AddHours(8), "120");
+            L_LogBook_Main page = Page();
+            NewPCLink.Statistics.uc_QueryDate steps = Field<NewPCLink.Statistics.uc_QueryDate>(page, "_ucDateRange");
+            Click(steps.l_Previous);
+            Assert.Equal(new[] { DateTime.Today.AddDays(-8).ToString("MM/dd/yyyy") + " 08:00 BZ 120 mg/dL" }, Rows(page));
+            Assert.Equal(DateTime.Today.AddDays(-13).ToString("MM/dd/yyyy") + " ~ " + DateTime.Today.AddDays(-7).ToString("MM/dd/yyyy"), Field<Label>(steps, "l_Range").Text);
+            Click(steps.l_Next);
+            Assert.Equal(new[] { DateTime.Today.ToString("MM/dd/yyyy") + " 08:00 BZ 100 mg/dL" }, Rows(page));
+            typeof(L_LogBook_Main).GetMethod("UC_DatePeriod_select", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { "5" });
+            Assert.Equal(2, Rows(page).Count);
+            Assert.False(steps.l_Previous.Visible || steps.l_Next.Visible);
+        }
+
         // Past ten rows the list's own scroll bar (or the wheel) brings the older records into view.
         [Fact]
         public void List_ScrollBarShowsTheOlderRecords()

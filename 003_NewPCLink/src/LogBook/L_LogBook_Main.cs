@@ -10,6 +10,7 @@ using NewMSChart.Define;
 using NewPCLink.General;
 using NewPCLink.Properties;
 using NewPCLink.Setting;
+using NewPCLink.Statistics;
 
 namespace NewPCLink.LogBook
 {
@@ -22,7 +23,7 @@ namespace NewPCLink.LogBook
         private PictureBox pb_Bar;
         private Label lb_NewLog;
         private UC_Combobox2 uC_DatePeriod;
-        private Label lb_DateRange;
+        private uc_QueryDate _ucDateRange;
         private PictureBox pb_Export;
         private L_LogList _LogList;
 
@@ -51,10 +52,10 @@ namespace NewPCLink.LogBook
             pb_Bar = new PictureBox { Image = Resources.S_bar, Location = new Point(206, 20), Size = new Size(1477, 67) };
             lb_NewLog = new Label { AutoSize = false, Location = new Point(216, 29), Size = new Size(145, 49), TextAlign = ContentAlignment.MiddleCenter, Font = SoftwareDefined.font_L_18, BackColor = SoftwareDefined.color_SysBlack, ForeColor = SoftwareDefined.color_white, Cursor = Cursors.Hand };
             uC_DatePeriod = new UC_Combobox2 { Location = new Point(381, 29), Size = new Size(300, 185) };
-            lb_DateRange = new Label { AutoSize = false, Location = new Point(701, 29), Size = new Size(600, 49), TextAlign = ContentAlignment.MiddleLeft, Font = SoftwareDefined.font_L_18, BackColor = SoftwareDefined.color_SysBlack, ForeColor = SoftwareDefined.color_white };
+            _ucDateRange = new uc_QueryDate { Location = new Point(701, 29) };
             pb_Export = new PictureBox { Image = Resources.S_Export_Active, Location = new Point(1528, 29), Size = new Size(145, 49), Cursor = Cursors.Hand };
             _LogList = new L_LogList { Location = new Point(195, 107) };
-            p_List.Controls.AddRange(new Control[] { uC_DatePeriod, lb_NewLog, lb_DateRange, pb_Export, _LogList, pb_Bar });
+            p_List.Controls.AddRange(new Control[] { uC_DatePeriod, lb_NewLog, _ucDateRange, pb_Export, _LogList, pb_Bar });
             uC_DatePeriod.BringToFront();
 
             uC_DatePeriod.setFont(SoftwareDefined.font_L_18);
@@ -63,6 +64,7 @@ namespace NewPCLink.LogBook
             uC_DatePeriod.select += new UC_Combobox2.Select_Event(UC_DatePeriod_select);
             lb_NewLog.Click += new EventHandler(lb_NewLog_Click);
             pb_Export.Click += new EventHandler(pb_Export_Click);
+            _ucDateRange.changeRange += new uc_QueryDate.DelegateChangeRange(showList);
 
             _Edit = new L_Edit { Location = new Point(0, 0) };
             _NewLog = new L_NewLog_P { Location = new Point(0, 0) };
@@ -105,6 +107,11 @@ namespace NewPCLink.LogBook
             changeDateRange();
             showPage(p_List);
             reloadSize();
+            showList();
+        }
+
+        private void showList()
+        {
             _LogList.ShowData(L_Export.Query_Records(Settings.Default.QueryFromDay, Settings.Default.QueryEndDay).FindAll(L_Export.isActive));
             _LogList.ScrollBar2Fast();
         }
@@ -129,7 +136,7 @@ namespace NewPCLink.LogBook
                     Settings.Default.QueryFromDay = Public_Function.getFromDate((DatePeriedEnum)Settings.Default.DatePeriod);
                     break;
             }
-            lb_DateRange.Text = "  " + Public_Function.getDateTrans(Settings.Default.QueryFromDay) + " ~ " + Public_Function.getDateTrans(Settings.Default.QueryEndDay);
+            _ucDateRange.changeDateRange();
         }
 
         private void UC_DatePeriod_select(string select)
@@ -275,6 +282,8 @@ namespace NewPCLink.LogBook
                     c.Font = Public_Function.getReFont(ui.getFont());
                     if (c is UC_Combobox2)
                         ((UC_Combobox2)c).reloadSize();
+                    else if (c is uc_QueryDate)
+                        ((uc_QueryDate)c).reloadSize();
                     else if (c is L_LogList)
                         ((L_LogList)c).reloadSize();
                     else if (c is L_NewLog_P_Item)
