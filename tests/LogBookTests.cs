@@ -293,8 +293,9 @@ namespace Tests
             Assert.Contains(d.ToString("MM/dd/yyyy") + " 07:45 " + NewPCLink.General.Public_Function.DailyType2String(NewMSChart.DataDefine.DailyTypeEnum.Carbs) + " 45", Rows(page)[4]);
         }
         [Fact]
-        public void NewLog_APartlyFilledEntryIsRefusedWithItsMessage_AndNothingStored()
+        public void NewLog_APartlyFilledEntryOrOneWithABadTimeIsRefusedWithItsMessage_AndNothingStored()
         {
+            Settings.Default.TimeFormat = "1";
             L_LogBook_Main page = Page();
             Click(Field<Label>(page, "lb_NewLog"));
             L_NewLog_P newLog = Field<L_NewLog_P>(page, "_NewLog");
@@ -305,6 +306,9 @@ namespace Tests
             Assert.Empty(Diary(user));
             Assert.True(newLog.Visible);
             Assert.False(Item(page, "_InjectionItem").BlankCheck());
+            Fill(Item(page, "_InjectionItem"), "6", "Rapid", null, "XY");                                                           // complete, but neither AM nor PM
+            Assert.Contains(MainForm.rm.GetString("ST_Fail"), Assert.Single(Dialogs(() => Click(Field<PictureBox>(newLog, "pb_OK")))));
+            Assert.Empty(Diary(user));
         }
 
         [Fact]

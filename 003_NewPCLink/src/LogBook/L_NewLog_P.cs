@@ -172,6 +172,7 @@ namespace NewPCLink.LogBook
                 // The branches below test items in a fixed order: food, exercise, medication with
                 // injection, medication or injection alone, then HbA1c. Only the first match acts,
                 // and it calls BlankDispose on every other item but leaves the matched one alone.
+                // After them, a filled item whose date or time fails its check refuses the page.
                 if (!_FoodItem.BlankCheck() && _FoodItem.HasValue())
                 {
                     _ExerciseItem.BlankDispose();
@@ -225,6 +226,10 @@ namespace NewPCLink.LogBook
                     _FoodItem.BlankDispose();
                     Warning();
                 }                
+                else if (_FoodItem.BlankCheck() && !_FoodItem.mtbcheck() || _ExerciseItem.BlankCheck() && !_ExerciseItem.mtbcheck() || _MedicationItem.BlankCheck() && !_MedicationItem.mtbcheck() || _InjectionItem.BlankCheck() && !_InjectionItem.mtbcheck() || _HbA1cItem.BlankCheck() && !_HbA1cItem.mtbcheck())
+                {
+                    Warning();
+                }
                 else
                 {
                     _FoodItem.set(L_NewLog_P_Item.ItemEnum.FoodItem);
