@@ -241,6 +241,15 @@ namespace Tests
                 Assert.Equal((DateTime.Today.AddDays(-6), DateTime.Today), (Settings.Default.QueryFromDay, Settings.Default.QueryEndDay));
                 Click(Field<uc_QueryDate>(sm, "_ucDateRange").l_Previous);
                 Assert.Equal((DateTime.Today.AddDays(-13), DateTime.Today.AddDays(-7)), (Settings.Default.QueryFromDay, Settings.Default.QueryEndDay));
+                // Export writes the stepped range, which stays saved when the page comes back.
+                Environment.SetEnvironmentVariable("XDG_DOWNLOAD_DIR", Temp.Folder());
+                Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+                Click(Field<PictureBox>(sm, "pb_Export"));
+                NewPCLink.LogBook.L_Export export = Field<NewPCLink.LogBook.L_Export>(sm, "_L_Export");
+                WithDialog<H_MessageBox>(() => Click(Field<PictureBox>(export, "pb_Right")), d => d.Close());
+                Assert.EndsWith(DateTime.Today.AddDays(-13).ToString("yyyyMMdd") + "-" + DateTime.Today.AddDays(-7).ToString("yyyyMMdd") + ".xlsx", Field<NewPCLink.LogBook.L_ExportTab>(export, "_CSV").fileName);
+                Click(Field<PictureBox>(export, "pb_Back"));
+                Assert.Equal((DateTime.Today.AddDays(-13), DateTime.Today.AddDays(-7)), (Settings.Default.QueryFromDay, Settings.Default.QueryEndDay));
 
                 Call(sm, "UC_DatePeriod_select", "5");
                 Assert.Equal((new DateTime(2024, 3, 1), new DateTime(2024, 3, 5)), (Settings.Default.QueryFromDay, Settings.Default.QueryEndDay));

@@ -107,11 +107,17 @@ namespace NewPCLink.LogBook
         /// </summary>
         private void Init()
         {
-            if (s == null)
-                s = new Statistics.StatisticsMain();
-
             From = Settings.Default.QueryFromDay;
             End = Settings.Default.QueryEndDay;
+            // The hidden statistics page resets a preset range to end today and saves it; the user's
+            // range is put back.
+            if (s == null)
+            {
+                s = new Statistics.StatisticsMain();
+                Settings.Default.QueryFromDay = From;
+                Settings.Default.QueryEndDay = End;
+                Settings.Default.Save();
+            }
             Format = Settings.Default.DatePeriod;
 
             _CSV.SetActivate();
@@ -1019,13 +1025,12 @@ namespace NewPCLink.LogBook
             }
         }
         /// <summary>
-        /// Both lists are rebuilt from scratch each time. `Range()` runs first so that `From`/`End`
-        /// match the selected period before either query runs.
+        /// Both lists are rebuilt from scratch each time, for the range shown in `From`/`End` (the
+        /// saved range, or the period tab chosen since).
         /// </summary>
         private void get_Records()
         {
             MRecords.Clear();
-            Range();
             MRecords = Query_Records(From, End);
         }
 
