@@ -355,8 +355,6 @@ namespace NewPCLink.Setting
         {
             TOInit();
 
-            // An exact tie (minsAgo == Peak) matches neither branch, so no result and no warning
-            // are shown, and l_NeedDose keeps its previous text.
             if (minsAgo > Peak)
             {
                 IOBAfter();
@@ -376,7 +374,7 @@ namespace NewPCLink.Setting
                 }
 
             }
-            else if (minsAgo < Peak)
+            else if (minsAgo <= Peak)
             {
                 IOBBefore();
                 if (_BolusInsulin > MaxDose)
