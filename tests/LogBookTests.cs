@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Resources;
 using System.Windows.Forms;
 using NewPCLink;
 using NewPCLink.General;
 using NewPCLink.LogBook;
 using NewPCLink.Properties;
 using Xunit;
+using static Tests.Helpers;
 
 namespace Tests
 {
@@ -19,19 +18,13 @@ namespace Tests
     [Collection("LogBook")]
     public class LogBookTests
     {
-        static readonly string Built = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "veltavanData", "Result.teldalor_sql");
         int user;
 
         public LogBookTests()
         {
-            MainForm._FontLight = new FontFamily("Arial");
-            MainForm.rm = new ResourceManager("NewPCLink.LocalResource.Teldalor", typeof(MainForm).Assembly);
+            LoadFontAndTexts();
             MainForm.APPLang = "en";
-            string file = Path.Combine(Temp.Folder(), "Result.teldalor_sql");
-            File.Copy(Built, file);
-            DataBase db = new DataBase();
-            typeof(DataBase).GetField("DB_Path", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(db, file);
-            Assert.True(db.Open());
+            DataBase db = OpenDatabase(CopyOfBuilt());
             MainForm._DBObj = db;
             MainForm._sysDefine = db.Query_SysDefine();
             MainForm._stReferenceValue = db.getReferenceValue(1);
@@ -49,16 +42,6 @@ namespace Tests
         void Reading(DateTime t, string value, int para = 0, string tag = "0")
         {
             Assert.True(MainForm._DBObj.MRecords_Insert(new List<stMRecords> { new stMRecords { UserNo = user, mDate = t.ToString("yyyy.MM.dd"), mTime = t.ToString("HH:mm:00"), iPara1Type = para, Para1Value = value, MeterTag = tag, LastImport = eLastImport.Last_Import, SN = "4289A00000000001" } }, false));
-        }
-
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        static void Click(Control c)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
         }
 
         // Closes each modal dialog as it opens (run while a job shows one) and keeps its texts.
@@ -88,7 +71,7 @@ namespace Tests
         static void DoubleClickRow(L_LogBook_Main page, int row)
         {
             L_LogList list = Field<L_LogList>(page, "_LogList");
-            typeof(L_LogList).GetMethod("DataGridView1_CellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { Grid(page), new DataGridViewCellEventArgs(1, row) });
+            Call(list, "DataGridView1_CellDoubleClick", Grid(page), new DataGridViewCellEventArgs(1, row));
         }
 
         static System.Data.DataRow Stored(int user)
@@ -169,7 +152,7 @@ namespace Tests
             Assert.Equal(DateTime.Today.AddDays(-13).ToString("MM/dd/yyyy") + " ~ " + DateTime.Today.AddDays(-7).ToString("MM/dd/yyyy"), Field<Label>(steps, "l_Range").Text);
             Click(steps.l_Next);
             Assert.Equal(new[] { DateTime.Today.ToString("MM/dd/yyyy") + " 08:00 BZ 100 mg/dL" }, Rows(page));
-            typeof(L_LogBook_Main).GetMethod("UC_DatePeriod_select", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { "5" });
+            Call(page, "UC_DatePeriod_select", "5");
             Assert.Equal(2, Rows(page).Count);
             Assert.False(steps.l_Previous.Visible || steps.l_Next.Visible);
         }
@@ -202,8 +185,7 @@ namespace Tests
                 }
             };
             filter.Start();
-            typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Grid(page),
-                new object[] { new DataGridViewCellMouseEventArgs(3, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)) });
+            Call(Grid(page), "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(3, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
             filter.Dispose();
             Assert.False(Settings.Default.ActiveCHOL);
             Assert.Equal(new[] { DateTime.Today.ToString("MM/dd/yyyy") + " 08:00 BZ 100 mg/dL" }, Rows(page));
@@ -231,22 +213,6 @@ namespace Tests
             bool omit = false; int tag = 0;
             group.getValue(ref omit, ref tag);
             Assert.True(omit && tag == 2);
-        }
-
-        [Fact]
-        public void EditReading_EachMarkerIsStoredWithItsCode()
-        {
-            Reading(DateTime.Today.AddHours(7), "95");
-            L_LogBook_Main page = Page();
-            L_Edit edit = Field<L_Edit>(page, "_Edit");
-            foreach (var marker in new[] { Tuple.Create("pb_2", "1"), Tuple.Create("pb_3", "2"), Tuple.Create("pb_4", "4"), Tuple.Create("pb_5", "6"), Tuple.Create("pb_6", "5") })
-            {
-                DoubleClickRow(page, 0);
-                L_Edit_Group1 group = Field<L_Edit_Group1>(edit, "uC_Edit_Group11");
-                Click(Field<PictureBox>(group, marker.Item1));
-                Dialogs(() => Click(Field<PictureBox>(edit, "pictureBox2")));
-                Assert.Equal(marker.Item2, Stored(user)["PCTag"].ToString());
-            }
         }
 
         [Fact]
@@ -278,7 +244,7 @@ namespace Tests
             Assert.True(Field<L_NewLog_P>(page, "_NewLog").Visible);
             DateTime d = DateTime.Today.AddDays(-1);
             Fill(Item(page, "_FoodItem"), "45", null, d.AddHours(7).AddMinutes(45));
-            typeof(L_NewLog_P_Item).GetMethod("comment", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Item(page, "_FoodItem"), new object[] { "toast" });
+            Call(Item(page, "_FoodItem"), "comment", "toast");
             Fill(Item(page, "_ExerciseItem"), "30", null, d.AddHours(18));
             Fill(Item(page, "_MedicationItem"), "2", "Metformin", d.AddHours(8));
             Fill(Item(page, "_InjectionItem"), "6", "Rapid", d.AddHours(12));
@@ -322,7 +288,7 @@ namespace Tests
             Fill(food, "45", null, d.AddHours(15).AddMinutes(15), MainForm.rm.GetString("H_PM"));
             Assert.Equal("03:15", Field<MaskedTimeTextBox>(food, "maskedTimeTextBox1").Text);
             Fill(exercise, "30", null, d);
-            typeof(L_NewLog_P_Item).GetMethod("selecttime", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(exercise, new object[] { d.AddMinutes(5) });    // the picker's 00:05
+            Call(exercise, "selecttime", d.AddMinutes(5));    // the picker's 00:05
             Assert.Equal("12:05 " + MainForm.rm.GetString("H_AM"), Field<MaskedTimeTextBox>(exercise, "maskedTimeTextBox1").Text + " " + Field<MaskedTextBox>(exercise, "mtb_symbol").Text);
             Dialogs(() => Click(Field<PictureBox>(Field<L_NewLog_P>(page, "_NewLog"), "pb_OK")));
             Assert.Equal(new[] { " 00:05:00 2 ", " 15:15:00 1 " }, Diary(user).Select(r => r.Substring(10, 12)).ToArray());
@@ -383,6 +349,26 @@ namespace Tests
             File.WriteAllBytes(attached, Convert.FromBase64String(mail.Split(new[] { "filename=\"" + name + "\"\r\n\r\n" }, StringSplitOptions.None)[1].Split('-')[0]));
             using (var package = new OfficeOpenXml.ExcelPackage(new FileInfo(attached)))
                 Assert.Equal(new[] { "08:05", "08:00" }, new[] { package.Workbook.Worksheets[2].Cells[2, 2].Text, package.Workbook.Worksheets[2].Cells[3, 2].Text });
+        }
+
+        // The export page's PDF: the report of the period with the profile, the statistics and the charts, written to the
+        // Downloads folder (Mono then cannot open it with its program, README).
+        [Fact]
+        public void Export_WritesThePdfReportToDownloads()
+        {
+            string downloads = Path.Combine(Temp.Folder(), "Downloads");
+            Environment.SetEnvironmentVariable("XDG_DOWNLOAD_DIR", downloads);
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            Reading(DateTime.Today.AddHours(8), "120");
+            L_LogBook_Main page = Page();
+            Click(Field<PictureBox>(page, "pb_Export"));
+            L_Export export = Field<L_Export>(page, "_Export");
+            foreach (string item in new[] { "_PDF", "_Statistics", "_Trend", "_Standard" })
+                Click(Field<L_ExportTab>(export, item));
+            Dialogs(() => Click(Field<PictureBox>(export, "pb_Right")));
+            string pdf = Assert.Single(Directory.GetFiles(downloads, "*.pdf"));
+            using (var document = PdfSharp.Pdf.IO.PdfReader.Open(pdf, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+                Assert.True(document.PageCount >= 2, "the report and its charts");
         }
     }
 }

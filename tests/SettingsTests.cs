@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Resources;
 using System.Threading;
 using System.Windows.Forms;
 using NewPCLink;
@@ -13,6 +12,7 @@ using NewPCLink.General;
 using NewPCLink.Properties;
 using NewPCLink.Setting;
 using Xunit;
+using static Tests.Helpers;
 
 
 namespace Tests
@@ -24,18 +24,13 @@ namespace Tests
 
         static SettingsTests()
         {
-            MainForm._FontLight = new FontFamily("Arial");
-            MainForm.rm = new ResourceManager("NewPCLink.LocalResource.Teldalor", typeof(MainForm).Assembly);
+            LoadFontAndTexts();
         }
 
         // What MainForm does at start (database, system definition, software settings, chosen user), then the settings page.
         static ST_Main Start(bool bolus = true, bool import = true, bool cloud = true)
         {
-            string file = Path.Combine(Temp.Folder(), "Result.teldalor_sql");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "veltavanData", "Result.teldalor_sql"), file);
-            DataBase db = new DataBase();
-            typeof(DataBase).GetField("DB_Path", Any).SetValue(db, file);
-            Assert.True(db.Open());
+            DataBase db = OpenDatabase(CopyOfBuilt());
             MainForm._DBObj = db;
             MainForm._sysDefine = db.Query_SysDefine();
             Settings s = Settings.Default;
@@ -53,29 +48,16 @@ namespace Tests
             return st;
         }
 
-        static T F<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, Any);
-                if (f != null)
-                    return (T)f.GetValue(o);
-            }
-            throw new MissingFieldException(name);
-        }
-
-        static void Click(Control c) => typeof(Control).GetMethod("OnClick", Any).Invoke(c, new object[] { EventArgs.Empty });
-
         // A choice in a drop-down list as the user makes it.
         static void Choose(UC_Combobox2 c, string key)
         {
             c.setSelect(key);
-            F<Delegate>(c, "select")?.DynamicInvoke(key);
+            Field<Delegate>(c, "select")?.DynamicInvoke(key);
         }
 
-        static void Type(Control page, string box, string value) => F<UC_MultipleTexbox>(page, box).setValue(value);
+        static void Type(Control page, string box, string value) => Field<UC_MultipleTexbox>(page, box).setValue(value);
 
-        static bool Red(Control page, string box) => F<bool>(F<UC_MultipleTexbox>(page, box), "_Error");
+        static bool Red(Control page, string box) => Field<bool>(Field<UC_MultipleTexbox>(page, box), "_Error");
 
         // Runs the action and answers the dialogs it opens: message boxes are read and closed, a file dialog gets the file.
         static List<string> Dialogs(Action act, string file = null)
@@ -88,14 +70,14 @@ namespace Tests
                 {
                     if (f is MyLink_Update.G_Tick_MessageBox)
                     {
-                        Label l2 = F<Label>(f, "lb_Message2");
-                        texts.Add(F<Label>(f, "lb_Message").Text + (l2.Visible ? ":" + l2.Text : ""));
+                        Label l2 = Field<Label>(f, "lb_Message2");
+                        texts.Add(Field<Label>(f, "lb_Message").Text + (l2.Visible ? ":" + l2.Text : ""));
                         f.Close();
                     }
                     else if (f.GetType().GetField("owner", Any)?.GetValue(f) is FileDialog d)
                     {
-                        F<ComboBox>(d, "fileNameComboBox").Text = file;
-                        F<Button>(d, "openSaveButton").PerformClick();
+                        Field<ComboBox>(d, "fileNameComboBox").Text = file;
+                        Field<Button>(d, "openSaveButton").PerformClick();
                     }
                 }
             };
@@ -107,7 +89,7 @@ namespace Tests
 
         static ST_TabItems[] Tabs(ST_Main st) => st.Controls.OfType<ST_TabItems>().OrderBy(t => t.Top).ToArray();
 
-        static Control Page(ST_Main st) => F<Panel>(st, "p_Result").Controls.Cast<Control>().Single();
+        static Control Page(ST_Main st) => Field<Panel>(st, "p_Result").Controls.Cast<Control>().Single();
 
         [Fact]
         public void Tabs_FollowTheFeatureSettingsAndOpenTheirPages()
@@ -121,7 +103,7 @@ namespace Tests
                 Click(Tabs(st)[i]);
                 Assert.Equal(pages[(i + 5) % 6], Page(st).GetType());
             }
-            Assert.Equal("Target", Tabs(st).Single(t => F<bool>(t, "_isActive")).Name.Substring(4));
+            Assert.Equal("Target", Tabs(st).Single(t => Field<bool>(t, "_isActive")).Name.Substring(4));
 
             st = Start(bolus: true, import: false, cloud: false);
             Assert.Equal(new[] { "Target", "Display", "Bolus", "About" }, Tabs(st).Select(t => t.Name.Substring(4)));
@@ -131,27 +113,27 @@ namespace Tests
         public void TargetRange_IsSavedConvertedAndRefusedOutsideTheRules()
         {
             ST_Main st = Start();
-            ST_TargetRange tr = F<ST_TargetRange>(st, "_TargetRange");
-            Assert.Equal("70", F<UC_MultipleTexbox>(tr, "utb_BG_L").getValue());
+            ST_TargetRange tr = Field<ST_TargetRange>(st, "_TargetRange");
+            Assert.Equal("70", Field<UC_MultipleTexbox>(tr, "utb_BG_L").getValue());
             Type(tr, "utb_BG_L", "80");
             Type(tr, "utb_BG_R", "140");
-            Assert.Equal(new[] { "Saved successfully." }, Dialogs(() => Click(F<PictureBox>(tr, "pb_Ok"))));
+            Assert.Equal(new[] { "Saved successfully." }, Dialogs(() => Click(Field<PictureBox>(tr, "pb_Ok"))));
             stUserProfile u = MainForm._DBObj.getUserProfile(Settings.Default.UserNo.ToString());
             Assert.Equal((80, 140, 4.4m, 7.8m), (u.TG_BGGen_Lo, u.TG_BGGen_Hi, u.TG_BGGen_Lo_1, u.TG_BGGen_Hi_1));
 
             var select = typeof(ST_TargetRange).GetMethod("Select_BG", Any);
             select.Invoke(tr, new object[] { "1" });                      // mmol/L
-            Assert.Equal(("4.4", "7.8"), (F<UC_MultipleTexbox>(tr, "utb_BG_L").getValue(), F<UC_MultipleTexbox>(tr, "utb_BG_R").getValue()));
-            Assert.Single(Dialogs(() => Click(F<PictureBox>(tr, "pb_Ok"))));
+            Assert.Equal(("4.4", "7.8"), (Field<UC_MultipleTexbox>(tr, "utb_BG_L").getValue(), Field<UC_MultipleTexbox>(tr, "utb_BG_R").getValue()));
+            Assert.Single(Dialogs(() => Click(Field<PictureBox>(tr, "pb_Ok"))));
             Assert.Equal(1, Settings.Default.BG_Unit);
             select.Invoke(tr, new object[] { "0" });
-            Assert.Equal(("80", "141"), (F<UC_MultipleTexbox>(tr, "utb_BG_L").getValue(), F<UC_MultipleTexbox>(tr, "utb_BG_R").getValue()));
+            Assert.Equal(("80", "141"), (Field<UC_MultipleTexbox>(tr, "utb_BG_L").getValue(), Field<UC_MultipleTexbox>(tr, "utb_BG_R").getValue()));
 
             Type(tr, "utb_BG_L", "150");                                  // low above high
-            Assert.Equal(new[] { "Failed.:please correct the values marked in red" }, Dialogs(() => Click(F<PictureBox>(tr, "pb_Ok"))));
+            Assert.Equal(new[] { "Failed.:please correct the values marked in red" }, Dialogs(() => Click(Field<PictureBox>(tr, "pb_Ok"))));
             Assert.True(Red(tr, "utb_BG_R"));
             Type(tr, "utb_BG_L", "10");                                   // under the system's 20 mg/dL
-            Assert.Single(Dialogs(() => Click(F<PictureBox>(tr, "pb_Ok"))));
+            Assert.Single(Dialogs(() => Click(Field<PictureBox>(tr, "pb_Ok"))));
             Assert.True(Red(tr, "utb_BG_L"));
             Assert.Equal(80, MainForm._DBObj.getUserProfile(Settings.Default.UserNo.ToString()).TG_BGGen_Lo);
         }
@@ -173,10 +155,10 @@ namespace Tests
             ST_Main st = Start();
             Click(Tabs(st)[1]);
             var d = (ST_Display)Page(st);
-            Choose(F<UC_Combobox2>(d, "uC_Date"), "1");
-            Choose(F<UC_Combobox2>(d, "uC_Time"), "1");
-            Click(F<PictureBox>(d, "pb_QC"));
-            Assert.Equal(new[] { "Saved successfully." }, Dialogs(() => Click(F<PictureBox>(d, "pb_Ok"))));
+            Choose(Field<UC_Combobox2>(d, "uC_Date"), "1");
+            Choose(Field<UC_Combobox2>(d, "uC_Time"), "1");
+            Click(Field<PictureBox>(d, "pb_QC"));
+            Assert.Equal(new[] { "Saved successfully." }, Dialogs(() => Click(Field<PictureBox>(d, "pb_Ok"))));
             Assert.Equal(("1", "1", true), (Settings.Default.DateFormat, Settings.Default.TimeFormat, Settings.Default.ActiveQC));
             Assert.Equal("07/03/2024 01:05 PM", Public_Function.getDateTrans(new DateTime(2024, 3, 7, 13, 5, 0)) + " " + Public_Function.getTimeTrans(new DateTime(2024, 3, 7, 13, 5, 0)));
             string date = "", time = ""; int lang = 0; bool qc = false;
@@ -186,13 +168,13 @@ namespace Tests
             int no = Settings.Default.UserNo;
             MainForm._DBObj.MRecords_Insert(new List<stMRecords> { new stMRecords { UserNo = no, mDate = "2024.03.06", mTime = "08:00:00", Para1Value = "100", MeterTag = "3", LastImport = eLastImport.Last_Import } }, false);
             Assert.Single(MainForm._DBObj.getListImport(no));
-            Click(F<PictureBox>(d, "pb_QC"));
-            Dialogs(() => Click(F<PictureBox>(d, "pb_Ok")));
+            Click(Field<PictureBox>(d, "pb_QC"));
+            Dialogs(() => Click(Field<PictureBox>(d, "pb_Ok")));
             Assert.Empty(MainForm._DBObj.getListImport(no));
             // German offers only the 24-hour clock
-            Choose(F<UC_Combobox2>(d, "uC_Lang"), "2");
-            Assert.Equal("0", F<string>(d, "_Time"));
-            Assert.Single(F<List<string[]>>(F<UC_Combobox2>(d, "uC_Time"), "_Items"));
+            Choose(Field<UC_Combobox2>(d, "uC_Lang"), "2");
+            Assert.Equal("0", Field<string>(d, "_Time"));
+            Assert.Single(Field<List<string[]>>(Field<UC_Combobox2>(d, "uC_Time"), "_Items"));
         }
 
         // The calculator as the bolus page opens it; returns the recommended dose or the warning.
@@ -201,9 +183,9 @@ namespace Tests
             Type(log, "utb_Current", bg);
             Type(log, "utb_Intake", carbs);
             Type(log, "utb_Dose", dose);
-            F<DateTimePicker>(log, "picker_Time").Value = DateTime.Now.AddMinutes(-minutesAgo);
-            List<string> msg = Dialogs(() => Click(F<PictureBox>(log, "pb_Calculate")));
-            return msg.Count > 0 ? msg.Single() : F<Label>(log, "l_NeedDose").Text;
+            Field<DateTimePicker>(log, "picker_Time").Value = DateTime.Now.AddMinutes(-minutesAgo);
+            List<string> msg = Dialogs(() => Click(Field<PictureBox>(log, "pb_Calculate")));
+            return msg.Count > 0 ? msg.Single() : Field<Label>(log, "l_NeedDose").Text;
         }
 
         [Fact]
@@ -214,24 +196,24 @@ namespace Tests
             var b = (ST_Bolus)Page(st);
             foreach (var (box, v) in new[] { ("utb_MaxDose", "10"), ("utb_DIA", "3"), ("utb_ISF", "40"), ("utb_ICR", "10"), ("utb_Target", "120") })
                 Type(b, box, v);
-            Assert.Equal(new[] { "Saved successfully." }, Dialogs(() => Click(F<PictureBox>(b, "pb_Ok"))));
+            Assert.Equal(new[] { "Saved successfully." }, Dialogs(() => Click(Field<PictureBox>(b, "pb_Ok"))));
             stUserProfile u = MainForm._DBObj.getUserProfile(Settings.Default.UserNo.ToString());
             Assert.Equal((10f, 3f, 40f, 10f, 120000), (u.B_MaxDose, u.B_DIA, u.B_ISF, u.B_ICR, u.B_BGTarget));
             Type(b, "utb_ICR", "0");
-            Assert.Single(Dialogs(() => Click(F<PictureBox>(b, "pb_Ok"))));
+            Assert.Single(Dialogs(() => Click(Field<PictureBox>(b, "pb_Ok"))));
             Assert.True(Red(b, "utb_ICR"));
             Assert.Equal(10f, MainForm._DBObj.getUserProfile(Settings.Default.UserNo.ToString()).B_ICR);
 
-            Click(F<PictureBox>(b, "pb_Calculator"));
-            var log = F<ST_Log_Bolus>(st, "_Log_Bolus");
+            Click(Field<PictureBox>(b, "pb_Calculator"));
+            var log = Field<ST_Log_Bolus>(st, "_Log_Bolus");
             Assert.Contains(log, st.Controls.Cast<Control>());
             Assert.Empty(Tabs(st));
-            Assert.Equal("120", F<UC_MultipleTexbox>(log, "utb_Target").getValue());
-            Assert.Equal("mg/dL", F<Label>(log, "l_mgdl1").Text);
+            Assert.Equal("120", Field<UC_MultipleTexbox>(log, "utb_Target").getValue());
+            Assert.Equal("mg/dL", Field<Label>(log, "l_mgdl1").Text);
             Assert.Equal("8", Calculate(log, "200", "60", "0", 0));                  // 60/10 + (200-120)/40
-            Click(F<PictureBox>(log, "pb_Back"));
+            Click(Field<PictureBox>(log, "pb_Back"));
             Assert.Same(b, Page(st));
-            Assert.True(st.Controls.IndexOf(Tabs(st)[0]) < st.Controls.IndexOf(F<Panel>(st, "p_Result")));   // tabs above the page
+            Assert.True(st.Controls.IndexOf(Tabs(st)[0]) < st.Controls.IndexOf(Field<Panel>(st, "p_Result")));   // tabs above the page
         }
 
         [Fact]
@@ -240,15 +222,14 @@ namespace Tests
             ST_Main st = Start();
             MainForm._DBObj.setUserProfile_Bolus(Settings.Default.UserNo.ToString(), 10, 3, 40, 10, 120000);
             Click(Tabs(st)[2]);
-            Click(F<PictureBox>(Page(st), "pb_Calculator"));
-            var log = F<ST_Log_Bolus>(st, "_Log_Bolus");
-            // The calculator counts minutes within the day (a dose before midnight is refused), so these run after 03:21.
-            if (DateTime.Now.TimeOfDay.TotalMinutes > 201)
-            {
-                Assert.Equal("4.4", Calculate(log, "200", "60", "5", 60));     // before the peak: 5 U x 0.711 on board
-                Assert.Equal("7.1", Calculate(log, "200", "60", "5", 120));    // after it: 5 U x 0.175
-                Assert.Equal("8", Calculate(log, "200", "60", "5", 200));      // action time over
-            }
+            Click(Field<PictureBox>(Page(st), "pb_Calculator"));
+            var log = Field<ST_Log_Bolus>(st, "_Log_Bolus");
+            // The calculator counts minutes within the day: a dose given before midnight is refused.
+            Func<int, string, string> today = (minutesAgo, dose) => DateTime.Now.TimeOfDay.TotalMinutes >= minutesAgo ? dose : "Out of range. Please check.";
+            Assert.Equal(today(60, "4.4"), Calculate(log, "200", "60", "5", 60));     // before the peak: 5 U x 0.711 on board
+            Assert.Equal(today(75, "5.2"), Calculate(log, "200", "60", "5", 75));     // at the peak (75 min): 5 U x 0.556
+            Assert.Equal(today(120, "7.1"), Calculate(log, "200", "60", "5", 120));   // after it: 5 U x 0.175
+            Assert.Equal(today(200, "8"), Calculate(log, "200", "60", "5", 200));     // action time over
             Assert.Equal("The dose is above the maximum dose.", Calculate(log, "400", "100", "0", 0));
             Assert.Equal("No bolus is recommended.", Calculate(log, "60", "60", "0", 0));
             Assert.Contains("Please check", Calculate(log, "200", "", "0", 0));
@@ -274,7 +255,7 @@ namespace Tests
             List<stMRecords> home = null;
             st.Go2HomePage += (list, user) => home = user == no ? list : null;
             Click(Tabs(st)[3]);
-            PictureBox import = F<PictureBox>(Page(st), "pb_StepThree");
+            PictureBox import = Field<PictureBox>(Page(st), "pb_StepThree");
             const string header = "No,Date,Time,Type,Value,Unit,Period,RawValue,MeterSN,Note,AppVersion";
             Assert.Equal(new[] { "Wrong format." }, Dialogs(() => Click(import), Csv(header.Replace("Time", "Hour"), "I_1.4.9")));
             Assert.Equal(new[] { "Wrong format." }, Dialogs(() => Click(import), Csv(header, "I_1.4.8")));
@@ -300,9 +281,9 @@ namespace Tests
                 new stMRecords { UserNo = no, mDate = "2024.03.05", mTime = "12:00:00", Para1Value = "180", SN = "4289A00000000001", LastImport = eLastImport.Last_Import } }, false);
             Click(Tabs(st)[4]);
             var page = (ST_TeleHealth)Page(st);
-            Assert.Equal(("2", "http://127.0.0.1:8765/"), (F<string>(page, "_Order"), F<TextBox>(page, "tb_URL").Text));   // the 'Other' row
-            F<TextBox>(page, "tb_URL").Text = $"http://127.0.0.1:{port}/";
-            PictureBox upload = F<PictureBox>(page, "pb_Upload");
+            Assert.Equal(("2", "http://127.0.0.1:8765/"), (Field<string>(page, "_Order"), Field<TextBox>(page, "tb_URL").Text));   // the 'Other' row
+            Field<TextBox>(page, "tb_URL").Text = $"http://127.0.0.1:{port}/";
+            PictureBox upload = Field<PictureBox>(page, "pb_Upload");
             Assert.Equal(new[] { "The gateway cannot be reached." }, Dialogs(() => Click(upload)));
             Assert.Equal(2, MainForm._DBObj.getListNeedUpload(no).Count);
 

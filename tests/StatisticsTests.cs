@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SQLite;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Resources;
 using System.Windows.Forms;
 using NewMSChart.DataDefine;
 using NewMSChart.Define;
@@ -15,6 +13,7 @@ using NewPCLink.HOME;
 using NewPCLink.Properties;
 using NewPCLink.Statistics;
 using Xunit;
+using static Tests.Helpers;
 
 
 namespace Tests
@@ -25,48 +24,43 @@ namespace Tests
     [Collection("Statistics")]
     public class StatisticsTests
     {
-        static readonly string Built = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "veltavanData", "Result.teldalor_sql");
         static DataBase _db;
         static int _user;
         static stUserProfile _profile;
 
         static StatisticsTests()
         {
-            MainForm._FontLight = new FontFamily("Arial");
-            MainForm.rm = new ResourceManager("NewPCLink.LocalResource.Teldalor", typeof(MainForm).Assembly);
-            string file = Path.Combine(Temp.Folder(), "Result.teldalor_sql");
-            File.Copy(Built, file);
-            _db = new DataBase();
-            typeof(DataBase).GetField("DB_Path", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(_db, file);
-            Assert.True(_db.Open());
+            LoadFontAndTexts();
+            string file = CopyOfBuilt();
+            _db = OpenDatabase(file);
             _db.UserProfile_add(new stUserProfile { UserID = "Stat", Birthday = new DateTime(1980, 5, 17), TG_BGGen_Lo = 70, TG_BGGen_Hi = 130,
                 TG_BGAC_Lo = 70, TG_BGAC_Hi = 130, TG_BGPC_Lo = 70, TG_BGPC_Hi = 140, TG_BGFast_Lo = 70, TG_BGFast_Hi = 100, TG_BGBedTime_Lo = 90, TG_BGBedTime_Hi = 150,
                 TG_BGExercise_Lo = 70, TG_BGExercise_Hi = 130, TG_CHOL_Lo = 100, TG_CHOL_Hi = 200, TG_KT_Lo = 0.1m, TG_KT_Hi = 0.6m, TG_Lac_Lo = 0.3m, TG_Lac_Hi = 2.4m, KTUnit = UnitEnum.mmol_L });
             _user = _db.FindUserNo("Stat");
             _profile = _db.getUserProfile(_user.ToString());
-            string r = "INSERT INTO MRecords(UserNo,mDate,mTime,MeterType,Para1Type,Para1Value,MeterTag,PCTag,OmitTag,ValueRange,SN) VALUES";
-            Sql(file, r + V("2024.03.01", "08:00:00", "0", 95, 0) + "," + V("2024.03.01", "12:00:00", "0", 180, 2) + "," + V("2024.03.02", "08:10:00", "0", 60, 1)
-                + "," + V("2024.03.02", "22:00:00", "0", 120, 5) + "," + V("2024.03.03", "08:30:00", "0", 110, 6) + "," + V("2024.03.04", "08:20:00", "0", 100, 0)
-                + "," + V("2024.03.05", "09:00:00", "0", 130, 0, 1) + "," + V("2024.03.03", "12:00:00", "0", 600, 0, 0, "2") + "," + V("2024.03.05", "08:40:00", "0", 100, 3)
-                + "," + V("2024.03.02", "07:00:00", "7", 15, 0) + "," + V("2024.03.04", "07:00:00", "7", 30, 0)
-                + "," + V("2024.03.01", "09:00:00", "9", 180, 0) + "," + V("2024.03.04", "09:00:00", "9", 250, 0));
+            Reading(file, "2024.03.01", "08:00:00", "0", 95, 0);
+            Reading(file, "2024.03.01", "12:00:00", "0", 180, 2);
+            Reading(file, "2024.03.02", "08:10:00", "0", 60, 1);
+            Reading(file, "2024.03.02", "22:00:00", "0", 120, 5);
+            Reading(file, "2024.03.03", "08:30:00", "0", 110, 6);
+            Reading(file, "2024.03.04", "08:20:00", "0", 100, 0);
+            Reading(file, "2024.03.05", "09:00:00", "0", 130, 0, 1);
+            Reading(file, "2024.03.03", "12:00:00", "0", 600, 0, 0, "2");
+            Reading(file, "2024.03.05", "08:40:00", "0", 100, 3);
+            Reading(file, "2024.03.02", "07:00:00", "7", 15, 0);
+            Reading(file, "2024.03.04", "07:00:00", "7", 30, 0);
+            Reading(file, "2024.03.01", "09:00:00", "9", 180, 0);
+            Reading(file, "2024.03.04", "09:00:00", "9", 250, 0);
             Sql(file, "INSERT INTO DailyRecords(UserNo,mDate,mTime,DailyType,mValue,InjectType,MedicationName,ExerciseMode) VALUES"
-                + "(" + _user + ",'2024.03.01','07:50:00','1',45,NULL,NULL,NULL),(" + _user + ",'2024.03.02','18:00:00','2',30,NULL,NULL,'1'),"
-                + "(" + _user + ",'2024.03.03','08:00:00','4',1,NULL,'Metformin',NULL),(" + _user + ",'2024.03.01','07:55:00','3',4,'0',NULL,NULL)");
+                + "(@p0,'2024.03.01','07:50:00','1',45,NULL,NULL,NULL),(@p0,'2024.03.02','18:00:00','2',30,NULL,NULL,'1'),"
+                + "(@p0,'2024.03.03','08:00:00','4',1,NULL,'Metformin',NULL),(@p0,'2024.03.01','07:55:00','3',4,'0',NULL,NULL)", _user);
         }
 
-        static string V(string d, string t, string para, int v, int meterTag, int pcTag = 0, string range = "0")
+        // One of the user's meter readings: date, time, parameter type, value, meter tag, PC tag and value range.
+        static void Reading(string file, string date, string time, string para, int value, int meterTag, int pcTag = 0, string range = "0")
         {
-            return "(" + _user + ",'" + d + "','" + t + "','0','" + para + "','" + v + "','" + meterTag + "','" + pcTag + "','0','" + range + "','4289A00000000001')";
-        }
-
-        static void Sql(string file, string sql)
-        {
-            using (var c = new SQLiteConnection("Data Source=" + file))
-            {
-                c.Open();
-                new SQLiteCommand(sql, c).ExecuteNonQuery();
-            }
+            Sql(file, "INSERT INTO MRecords(UserNo,mDate,mTime,MeterType,Para1Type,Para1Value,MeterTag,PCTag,OmitTag,ValueRange,SN)"
+                + " VALUES(@p0,@p1,@p2,'0',@p3,@p4,@p5,@p6,'0',@p7,'4289A00000000001')", _user, date, time, para, value.ToString(), meterTag.ToString(), pcTag.ToString(), range);
         }
 
         // MainForm's state for this user, all tests and diary entries on, mg/dL (ketone mmol/L), range 1-5 March.
@@ -85,21 +79,6 @@ namespace Tests
             s.DatePeriod = (byte)DatePeriedEnum.Custom;
             s.QueryFromDay = new DateTime(2024, 3, 1);
             s.QueryEndDay = new DateTime(2024, 3, 5);
-        }
-
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        static void Call(object o, string method, params object[] args)
-        {
-            o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-        }
-
-        static void Click(Control c)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
         }
 
         // The page as MainForm shows it: created, put in a shown window, switched to the trend chart and loaded.

@@ -103,7 +103,7 @@ namespace NewPCLink.LogBook
         }
         /// <summary>
         /// Every time the screen opens, the settings are reloaded and the layout is reset to CSV
-        /// with only the logbook selected.
+        /// with the logbook and the (hidden) profile selected.
         /// </summary>
         private void Init()
         {
