@@ -149,8 +149,14 @@ namespace Tests
             NewPCLink.Statistics.uc_QueryDate steps = Field<NewPCLink.Statistics.uc_QueryDate>(page, "_ucDateRange");
             Click(steps.l_Previous);
             Assert.Equal(new[] { DateTime.Today.AddDays(-8).ToString("MM/dd/yyyy") + " 08:00 BZ 120 mg/dL" }, Rows(page));
+            DoubleClickRow(page, 0);                                                    // edit the reading, back, shown again
+            Click(Field<PictureBox>(Field<L_Edit>(page, "_Edit"), "pictureBox1"));
+            page.loadControls();
             Assert.Equal(DateTime.Today.AddDays(-13).ToString("MM/dd/yyyy") + " ~ " + DateTime.Today.AddDays(-7).ToString("MM/dd/yyyy"), Field<Label>(steps, "l_Range").Text);
             Click(steps.l_Next);
+            Assert.Equal(new[] { DateTime.Today.ToString("MM/dd/yyyy") + " 08:00 BZ 100 mg/dL" }, Rows(page));
+            Click(steps.l_Previous);
+            Call(page, "UC_DatePeriod_select", "0");                                    // a chosen period ends today
             Assert.Equal(new[] { DateTime.Today.ToString("MM/dd/yyyy") + " 08:00 BZ 100 mg/dL" }, Rows(page));
             Call(page, "UC_DatePeriod_select", "5");
             Assert.Equal(2, Rows(page).Count);
@@ -275,6 +281,7 @@ namespace Tests
             Fill(Item(page, "_InjectionItem"), "6", "Rapid", null, "XY");                                                           // complete, but neither AM nor PM
             Assert.Contains(MainForm.rm.GetString("ST_Fail"), Assert.Single(Dialogs(() => Click(Field<PictureBox>(newLog, "pb_OK")))));
             Assert.Empty(Diary(user));
+            Assert.False(Field<bool>(Field<UC_MultipleTexbox>(Item(page, "_ExerciseItem"), "utb_Type"), "_Error"));                 // untouched: not marked blank
         }
 
         [Fact]

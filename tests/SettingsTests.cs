@@ -182,8 +182,11 @@ namespace Tests
         {
             Type(log, "utb_Current", bg);
             Type(log, "utb_Intake", carbs);
-            Type(log, "utb_Dose", dose);
-            Field<DateTimePicker>(log, "picker_Time").Value = DateTime.Now.AddMinutes(-minutesAgo);
+            if (dose != null)                                                         // null: the previous dose as the calculator loaded it
+            {
+                Type(log, "utb_Dose", dose);
+                Field<DateTimePicker>(log, "picker_Time").Value = DateTime.Now.AddMinutes(-minutesAgo);
+            }
             List<string> msg = Dialogs(() => Click(Field<PictureBox>(log, "pb_Calculate")));
             return msg.Count > 0 ? msg.Single() : Field<Label>(log, "l_NeedDose").Text;
         }
@@ -221,11 +224,15 @@ namespace Tests
         {
             ST_Main st = Start();
             MainForm._DBObj.setUserProfile_Bolus(Settings.Default.UserNo.ToString(), 10, 3, 40, 10, 120000);
+            DateTime given = DateTime.Now.AddMinutes(-10);                            // 2.5 U logged 10 minutes ago
+            MainForm._DBObj.Insert_DailyRecord(new DataBase.Daily { UserNo = Settings.Default.UserNo, mDate = given.ToString("yyyy.MM.dd"), mTime = given.ToString("HH:mm:ss"), DailyType = "3", mValue = 2.5, InjectType = "0", MedicationName = "Rapid" });
             Click(Tabs(st)[2]);
             Click(Field<PictureBox>(Page(st), "pb_Calculator"));
             var log = Field<ST_Log_Bolus>(st, "_Log_Bolus");
             // The calculator counts minutes within the day: a dose given before midnight is refused.
             Func<int, string, string> today = (minutesAgo, dose) => DateTime.Now.TimeOfDay.TotalMinutes >= minutesAgo ? dose : "Out of range. Please check.";
+            Assert.Equal("2.5", Field<UC_MultipleTexbox>(log, "utb_Dose").getValue());
+            Assert.Equal(today(10, "5.5"), Calculate(log, "200", "60", null, 0));      // 6 + 2 - 2.5 U x 0.989 on board
             Assert.Equal(today(60, "4.4"), Calculate(log, "200", "60", "5", 60));     // before the peak: 5 U x 0.711 on board
             Assert.Equal(today(75, "5.2"), Calculate(log, "200", "60", "5", 75));     // at the peak (75 min): 5 U x 0.556
             Assert.Equal(today(120, "7.1"), Calculate(log, "200", "60", "5", 120));   // after it: 5 U x 0.175

@@ -3490,9 +3490,7 @@ namespace NewPCLink.General
                     {
                         _Result.mDate = _dt.Rows[0]["MDate"].ToString();
                         _Result.mTime = _dt.Rows[0]["MaxTime"].ToString();
-                        // mValue is parsed as an integer, so a stored fraction such as 2.5 throws
-                        // and the method returns null.
-                        _Result.mValue = Convert.ToInt32(_dt.Rows[0]["mValue"].ToString());
+                        _Result.mValue = Convert.ToDouble(_dt.Rows[0]["mValue"].ToString());
                     }
                     else
                     {

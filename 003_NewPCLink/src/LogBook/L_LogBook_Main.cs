@@ -42,6 +42,9 @@ namespace NewPCLink.LogBook
         private Control _NowPage;
         private Log_Records _EditRecord;
         private bool _Loading;
+        // True while the page is only shown again: changeDateRange keeps a stored preset range (stepped here or on
+        // Statistics); false when the page is made and when a period is chosen, so its range ends today.
+        private bool _bChangePage;
 
         public L_LogBook_Main()
         {
@@ -90,6 +93,8 @@ namespace NewPCLink.LogBook
             Controls.AddRange(new Control[] { p_List, _Edit, _NewLog, _Export, _Bolus, p_EditDaily });
             saveUISize();
             showPage(p_List);
+            changeDateRange();
+            _bChangePage = true;
         }
 
         /// <summary>
@@ -105,6 +110,7 @@ namespace NewPCLink.LogBook
             uC_DatePeriod.setSelect(Settings.Default.DatePeriod.ToString());
             _Loading = false;
             changeDateRange();
+            _bChangePage = true;
             showPage(p_List);
             reloadSize();
             showList();
@@ -117,7 +123,8 @@ namespace NewPCLink.LogBook
         }
 
         /// <summary>
-        /// Sets the query range of the stored period: the last days up to today, all records, or the custom range as kept.
+        /// Sets the query range of the stored period: the last days up to today when a period is chosen (else the stored
+        /// range as kept), all records, or the custom range as kept.
         /// </summary>
         private void changeDateRange()
         {
@@ -132,6 +139,8 @@ namespace NewPCLink.LogBook
                     Settings.Default.QueryEndDay = end;
                     break;
                 default:
+                    if (_bChangePage)
+                        break;
                     Settings.Default.QueryEndDay = DateTime.Now.Date;
                     Settings.Default.QueryFromDay = Public_Function.getFromDate((DatePeriedEnum)Settings.Default.DatePeriod);
                     break;
@@ -155,6 +164,7 @@ namespace NewPCLink.LogBook
                 calendar.ShowDialog();
             }
             Settings.Default.Save();
+            _bChangePage = false;
             loadControls();
         }
 

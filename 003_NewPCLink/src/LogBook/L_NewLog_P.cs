@@ -228,6 +228,9 @@ namespace NewPCLink.LogBook
                 }                
                 else if (_FoodItem.BlankCheck() && !_FoodItem.mtbcheck() || _ExerciseItem.BlankCheck() && !_ExerciseItem.mtbcheck() || _MedicationItem.BlankCheck() && !_MedicationItem.mtbcheck() || _InjectionItem.BlankCheck() && !_InjectionItem.mtbcheck() || _HbA1cItem.BlankCheck() && !_HbA1cItem.mtbcheck())
                 {
+                    foreach (L_NewLog_P_Item item in new L_NewLog_P_Item[] { _FoodItem, _ExerciseItem, _MedicationItem, _InjectionItem, _HbA1cItem })
+                        if (!item.HasValue())
+                            item.BlankDispose();
                     Warning();
                 }
                 else
