@@ -404,6 +404,7 @@ namespace TeldaLor.BLE_PcLink.Connection
         private System.Timers.Timer _timerforPair = new System.Timers.Timer();
         private bool b_BradcastDeviceList_forPair = true;
         private List<TeldalorDevice> _BradcastDeviceList_forPair = new List<TeldalorDevice>();
+        private object lock_forPair = new object();
         /// <summary>
         /// The length of the collection window in milliseconds. For example, 1500 means each call
         /// to getOnLinePairedTeldalorDevice or getUnPairDevice blocks for at least 1.5 s.
@@ -425,7 +426,10 @@ namespace TeldaLor.BLE_PcLink.Connection
             // The collection window runs from here until the timer fires. While
             // b_BradcastDeviceList_forPair is false, AddDeviceForPair appends every advertised
             // device, so the list is cleared first to drop results from an earlier call.
-            _BradcastDeviceList_forPair.Clear();
+            lock (lock_forPair)
+            {
+                _BradcastDeviceList_forPair.Clear();
+            }
 
             _timerforPair.Interval = _Interval;
             // The handler is removed before it is added so that repeated calls keep exactly one
@@ -462,7 +466,11 @@ namespace TeldaLor.BLE_PcLink.Connection
             // Duplicate advertisements from one device collapse to one entry per Id. The
             // name-prefix filter is then applied, so only compatible devices seen during the
             // window can be returned.
-            List<TeldalorDevice> tmpNoDuplicate = Distinct_TeldalorList(_BradcastDeviceList_forPair);
+            List<TeldalorDevice> tmpNoDuplicate;
+            lock (lock_forPair)
+            {
+                tmpNoDuplicate = Distinct_TeldalorList(_BradcastDeviceList_forPair);
+            }
 
             // Paired devices and advertised devices are matched by MAC, not Id. bID_from makes
             // each side derive its MAC in a different way. If there are no paired devices, the
@@ -485,6 +493,7 @@ namespace TeldaLor.BLE_PcLink.Connection
         System.Timers.Timer _timerforUnPair = new System.Timers.Timer();
         private bool b_BradcastDeviceList_forUnPair = true;
         private List<TeldalorDevice> _BradcastDeviceList_forUnPair = new List<TeldalorDevice>();
+        private object lock_forUnPair = new object();
 
         private void _timerforUnPair_Elapsed(object sender, ElapsedEventArgs e)
         {
@@ -496,7 +505,10 @@ namespace TeldaLor.BLE_PcLink.Connection
         {
             // This works like getOnLinePairedTeldalorDevice, but with a separate timer, flag and
             // list, so that both collections can be used without sharing state.
-            _BradcastDeviceList_forUnPair.Clear();
+            lock (lock_forUnPair)
+            {
+                _BradcastDeviceList_forUnPair.Clear();
+            }
 
             _timerforUnPair.Interval = _Interval;
             _timerforUnPair.Elapsed -= new ElapsedEventHandler(_timerforUnPair_Elapsed);
@@ -522,7 +534,11 @@ namespace TeldaLor.BLE_PcLink.Connection
             }
 
             List<TeldalorDevice> _out = new List<TeldalorDevice>();
-            List<TeldalorDevice> tmpNoDuplicate = Distinct_TeldalorList(_BradcastDeviceList_forUnPair);
+            List<TeldalorDevice> tmpNoDuplicate;
+            lock (lock_forUnPair)
+            {
+                tmpNoDuplicate = Distinct_TeldalorList(_BradcastDeviceList_forUnPair);
+            }
             // An advertised device is reported as unpaired only if its MAC matches no paired
             // device. If nothing is paired, every filtered advertised device is returned.
             if (tmp != null && tmp.Count != 0)
@@ -567,8 +583,10 @@ namespace TeldaLor.BLE_PcLink.Connection
                 {
                     AddDeviceForPair(device);
                     AddDeviceForUnPair(device);
-                    device = null;
                 }
+                if (device != null)
+                    device.Dispose();
+                device = null;
             }
         }
         private void AddDeviceForPair(BluetoothLEDevice device)
@@ -576,7 +594,10 @@ namespace TeldaLor.BLE_PcLink.Connection
             if (b_BradcastDeviceList_forPair)
                 return;
             TeldalorDevice Device = new TeldalorDevice() { bID_from = false, Id = device.DeviceInformation.Id, Devicename = device.Name };
-            _BradcastDeviceList_forPair.Add(Device);
+            lock (lock_forPair)
+            {
+                _BradcastDeviceList_forPair.Add(Device);
+            }
         }
 
         private void AddDeviceForUnPair(BluetoothLEDevice device)
@@ -584,7 +605,10 @@ namespace TeldaLor.BLE_PcLink.Connection
             if (b_BradcastDeviceList_forUnPair)
                 return;
             TeldalorDevice Device = new TeldalorDevice() { bID_from = false, Id = device.DeviceInformation.Id, Devicename = device.Name };
-            _BradcastDeviceList_forUnPair.Add(Device);
+            lock (lock_forUnPair)
+            {
+                _BradcastDeviceList_forUnPair.Add(Device);
+            }
         }
 
         private List<TeldalorDevice> Distinct_TeldalorList(List<TeldalorDevice> _Source)
