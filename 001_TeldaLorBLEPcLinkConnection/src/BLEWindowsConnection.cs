@@ -223,11 +223,10 @@ namespace TeldaLor.BLE_PcLink.Connection
 
                             await SelectDeviceService().ConfigureAwait(false);
                             // The service lookup is not awaited to completion, so the write
-                            // characteristic is usually still null at this point. That marks the
-                            // attempt as failed and starts another lookup.
+                            // characteristic is usually still null at this point. That starts
+                            // another lookup.
                             if (CurrentWriteCharacteristic == null)
                             {
-                                _ConnectStatus = ConnectStatus.Failure;
                                 await GetCurrentWriteCharacteristic().ConfigureAwait(false);
 
                             }
@@ -537,6 +536,7 @@ namespace TeldaLor.BLE_PcLink.Connection
                     }
                     else
                     {
+                        lock (RX_data)
                         for (int i = 0; i < tmpArr.Length; ++i)
                         {
                             RX_data.Add(tmpArr[i]);                           
@@ -554,9 +554,10 @@ namespace TeldaLor.BLE_PcLink.Connection
         public override void Send(byte[] txCmd)
         {
             // Clears stale replies before writing, so only bytes that arrive after this call count
-            // toward the reply. RX_data is shared with the notification thread without any
-            // locking.
-            RX_data.Clear();
+            // toward the reply. RX_data is shared with the notification thread under a lock on
+            // itself.
+            lock (RX_data)
+                RX_data.Clear();
             
             // Not awaited, so the write may still be pending when the delay begins.
             Write(txCmd);
@@ -582,6 +583,7 @@ namespace TeldaLor.BLE_PcLink.Connection
             {
                 if (RX_data.Count >= rxCmdLength)
                 {
+                    lock (RX_data)
                     for (int i = 0; i < rxCmdLength; ++i)
                     {
                         bytes[i] = RX_data[0];
