@@ -14,8 +14,8 @@ namespace TeldaLor.BLE_PcLink.Connection
     class BLE_Passkey
     {
         /// <summary>
-        /// Filled only by GetDeviceServicesAsync and never cleared, so repeated loads add duplicate
-        /// services. Lookups take the first match.
+        /// Filled by GetDeviceServicesAsync and cleared by GetDeviceInfoAsync before each load.
+        /// Lookups take the first match.
         /// </summary>
         List<BluetoothAttribute> _serviceCollection = new List<BluetoothAttribute>();     
 
@@ -46,7 +46,7 @@ namespace TeldaLor.BLE_PcLink.Connection
                 selectedDevice = await BluetoothLEDevice.FromIdAsync(deviceId);
                 Debug.WriteLine("[BLE Pairing_PassKey] BluetoothLeDevice.FromIdAsync(deviceId=" + deviceId + ") ended OK 1.");
                 //for user_count...(0.5sec/time)
-                for (int user_count = 0; user_count < ((iWaiting_input << 5) * 2); user_count++) 
+                for (int user_count = 0; selectedDevice == null && user_count < ((iWaiting_input << 5) * 2); user_count++) 
                 {
                     // Checked on every pass so that clearing the connect flag elsewhere stops the
                     // wait within about half a second.
@@ -194,7 +194,10 @@ namespace TeldaLor.BLE_PcLink.Connection
 
             DeviceInfo info = new DeviceInfo();
 
-            // Depends on _serviceCollection having been loaded beforehand. If it is empty, an info
+            _serviceCollection.Clear();
+            await GetDeviceServicesAsync(device);
+
+            // Depends on _serviceCollection having been loaded just above. If it is empty, an info
             // object with all fields null is returned.
             var deviceSerivce = _serviceCollection.FirstOrDefault(a => a.Name == "DeviceInformation");
 
