@@ -140,6 +140,10 @@ namespace NewPCLink.HOME
         {
             this.DoubleBuffered = true;
             loadMsg();
+            if (_MsgRecord == null)
+            {
+                return;
+            }
             string part1 = MainForm.rm.GetString("H_Notice");
             string part2 = startdate;
             string part3 = " - ";
