@@ -90,7 +90,7 @@ namespace NewPCLink.HOME
                 else
                 {
                     ShowData(_User_Profile, _MsgRecord);
-                    if (_MsgRecord.Count > 10)
+                    if (_MsgRecord.Count > iDG_show_max)
                     {
                         H_SCBar.Visible = true;
                         H_SCBar.Value = 0;
