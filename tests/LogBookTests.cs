@@ -368,14 +368,17 @@ namespace Tests
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Reading(DateTime.Today.AddHours(8), "120");
             L_LogBook_Main page = Page();
+            (Settings.Default.QueryFromDay, Settings.Default.QueryEndDay) = (DateTime.Today.AddDays(-40), DateTime.Today.AddDays(-34));   // a week viewed earlier
             Click(Field<PictureBox>(page, "pb_Export"));
             L_Export export = Field<L_Export>(page, "_Export");
-            foreach (string item in new[] { "_PDF", "_Statistics", "_Trend", "_Standard" })
+            foreach (string item in new[] { "_PDF", "_Statistics", "_Trend", "_Standard", "_OneMonth" })
                 Click(Field<L_ExportTab>(export, item));
             Dialogs(() => Click(Field<PictureBox>(export, "pb_Right")));
             string pdf = Assert.Single(Directory.GetFiles(downloads, "*.pdf"));
             using (var document = PdfSharp.Pdf.IO.PdfReader.Open(pdf, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
                 Assert.True(document.PageCount >= 2, "the report and its charts");
+            DateTime from = Public_Function.getFromDate(NewMSChart.Define.DatePeriedEnum.OneMonth);
+            Assert.Equal(Public_Function.getDateTrans(from) + " ~ " + Public_Function.getDateTrans(DateTime.Today), Field<L_DataSet>(export, "ds").ds_CustomRange.Rows[0][0]);
         }
     }
 }

@@ -1013,6 +1013,8 @@ namespace NewPCLink.LogBook
                 // stored period.
                 End = DateTime.Now.Date;
                 From = Public_Function.getFromDate((DatePeriedEnum)Settings.Default.DatePeriod);
+                Settings.Default.QueryFromDay = From;
+                Settings.Default.QueryEndDay = End;
             }
 
             if (Settings.Default.DateFormat == "0")
