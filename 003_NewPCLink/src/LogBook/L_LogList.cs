@@ -432,7 +432,7 @@ namespace NewPCLink.LogBook
 
 
                     //補足DataGridView的空白欄位,讓空白欄位也可執行下拉功能
-                    for (int fill_Blank_number = 0; fill_Blank_number < iDG_show_max - tmp.Count; fill_Blank_number++)
+                    for (int fill_Blank_number = uC_dataGridView1.dataGridView1.Rows.Count; fill_Blank_number < iDG_show_max; fill_Blank_number++)
                     {
                         // Filler rows leave Cells[8].Tag null. The cursor, double-click and
                         // reloadSize code all read that null Tag as "no record in this row".
