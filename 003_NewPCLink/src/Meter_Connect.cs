@@ -1035,7 +1035,10 @@ namespace NewPCLink
                                 // read. The last enabled parameter's result is what remains in
                                 // connecting_Meter_info.unit.
                                 if (((BLE_PcLink.Meter.GenBgmMeter)myMeter_BLE).readMPUnit(_BloodParameter2, ref UnitStruct_BLE))
+                                {
                                     connecting_Meter_info.unit = UnitStruct_BLE;
+                                    bSupport = true;
+                                }
                             }
                             else if (connecting_Meter_info._stUserConnect.ConWay == ConWay_Status.HID ||
                                 connecting_Meter_info._stUserConnect.ConWay == ConWay_Status.RS232
@@ -1050,6 +1053,7 @@ namespace NewPCLink
                                 // the meter's value.
                                 if (((PcLink.Meter.GenBgmMeter)myMeter).readMPUnit(data, ref UnitStruct))
                                 {
+                                    bSupport = true;
                                     if (data == PcLink.Meter.Record.BloodParameter2.Glucose)
                                         connecting_Meter_info.unit.bgUnit = (BLE_PcLink.Meter.Record.GlucoseUnitEnum)(byte)UnitStruct.bgUnit;
                                     else if (data == PcLink.Meter.Record.BloodParameter2.KET)
@@ -1068,10 +1072,8 @@ namespace NewPCLink
                                         connecting_Meter_info.unit.tgUnit = (BLE_PcLink.Meter.Record.TGUnitEnum)(byte)UnitStruct.tgUnit;
                                 }
                             }
-                            // bSupport is set even when readMPUnit returns false. Only an
-                            // exception leaves it untouched, and every exception type is swallowed
-                            // here.
-                            bSupport = true;
+                            // bSupport is set only when readMPUnit returns true, and every
+                            // exception type is swallowed here.
                         }
                         catch (BLE_PcLink.Exceptions.NotSupportCommand)
                         {
