@@ -136,6 +136,11 @@ namespace Tests
             Assert.Single(Dialogs(() => Click(Field<PictureBox>(tr, "pb_Ok"))));
             Assert.True(Red(tr, "utb_BG_L"));
             Assert.Equal(80, MainForm._DBObj.getUserProfile(Settings.Default.UserNo.ToString()).TG_BGGen_Lo);
+
+            Type(tr, "utb_BG_L", "");                                     // a cleared box: the unit list is refused
+            Choose(Field<UC_Combobox2>(tr, "uC_BG"), "1");
+            Assert.True(Red(tr, "utb_BG_L"));
+            Assert.Equal(("0", "141"), (Field<string>(Field<UC_Combobox2>(tr, "uC_BG"), "_SelectKey"), Field<UC_MultipleTexbox>(tr, "utb_BG_R").getValue()));
         }
 
         [Fact]

@@ -554,8 +554,13 @@ namespace NewPCLink.Setting
             // about to change.
             setDispose();
             // The unit is converted only when the choice differs from the unit on screen, so
-            // picking the current unit again leaves the text as it is. The boxes must hold numbers
-            // here, or Convert.ToDecimal throws.
+            // picking the current unit again leaves the text as it is. If a box does not hold a
+            // number, it is marked, nothing is converted and the list shows the unit on screen again.
+            if (!checkValue())
+            {
+                uC_BG.setSelect(BG_UnitValue);
+                return;
+            }
             if (select == "1" && BG_UnitValue != select)    //changed to mmol/L
             {
                 utb_BG_L.setValue(BGmgdLTommol(Convert.ToDecimal(utb_BG_L.getValue())).ToString("0.0"));
@@ -610,6 +615,11 @@ namespace NewPCLink.Setting
         private void Select_Cholesterol(string select)
         {
             setDispose();
+            if (!checkValue())
+            {
+                uC_Chole.setSelect(Cholesterol_UnitValue);
+                return;
+            }
             if (select == "1" && Cholesterol_UnitValue != select)    //changed to mmol/L
             {
                 utb_Chole_L.setValue( CholemgdLTommol(Convert.ToDecimal(utb_Chole_L.getValue())).ToString("0.0"));
@@ -628,6 +638,11 @@ namespace NewPCLink.Setting
         private void Select_UA(string select)
         {
             setDispose();
+            if (!checkValue())
+            {
+                uC_UA.setSelect(UA_UnitValue);
+                return;
+            }
             // Uric acid switches between codes 0 and 2. A "1" from this list would match neither
             // branch and leave the values unchanged.
             if (select == "2" && UA_UnitValue != select)    //changed to µmol/L
@@ -648,6 +663,11 @@ namespace NewPCLink.Setting
         private void Select_TG(string select)
         {
             setDispose();
+            if (!checkValue())
+            {
+                uC_TG.setSelect(TG_UnitValue);
+                return;
+            }
             if (select == "1" && TG_UnitValue != select)    //changed to mmol/L
             {
                 // Converting to mmol/L is shown to two decimals; converting back to mg/dL is shown
