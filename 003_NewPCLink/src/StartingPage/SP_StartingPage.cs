@@ -146,7 +146,12 @@ namespace NewPCLink.StartingPage
                             {
                                 if (si._Status == _Status)
                                 {
-                                    con.BackgroundImage = si._image;
+                                    Control target = con;
+                                    Image img = si._image;
+                                    if (target.InvokeRequired)
+                                        target.BeginInvoke(new MethodInvoker(() => target.BackgroundImage = img));
+                                    else
+                                        target.BackgroundImage = img;
                                     _Picture_Infomation[i]._Status = _Status;
                                     break;
                                 }
