@@ -116,12 +116,11 @@ namespace NewPCLink.USER
                                             @"\veltavanData\" +
                                             stUserProfile.UserNo +
                                             stUserProfile.sIconFormat;
-                    // The stream is read into an Image and then closed; GDI+ may need the stream
-                    // for the image's lifetime, so closing it can break later drawing or saving of
-                    // imgICon.
+                    // The file is copied into a memory stream that stays open for the image's
+                    // lifetime, so closing the file stream does not affect imgICon.
                     FileStream fs = null;
                     fs = new FileStream(sIcon_FilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                    imgICon = Image.FromStream(fs);
+                    imgICon = Image.FromStream(new MemoryStream(new BinaryReader(fs).ReadBytes((int)fs.Length)));
                     pb_Avatar.Paint -= new PaintEventHandler(pb_Avatar_Paint);
                     pb_Avatar.Paint +=new PaintEventHandler(pb_Avatar_Paint);
                     // bOpen false tells U_Icon that an avatar already exists, and true means none
