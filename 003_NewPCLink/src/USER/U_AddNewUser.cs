@@ -33,7 +33,7 @@ namespace NewPCLink.USER
     {
       this.InitializeComponent();
       this.init_Font_color();
-      this.Tag = (object) new UI_info((Control) this);
+      this.Tag = new UI_info(this);
     }
     private void init_Font_color()
     {
@@ -59,10 +59,10 @@ namespace NewPCLink.USER
         this.uC_Format_Time.VisibleRight(true);
         this.uC_Format_Time.setLeft(MainForm.rm.GetString("U_Time_format_12H"), SoftwareDefined.font_L_18, SoftwareDefined.color_white);
         this.uC_Format_Time.setRight(MainForm.rm.GetString("U_Time_format_24H"), SoftwareDefined.font_L_18, SoftwareDefined.color_white);
-        this.uC_Format_Time.setValue(!Settings.Default.TimeFormat.Equals((object) "0"));
+        this.uC_Format_Time.setValue(!Settings.Default.TimeFormat.Equals("0"));
       }
       this.uC_basic_profile1.setCombobox();
-      this.uC_Format_Date.setValue(Settings.Default.DateFormat.Equals((object) "0"));
+      this.uC_Format_Date.setValue(Settings.Default.DateFormat.Equals("0"));
     }
     private void pb_AddnewUser_Click(object sender, EventArgs e)
     {
@@ -157,12 +157,12 @@ namespace NewPCLink.USER
           this.pb_AddnewUser.Location = new Point(this.pb_AddnewUser_cancel.Location.X + this.pb_AddnewUser_cancel.Size.Width + 21, this.pb_AddnewUser_cancel.Location.Y);
         }
         this.pb_Avatar.Location = new Point(this.uC_basic_profile1.Location.X - this.pb_Avatar.Size.Width - 20, this.uC_basic_profile1.Location.Y);
-        this.uC_basic_profile1.Tag = (object) new UI_info((Control) this.uC_basic_profile1);
-        this.uC_Format_Date.Tag = (object) new UI_info((Control) this.uC_Format_Date);
-        this.uC_Format_Time.Tag = (object) new UI_info((Control) this.uC_Format_Time);
-        this.pb_AddnewUser_cancel.Tag = (object) new UI_info((Control) this.pb_AddnewUser_cancel);
-        this.pb_AddnewUser.Tag = (object) new UI_info((Control) this.pb_AddnewUser);
-        this.pb_Avatar.Tag = (object) new UI_info((Control) this.pb_Avatar);
+        this.uC_basic_profile1.Tag = new UI_info(this.uC_basic_profile1);
+        this.uC_Format_Date.Tag = new UI_info(this.uC_Format_Date);
+        this.uC_Format_Time.Tag = new UI_info(this.uC_Format_Time);
+        this.pb_AddnewUser_cancel.Tag = new UI_info(this.pb_AddnewUser_cancel);
+        this.pb_AddnewUser.Tag = new UI_info(this.pb_AddnewUser);
+        this.pb_Avatar.Tag = new UI_info(this.pb_Avatar);
         // saveUISize must run after positions are set, because reloadSize scales from the values
         // it captures.
         this.saveUISize();
@@ -293,7 +293,7 @@ namespace NewPCLink.USER
           this.imgICon = img;
           this.sIconFormat = sFormat;
           this.pb_Avatar.Paint -= new PaintEventHandler(this.pb_Avatar_Paint);
-          this.pb_Avatar.BackgroundImage = (Image) Resources.U_Avatar;
+          this.pb_Avatar.BackgroundImage = Resources.U_Avatar;
           this.userIcon = false;
           this.bOpen = true;
           break;
@@ -314,7 +314,7 @@ namespace NewPCLink.USER
         else
         {
           Pen pen = new Pen(Color.White, 3f);
-          this.pb_Avatar.BackgroundImage = (Image) null;
+          this.pb_Avatar.BackgroundImage = null;
           e.Graphics.SmoothingMode = SmoothingMode.HighQuality;
           e.Graphics.CompositingQuality = CompositingQuality.HighQuality;
           e.Graphics.DrawImage(this.imgICon, 0, 0, this.pb_Avatar.Size.Width, this.pb_Avatar.Size.Height);
@@ -327,13 +327,13 @@ namespace NewPCLink.USER
         e.Dispose();
         // With no image, the default avatar becomes the current image and is flagged as the
         // original so later paints skip it.
-        this.imgICon = (Image) Resources.U_Avatar;
+        this.imgICon = Resources.U_Avatar;
         this.b_oringalimage = true;
       }
     }
     private void saveUISize()
     {
-      this.Tag = (object) new UI_info((Control) this);
+      this.Tag = new UI_info(this);
       // Every child gets a UI_info snapshot of its current bounds and font. PictureBoxes are
       // switched to stretch so their images follow the resized bounds.
       foreach (Control control in this.Controls)
@@ -341,10 +341,10 @@ namespace NewPCLink.USER
         if (control is PictureBox)
         {
           ((PictureBox) control).SizeMode = PictureBoxSizeMode.StretchImage;
-          ((Control) (PictureBox) control).BackgroundImageLayout = ImageLayout.Stretch;
+          control.BackgroundImageLayout = ImageLayout.Stretch;
         }
         UI_info uiInfo = new UI_info(control);
-        control.Tag = (object) uiInfo;
+        control.Tag = uiInfo;
       }
     }
     internal void reloadSize()
@@ -420,7 +420,7 @@ namespace NewPCLink.USER
       this.lb_title.TabIndex = 0;
       this.lb_title.Text = "Add New User";
       this.lb_title.TextAlign = ContentAlignment.BottomCenter;
-      this.pb_AddnewUser_cancel.BackgroundImage = (Image) Resources.H_cancel;
+      this.pb_AddnewUser_cancel.BackgroundImage = Resources.H_cancel;
       this.pb_AddnewUser_cancel.BackgroundImageLayout = ImageLayout.None
 ;
       this.pb_AddnewUser_cancel.Location = new Point(710, 600);
@@ -429,7 +429,7 @@ namespace NewPCLink.USER
       this.pb_AddnewUser_cancel.TabIndex = 2;
       this.pb_AddnewUser_cancel.TabStop = false;
       this.pb_AddnewUser_cancel.Click += new EventHandler(this.pb_AddnewUser_cancel_Click);
-      this.pb_AddnewUser.BackgroundImage = (Image) Resources.H_ok_click;
+      this.pb_AddnewUser.BackgroundImage = Resources.H_ok_click;
       this.pb_AddnewUser.BackgroundImageLayout = ImageLayout.None
 ;
       this.pb_AddnewUser.Location = new Point(959, 600);
@@ -455,7 +455,7 @@ namespace NewPCLink.USER
       this.uC_basic_profile1.Name = "uC_basic_profile1";
       this.uC_basic_profile1.Size = new Size(656, 431);
       this.uC_basic_profile1.TabIndex = 1;
-      this.pb_Avatar.BackgroundImage = (Image) Resources.U_Avatar;
+      this.pb_Avatar.BackgroundImage = Resources.U_Avatar;
       this.pb_Avatar.BackgroundImageLayout = ImageLayout.None
 ;
       this.pb_Avatar.Location = new Point(24, 87);
@@ -470,14 +470,14 @@ namespace NewPCLink.USER
       this.g_Capture1.TabIndex = 4;
       this.AutoScaleDimensions = new SizeF(96f, 96f);
       this.AutoScaleMode = AutoScaleMode.Dpi;
-      this.Controls.Add((Control) this.g_Capture1);
-      this.Controls.Add((Control) this.uC_Format_Time);
-      this.Controls.Add((Control) this.uC_Format_Date);
-      this.Controls.Add((Control) this.pb_AddnewUser);
-      this.Controls.Add((Control) this.pb_AddnewUser_cancel);
-      this.Controls.Add((Control) this.uC_basic_profile1);
-      this.Controls.Add((Control) this.lb_title);
-      this.Controls.Add((Control) this.pb_Avatar);
+      this.Controls.Add(this.g_Capture1);
+      this.Controls.Add(this.uC_Format_Time);
+      this.Controls.Add(this.uC_Format_Date);
+      this.Controls.Add(this.pb_AddnewUser);
+      this.Controls.Add(this.pb_AddnewUser_cancel);
+      this.Controls.Add(this.uC_basic_profile1);
+      this.Controls.Add(this.lb_title);
+      this.Controls.Add(this.pb_Avatar);
       this.Margin = new Padding(2);
       this.Name = "U_AddNewUser";
       this.Size = new Size(1890, 729);
