@@ -172,14 +172,12 @@ namespace TeldaLor.BLE_PcLink.Connection
                 }
                 );
 
-            bool isFail = false;
+            bool isConnected = false;
             DateTime beginTime = DateTime.Now;
             while (true)
             {
-                // Failure yields true and Success yields false, so the returned value is the
-                // inverse of what the flag name suggests.
-                if (_ConnectStatus == ConnectStatus.Failure){isFail = false;break;}
-                if (_ConnectStatus == ConnectStatus.Success) { isFail = true; break; }
+                if (_ConnectStatus == ConnectStatus.Failure){isConnected = false;break;}
+                if (_ConnectStatus == ConnectStatus.Success) { isConnected = true; break; }
                 if ((DateTime.Now - beginTime).TotalMilliseconds > ConnectMeterTimeout)
                  {
                     
@@ -192,7 +190,7 @@ namespace TeldaLor.BLE_PcLink.Connection
 
 
 
-            return isFail;
+            return isConnected;
         }
 
         private async Task Matching(string Id)
