@@ -584,9 +584,7 @@ namespace TeldaLor.BLE_PcLink.Connection
                     AddDeviceForPair(device);
                     AddDeviceForUnPair(device);
                 }
-                if (device != null)
-                    device.Dispose();
-                device = null;
+                device?.Dispose();
             }
         }
         private void AddDeviceForPair(BluetoothLEDevice device)
