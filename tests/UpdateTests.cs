@@ -151,7 +151,7 @@ namespace Tests
                 File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
             File.Copy(Path.Combine(bin, "SolleNor_Update.exe"), Path.Combine(folder, "SolleNor_Update.exe"));
             File.WriteAllText(Path.Combine(folder, "SolleNor_Update.exe.config"), File.ReadAllText(Path.Combine(Temp.Repo, "002_MyLinkUpdate/App.config"))
-                .Replace("http://www.updates.example/download/pclink/MyLink/", server.Url));
+                .Replace("https://www.updates.example/download/pclink/MyLink/", server.Url));
             File.Copy(Path.Combine(server.Site, "TeldaLor", "update.xml"), Path.Combine(folder, "update.xml"));
             File.Copy(Path.Combine(server.Package, "GlucoCheck.exe"), Path.Combine(folder, "GlucoCheck.exe"));
 
@@ -198,7 +198,7 @@ namespace Tests
             Temp.CopyDirectory(Path.Combine(Temp.Repo, "003_NewPCLink", "bin", Path.GetFileName(Path.GetDirectoryName(bin)), "net48"), dir);
             foreach (string config in new[] { "GlucoCheck.exe.config", "SolleNor_Update.exe.config" })
                 File.WriteAllText(Path.Combine(dir, config), File.ReadAllText(Path.Combine(dir, config))
-                    .Replace("http://www.vendor-downloads.example/download/pclink/MyLink/", url).Replace("http://www.updates.example/download/pclink/MyLink/", url));
+                    .Replace("https://www.vendor-downloads.example/download/pclink/MyLink/", url).Replace("https://www.updates.example/download/pclink/MyLink/", url));
             File.Copy(Path.Combine(server.Package, "Host.exe"), Path.Combine(dir, "Host.exe"));
             var start = new ProcessStartInfo("mono", "Host.exe GlucoCheck.exe " + answer) { WorkingDirectory = dir, UseShellExecute = false };
             start.EnvironmentVariables["HOME"] = Temp.Folder();

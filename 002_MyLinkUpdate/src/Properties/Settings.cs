@@ -9,7 +9,7 @@ namespace MyLink_Update.Properties
 
         // Base address of the update server; the company name and file names are appended to it.
         [ApplicationScopedSetting]
-        [DefaultSettingValue("http://www.updates.example/download/pclink/MyLink/")]
+        [DefaultSettingValue("https://www.updates.example/download/pclink/MyLink/")]
         public string UpdateBaseUrl
         {
             get { return (string)this["UpdateBaseUrl"]; }

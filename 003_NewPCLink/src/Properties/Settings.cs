@@ -16,7 +16,7 @@ namespace NewPCLink.Properties
 
         // Base address of the update server; the company name and file names are appended to it.
         [ApplicationScopedSetting]
-        [DefaultSettingValue("http://www.vendor-downloads.example/download/pclink/MyLink/")]
+        [DefaultSettingValue("https://www.vendor-downloads.example/download/pclink/MyLink/")]
         public string UpdateBaseUrl { get { return (string)this["UpdateBaseUrl"]; } }
         [UserScopedSetting, DefaultSettingValue("-1")]
         public int UserNo { get { return (int)this["UserNo"]; } set { this["UserNo"] = value; } }
