@@ -62,7 +62,10 @@ namespace Tests
             Sql(refFile, "CREATE TABLE ReferenceValue(LangNo int, MeterType nvarchar(1), Para1Type nvarchar(2), IsLite nvarchar(1), DataType nvarchar(1), Title nvarchar(50), Content nvarchar(50));" +
                 "INSERT INTO ReferenceValue VALUES(1, '0', '0', '1', '0', 'Fasting:', '70-99 mg/dL'), (2, '0', '0', '1', '0', 'Nüchtern:', '70-99 mg/dL');");  // one row alone is refused
             DataBase db = OpenDatabase(file);
-            typeof(DataBase).GetField("UpdateDB_Path", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(db, refFile);
+            FieldInfo refPath = typeof(DataBase).GetField("UpdateDB_Path", BindingFlags.NonPublic | BindingFlags.Instance);
+            refPath.SetValue(db, refFile + ".absent");
+            Assert.False(db.UpDate(1));                                             // stops at step 4 and rolls the whole run back
+            refPath.SetValue(db, refFile);
             int ver = 0;
             Assert.True(db.getDBVer(ref ver) && ver == 1 && db.UpDate(ver));
             Assert.True(db.getDBVer(ref ver));
@@ -107,7 +110,7 @@ namespace Tests
             Assert.False(db.getAllMsg(no)[0].IsRead);
             Assert.True(db.MeterMapping_insert_upDate(new stMeterMapping { meterSN = "4289A00000000001", UserNo = no, isSupportMPUnit = Support_Status.Support, isSupportTargetRange = Support_Status.No_Support }));
             stMeterMapping map = db.getMeterMapping("4289A00000000001", no);
-            Assert.Equal((Support_Status.Support, Support_Status.No_Support, 8), (map.isSupportMPUnit, map.isSupportTargetRange, map.lastRawByte.Length));
+            Assert.Equal((Support_Status.Support, Support_Status.Unread, Support_Status.No_Support, 8), (map.isSupportMPUnit, map.isSupportDTExpression, map.isSupportTargetRange, map.lastRawByte.Length));
             Assert.True(db.setUserConnect(new stUserConnect { UserNo = no, ConNote = "id" }));
             Assert.True(db.DeleteUser(no.ToString()));
             Assert.Null(db.getUserProfile(no.ToString()));

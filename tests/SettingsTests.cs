@@ -219,6 +219,8 @@ namespace Tests
             Assert.Equal("120", Field<UC_MultipleTexbox>(log, "utb_Target").getValue());
             Assert.Equal("mg/dL", Field<Label>(log, "l_mgdl1").Text);
             Assert.Equal("8", Calculate(log, "200", "60", "0", 0));                  // 60/10 + (200-120)/40
+            Type(log, "utb_Target", "100");
+            Assert.Equal("8.5", Calculate(log, "200", "60", "0", 0));                // the target as entered: 60/10 + (200-100)/40
             Click(Field<PictureBox>(log, "pb_Back"));
             Assert.Same(b, Page(st));
             Assert.True(st.Controls.IndexOf(Tabs(st)[0]) < st.Controls.IndexOf(Field<Panel>(st, "p_Result")));   // tabs above the page
@@ -231,6 +233,7 @@ namespace Tests
             MainForm._DBObj.setUserProfile_Bolus(Settings.Default.UserNo.ToString(), 10, 3, 40, 10, 120000);
             DateTime given = DateTime.Now.AddMinutes(-10);                            // 2.5 U logged 10 minutes ago
             MainForm._DBObj.Insert_DailyRecord(new DataBase.Daily { UserNo = Settings.Default.UserNo, mDate = given.ToString("yyyy.MM.dd"), mTime = given.ToString("HH:mm:ss"), DailyType = "3", mValue = 2.5, InjectType = "0", MedicationName = "Rapid" });
+            MainForm._DBObj.Insert_DailyRecord(new DataBase.Daily { UserNo = Settings.Default.UserNo + 1, mDate = given.AddDays(1).ToString("yyyy.MM.dd"), mTime = "08:00:00", DailyType = "0", mValue = 30 });   // another user's later meal
             Click(Tabs(st)[2]);
             Click(Field<PictureBox>(Page(st), "pb_Calculator"));
             var log = Field<ST_Log_Bolus>(st, "_Log_Bolus");
@@ -246,6 +249,8 @@ namespace Tests
             Assert.Equal("No bolus is recommended.", Calculate(log, "60", "60", "0", 0));
             Assert.Contains("Please check", Calculate(log, "200", "", "0", 0));
             Settings.Default.BG_Unit = 1;                                  // mmol/L: 11.1 x 18 = 199.8
+            Click(Field<PictureBox>(log, "pb_Back"));
+            Click(Field<PictureBox>(Page(st), "pb_Calculator"));                      // the target again from the profile, in mmol/L
             Assert.Equal("8", Calculate(log, "11.1", "60", "0", 0));
         }
 

@@ -561,14 +561,18 @@ namespace NewPCLink.General
                     }
                 }
 
-                // Reached only through the default case. The early return false paths leave the
-                // transaction neither committed nor rolled back here.
+                // Reached only through the default case. The early return false paths roll the
+                // transaction back when it is disposed below.
                 tra.Commit();
             }
             catch (Exception ex)
             {
                 tra.Rollback();
                 return false;
+            }
+            finally
+            {
+                tra.Dispose();
             }
 
             return true;
@@ -2069,11 +2073,11 @@ namespace NewPCLink.General
 
 
             cmd1.Parameters.AddWithValue("@Value4", _stMeterMapping.oneRec.ToString());
-            // The Support_Status values are stored through Convert.ToBoolean of the enum, so they
-            // land as boolean values.
-            cmd1.Parameters.AddWithValue("@Value5", Convert.ToBoolean(_stMeterMapping.isSupportMPUnit));
-            cmd1.Parameters.AddWithValue("@Value6", Convert.ToBoolean(_stMeterMapping.isSupportDTExpression));
-            cmd1.Parameters.AddWithValue("@Value7", Convert.ToBoolean(_stMeterMapping.isSupportTargetRange));
+            // Support and No_Support are stored as boolean values, and Unread as NULL, which
+            // Convert_Support_Status reads back as Unread.
+            cmd1.Parameters.AddWithValue("@Value5", _stMeterMapping.isSupportMPUnit == Support_Status.Unread ? (object)DBNull.Value : Convert.ToBoolean(_stMeterMapping.isSupportMPUnit));
+            cmd1.Parameters.AddWithValue("@Value6", _stMeterMapping.isSupportDTExpression == Support_Status.Unread ? (object)DBNull.Value : Convert.ToBoolean(_stMeterMapping.isSupportDTExpression));
+            cmd1.Parameters.AddWithValue("@Value7", _stMeterMapping.isSupportTargetRange == Support_Status.Unread ? (object)DBNull.Value : Convert.ToBoolean(_stMeterMapping.isSupportTargetRange));
 
             DateTime _time = DateTime.Now;
             _stMeterMapping.sDate = _time.Year.ToString("0000") + "." + _time.Month.ToString("00") + "." + _time.Day.ToString("00");
@@ -3469,19 +3473,19 @@ namespace NewPCLink.General
 
         /// <summary>
         /// Reads the latest diary value of DailyType 3 for the user. The date limit in the subquery
-        /// is the newest date over all rows of DailyRecords. Returns null on error or when mValue
-        /// is null.
+        /// is the newest date of the user's DailyType 3 rows, and mValue comes from the row with
+        /// the latest time on that date. Returns null on error or when mValue is null.
         /// </summary>
         internal Daily get_insulin(int iUserNo)
         {
             Daily _Result = new Daily();
             try
             {
-                _strSQL = "SELECT Max(mDate) as MDate , Max(mTime) as MaxTime , mValue " +
+                _strSQL = "SELECT mDate as MDate , Max(mTime) as MaxTime , mValue " +
                          "FROM DailyRecords" +
                          " where UserNo=" + iUserNo +
                          " and DailyType=3" +
-                         " and mDate=(SELECT Max(mDate) as MaxDate FROM DailyRecords) ";
+                         " and mDate=(SELECT Max(mDate) as MaxDate FROM DailyRecords where UserNo=" + iUserNo + " and DailyType=3) ";
 
                 DataTable _dt = GetDataTable(_strSQL);
                 if (_dt != null && _dt.Rows.Count > 0)

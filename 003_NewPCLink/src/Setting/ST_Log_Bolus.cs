@@ -196,11 +196,9 @@ namespace NewPCLink.Setting
             {
                 string[] sDate = _daily.mDate.Split('.');
                 string[] sTime = _daily.mTime.Split(':');
-                // Approximate ordinal using 365-day years and 30-day months. It is only used to
-                // compare against the same formula for now, so both sides share the same error.
-                // Across a month boundary the result can be off by a day or more. mDate is
+                // Day number of the calendar date, compared against the same for now. mDate is
                 // expected as "y.m.d" and mTime as "h:m:s". Other shapes throw during parsing.
-                decimal nValue = (Convert.ToInt32(sDate[0]) * 365) + (Convert.ToInt32(sDate[1]) * 30) + (Convert.ToInt32(sDate[2]));
+                decimal nValue = new DateTime(Convert.ToInt32(sDate[0]), Convert.ToInt32(sDate[1]), Convert.ToInt32(sDate[2])).Ticks / TimeSpan.TicksPerDay;
                 decimal nValue2 = (((Convert.ToInt32(sTime[0])) * 60) + Convert.ToInt32(sTime[1])) * 60 + Convert.ToInt32(sTime[2]);
                 decimal dbtime = nValue * 24 * 60 * 60 + nValue2;
 
@@ -210,7 +208,7 @@ namespace NewPCLink.Setting
                 decimal date_d = Convert.ToDecimal(DateTime.Now.Hour);
                 decimal date_e = Convert.ToDecimal(DateTime.Now.Minute);
                 decimal date_f = Convert.ToDecimal(DateTime.Now.Second);
-                decimal nValue3 = (Convert.ToInt32(date_a) * 365) + (Convert.ToInt32(date_b) * 30) + (Convert.ToInt32(date_c));
+                decimal nValue3 = new DateTime(Convert.ToInt32(date_a), Convert.ToInt32(date_b), Convert.ToInt32(date_c)).Ticks / TimeSpan.TicksPerDay;
                 decimal nValue4 = (((Convert.ToInt32(date_d)) * 60) + Convert.ToInt32(date_e)) * 60 + Convert.ToInt32(date_f);
                 decimal time = nValue3 * 24 * 60 * 60 + nValue4;
 
@@ -304,7 +302,8 @@ namespace NewPCLink.Setting
 
         private void TOInit()
         {
-            load_DB();
+            // The profile is read again for its bolus values; the target stays as entered.
+            _UserProfile = MainForm._DBObj.getUserProfile(Settings.Default.UserNo.ToString());
             MaxDose = _UserProfile.B_MaxDose;
             Dia = _UserProfile.B_DIA;
             CF = _UserProfile.B_ISF;
