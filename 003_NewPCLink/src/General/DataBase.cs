@@ -2038,6 +2038,15 @@ namespace NewPCLink.General
         }
 
         /// <summary>
+        /// The stored form of a support flag: Support and No_Support as boolean values, and Unread
+        /// as NULL, which the reader above maps back to Unread.
+        /// </summary>
+        private object Convert_Support_Status(Support_Status p)
+        {
+            return p == Support_Status.Unread ? (object)DBNull.Value : Convert.ToBoolean(p);
+        }
+
+        /// <summary>
         /// Upsert keyed on meterSN plus UserNo. Every save stamps the pairing with the current
         /// local date and time, and that stamp is also written back into the passed object.
         /// </summary>
@@ -2073,11 +2082,9 @@ namespace NewPCLink.General
 
 
             cmd1.Parameters.AddWithValue("@Value4", _stMeterMapping.oneRec.ToString());
-            // Support and No_Support are stored as boolean values, and Unread as NULL, which
-            // Convert_Support_Status reads back as Unread.
-            cmd1.Parameters.AddWithValue("@Value5", _stMeterMapping.isSupportMPUnit == Support_Status.Unread ? (object)DBNull.Value : Convert.ToBoolean(_stMeterMapping.isSupportMPUnit));
-            cmd1.Parameters.AddWithValue("@Value6", _stMeterMapping.isSupportDTExpression == Support_Status.Unread ? (object)DBNull.Value : Convert.ToBoolean(_stMeterMapping.isSupportDTExpression));
-            cmd1.Parameters.AddWithValue("@Value7", _stMeterMapping.isSupportTargetRange == Support_Status.Unread ? (object)DBNull.Value : Convert.ToBoolean(_stMeterMapping.isSupportTargetRange));
+            cmd1.Parameters.AddWithValue("@Value5", Convert_Support_Status(_stMeterMapping.isSupportMPUnit));
+            cmd1.Parameters.AddWithValue("@Value6", Convert_Support_Status(_stMeterMapping.isSupportDTExpression));
+            cmd1.Parameters.AddWithValue("@Value7", Convert_Support_Status(_stMeterMapping.isSupportTargetRange));
 
             DateTime _time = DateTime.Now;
             _stMeterMapping.sDate = _time.Year.ToString("0000") + "." + _time.Month.ToString("00") + "." + _time.Day.ToString("00");
